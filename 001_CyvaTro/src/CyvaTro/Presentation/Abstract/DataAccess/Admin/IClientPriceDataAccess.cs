@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace CyvaTro.Presentation.Abstract.DataAccess.Admin
+{
+  public interface IClientPriceDataAccess
+  {
+    Task<decimal> GetClientPriceAsync(string chargeCode);
+  }
+}

@@ -1,0 +1,5 @@
+namespace CyvaTro.Presentation.Abstract {
+  public interface IAutoLogout {
+    void Initialize();
+  }
+}

@@ -1,0 +1,7 @@
+namespace CyvaTro.UI.EventArgs
+{
+    public class PageNumberEventArgs(int pageNumber) : System.EventArgs
+    {
+        public int PageNumber { get; set; } = pageNumber;
+    }
+}

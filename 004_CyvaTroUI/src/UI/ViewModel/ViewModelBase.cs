@@ -1,0 +1,12 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace CyvaTro.UI.ViewModel
+{
+    public class ViewModelBase : ObservableRecipient
+    {
+        public void Cleanup()
+        {
+            OnDeactivated();
+        }
+    }
+}

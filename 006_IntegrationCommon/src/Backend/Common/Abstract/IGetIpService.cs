@@ -1,0 +1,7 @@
+namespace CyvaTro.Integration.Common.Abstract
+{
+    public interface IGetIpService
+    {
+        Task<string> GetAsync();
+    }
+}

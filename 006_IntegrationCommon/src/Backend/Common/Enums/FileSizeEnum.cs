@@ -1,0 +1,9 @@
+namespace CyvaTro.Integration.Common.Enums
+{
+    public enum FileSize
+    {
+        KB = 1,
+        MB,
+        GB
+    }
+}

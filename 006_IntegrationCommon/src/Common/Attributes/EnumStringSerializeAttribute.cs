@@ -1,0 +1,4 @@
+namespace CyvaTro.Integration.Common.Attributes;
+
+[AttributeUsage(AttributeTargets.Enum)]
+public class EnumStringSerializeAttribute : Attribute;

@@ -1,0 +1,44 @@
+using System.Text;
+
+namespace CyvaTro.Integration.Common.Exceptions;
+
+public class ValidationErrorsException : Exception
+{
+    public ValidationErrorsException()
+    {
+    }
+
+    public ValidationErrorsException(string message, string[] errors)
+        : base(message) =>
+        Errors = errors;
+
+    public ValidationErrorsException(string message, string[] errors, Exception innerException)
+        : base(message, innerException) =>
+        Errors = errors;
+
+    public string[] Errors { get; set; }
+
+    public string HtmlMessage
+    {
+        get
+        {
+            StringBuilder text = new();
+
+            text.AppendLine($"<p>{Message}</p>");
+
+            if (Errors != null)
+            {
+                text.AppendLine("<ul>");
+
+                foreach (string error in Errors)
+                {
+                    text.AppendLine($"<li>{error}</li>");
+                }
+
+                text.AppendLine("</ul>");
+            }
+
+            return text.ToString();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Flurl.Http;
+
+namespace CyvaTro.Integration.Common.Extensions;
+
+public static class FlurlHttpExtensions
+{
+    public static void GetOrSetClientByHost(string url, Action<Flurl.Http.Configuration.IFlurlClientBuilder> clientBuilderAction)
+    {
+        var clientName = FlurlHttp.BuildClientNameByHost(new FlurlRequest(url));
+
+        FlurlHttp.Clients.GetOrAdd(clientName, url, clientBuilderAction);
+    }
+}

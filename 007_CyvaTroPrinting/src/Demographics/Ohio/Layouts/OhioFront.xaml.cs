@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Windows.Controls;
+using System.ComponentModel.Composition;
+using CyvaTro.Printing.Abstract;
+
+namespace CyvaTro.Demographics.Ohio.Layouts
+{
+    /// <summary>
+    /// Interaction logic for OhioFront.xaml
+    /// </summary>
+    [Export(typeof(ICardLayout))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class OhioFront : UserControl, ICardLayout
+    {
+        public bool PrintVisible { get; set; } = true;
+        public OhioFront()
+        {
+            this.InitializeComponent();
+        }
+
+        public string CardName
+        {
+            get { return "Ohio Front"; }
+        }
+
+        public int Order
+        {
+            get { return 100; }
+        }
+        public float CardWidth
+        {
+            get { return 8; }
+        }
+
+        public float CardHeight
+        {
+            get { return 8; }
+        }
+        public bool ScanVisible { get { return true; } }
+        public bool IsTransactionTypeSpecific { get { return false; } }
+        public List<string> TypeOfTransactions { get { return null; } }
+    }
+}

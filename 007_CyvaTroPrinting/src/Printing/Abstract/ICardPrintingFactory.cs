@@ -1,0 +1,5 @@
+namespace CyvaTro.Printing.Abstract;
+public interface ICardPrintingFactory
+{
+    ICardPrintService Create();
+}

@@ -1,0 +1,8 @@
+using CyvaTro.Printing.ViewModels;
+
+
+namespace CyvaTro.Printing.Abstract;
+public interface IPrintSettingsOverride
+{
+    void OverrideSettings(PrintCardViewModel viewModel);
+}

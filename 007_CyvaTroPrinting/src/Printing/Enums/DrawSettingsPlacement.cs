@@ -1,0 +1,6 @@
+namespace CyvaTro.Printing.Enums;
+public enum DrawSettingsPlacement
+{
+    BelowImage,
+    FbiLeaveBlank
+}

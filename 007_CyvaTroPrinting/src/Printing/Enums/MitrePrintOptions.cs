@@ -1,0 +1,8 @@
+namespace CyvaTro.Printing.Enums;
+public enum MitrePrintOptions
+{
+    Aloi,
+    Wu,
+    TestTarget,
+    Calibrate
+}

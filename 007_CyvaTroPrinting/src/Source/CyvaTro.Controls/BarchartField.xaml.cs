@@ -1,0 +1,11 @@
+namespace CyvaTro.Printing.Controls;
+
+/// <summary>
+/// Interaction logic for BarChartField.xaml
+/// </summary>
+public partial class BarChartField : UserControl
+{
+    public BarChartField() {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,10 @@
+namespace CyvaTro.Printing.Controls;
+/// <summary>
+/// Interaction logic for DeviceLabelField.xaml
+/// </summary>
+public partial class DeviceLabelField : UserControl
+{
+    public DeviceLabelField() {
+        InitializeComponent();
+    }
+}

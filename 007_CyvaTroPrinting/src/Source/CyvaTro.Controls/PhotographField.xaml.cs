@@ -1,0 +1,10 @@
+namespace CyvaTro.Printing.Controls;
+/// <summary>
+/// Interaction logic for PhotoGraphField.xaml
+/// </summary>
+public partial class PhotographField : UserControl
+{
+    public PhotographField() {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,12 @@
+using CyvaTro.Efts.Model;
+
+namespace CyvaTro.Printing.Controls;
+/// <summary>
+/// Interaction logic for PrinterLabelField.xaml
+/// </summary>
+public partial class PrinterLabelField : UserControl
+{
+    public PrinterLabelField() {
+        InitializeComponent();
+    }
+}

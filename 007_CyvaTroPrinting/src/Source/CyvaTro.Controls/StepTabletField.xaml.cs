@@ -1,0 +1,10 @@
+namespace CyvaTro.Printing.Controls;
+/// <summary>
+/// Interaction logic for StepTabletField.xaml
+/// </summary>
+public partial class StepTabletField : UserControl
+{
+    public StepTabletField() {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.Windows;
+using System.Windows.Controls;
+using CyvaTro.Efts.Enums;
+using CyvaTro.Printing.Abstract;
+using CyvaTro.Printing.Concrete;
+
+namespace CyvaTro.Printing.Layouts
+{
+	/// <summary>
+	/// Interaction logic for MassachusettsFront.xaml
+	/// </summary>
+	[Export(typeof(ICardLayout))]
+	[PartCreationPolicy(CreationPolicy.NonShared)]
+	public partial class MassachusettsFront : UserControl, ICardLayout, INotifyPropertyChanged
+	{
+		private static CardPrintSettings? _cardPrintSettings;
+
+		public bool PrintVisible { get; set; } = true;
+
+		public MassachusettsFront()
+		{
+			InitializeComponent();
+		}
+
+		public string CardName => "Massachusetts Front";
+		public int Order => 100;
+		public float CardWidth => (float)8;
+		public float CardHeight => (float)8;
+		public bool ScanVisible => true;
+		public bool IsTransactionTypeSpecific => false;
+		public List<string> TypeOfTransactions => null;
+		public CaptureProfile[] CaptureProfiles => new CaptureProfile[] { CaptureProfile.FujitsuFI8190 };
+
+		[Import]
+		public CardPrintSettings? CardPrintSettings
+		{
+			get => _cardPrintSettings;
+			set => _cardPrintSettings = value;
+		}
+
+		public bool PrintDate => CardPrintSettings?.PrintDate ?? true;
+
+		public event PropertyChangedEventHandler? PropertyChanged;
+
+		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+		{
+			this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("PrintDate"));
+		}
+	}
+}

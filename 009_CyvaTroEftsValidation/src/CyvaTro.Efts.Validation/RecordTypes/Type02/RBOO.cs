@@ -1,0 +1,39 @@
+using CyvaTro.Efts.Model;
+using CyvaTro.Efts.Serialization;
+using CyvaTro.Efts.Validation.AllowableValues;
+
+namespace CyvaTro.Efts.Validation.RecordTypes.Type02;
+
+public class RBOO : FieldValidation
+{
+    public RBOO()
+    {
+        Field = "RBOO";
+        RecordNumber = 2063;
+        var columns = new ColumnValidationCollection();
+        columns.Add(new Column(this));
+        this.Columns = columns;
+    }
+
+    public class Column : ColumnValidation
+    {
+        public Column(FieldValidation? parent)
+            : base(parent)
+        {
+            this.Column = "RBOO";
+            this.Name = Properties.Efts.RBOO_Name;
+            this.Description = Properties.Efts.RBOO_Description;
+            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            {
+                Required = true,
+                Sorted = false,
+                ShowKeyValue = false,
+                AllowableValueCollection = new AllowableValueCollection
+                {
+                    new AllowableValueLine(new object[] { "Y", CyvaTro.Efts.Properties.Resources.Yes }),
+                    new AllowableValueLine(new object[] { "N", CyvaTro.Efts.Properties.Resources.No })
+                }
+            };
+        }
+    }
+}

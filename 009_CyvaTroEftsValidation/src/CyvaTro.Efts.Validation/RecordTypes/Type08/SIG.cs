@@ -1,0 +1,42 @@
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Model;
+namespace CyvaTro.Efts.Validation.RecordTypes.Type08
+{
+    public class SIG : Serialization.FieldValidation
+    {
+        public SIG() : base()
+        {
+            this.Field = "SIG";
+            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordNumber = 3;
+
+            this.Columns = new Serialization.ColumnValidationCollection()
+            {
+                 new Column(this)
+            };
+        }
+
+        public class Column : Serialization.ColumnValidation
+        {
+            public Column(Serialization.FieldValidation parent) : base(parent, null)
+            {
+                this.Column = "SIG";
+                this.Name = Properties.Efts.Type08_SIG_Name;
+                this.CharType = "N";
+
+                this.Description = Properties.Efts.Type08_SIG_Description;
+                this.Values = new Serialization.AllowableValues()
+                {
+                    Required = true,
+                    Sorted = false,
+                    ShowKeyValue = false,
+                    AllowableValueCollection = new Serialization.AllowableValueCollection()
+                    {
+                        new Serialization.AllowableValueLine("0", Properties.Efts.Type08_SIG_Values_0),
+                        new Serialization.AllowableValueLine("1", Properties.Efts.Type08_SIG_Values_1),
+                    }
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Model;
+using CyvaTro.Efts.Serialization;
+using CyvaTro.Efts.Validation.Extensions;
+using CyvaTro.Efts.Validation.RecordTypes.Type01;
+using CyvaTro.Efts.Validation.RecordTypes.Type02;
+
+namespace CyvaTro.Efts.Validation.TransactionTypes;
+
+public class RBRN : Serialization.Validation
+{
+    public RBRN()
+    {
+        Description = "Rap Back Renewal Notification";
+
+        WarnUnknownField = false;
+        CountFingers = false;
+
+        RecordTypeValidations = new RecordTypeValidationCollection
+        {
+            this.AddTransaction(),
+            new()
+            {
+                RecordType = RecordType.CAR,
+                FieldValidations =
+                [
+                    new LEN(),
+                    new IDC(),
+                    new SCO(),
+                    new FBI(),
+                    new NAM(),
+                    new DOB(),
+                    new MSG(),
+                    new CRI(),
+                    new RBXD(),
+                    new RBSI(),
+                    new RBTD(),
+                    new RBSD(),
+                    new RBUD(),
+                    new RBATN(),
+                    new RBST()
+                ]
+            }
+        };
+
+        SetOccurrences();
+        SetDefaults();
+    }
+
+    private void SetOccurrences()
+    {
+        GetField<SCO>().Occurrences = new MinMax(0, 9, false);
+        GetField<FBI>().Occurrences = new MinMax(1);
+        GetField<NAM>().Occurrences = new MinMax(1);
+        GetField<DOB>().Occurrences = new MinMax(1);
+        GetField<CRI>().Occurrences = new MinMax(1, 3, false);
+        GetField<RBXD>().Occurrences = new MinMax(1);
+        GetField<RBSI>().Occurrences = new MinMax(1);
+        GetField<RBSD>().Occurrences = new MinMax(1);
+        GetField<RBUD>().Occurrences = new MinMax(0, 10, false);
+    }
+
+    private void SetDefaults()
+    {
+        GetFirstColumn<VER>().Default = "0500";
+        GetFirstColumn<TOT>().Default = "RBRN";
+        GetFirstColumn<ORI>().Default = "WVIAFIS0Z";
+        GetFirstColumn<DAI>().Default = "USINQ019Z";
+        GetFirstColumn<TCN>().Default = Guid.NewGuid().ToString();
+        GetColumn<DOM.NAM>().Default = "NORAM";
+        GetColumn<DOM.VER>().Default = "EBTS 10.0";
+    }
+}

@@ -1,0 +1,36 @@
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Serialization;
+
+using Efts = CyvaTro.Efts.Validation.Properties.Efts;
+
+namespace CyvaTro.Efts.Validation.RecordTypes.Type01;
+
+public class TCR : FieldValidation
+{
+    public TCR()
+    {
+        Field = "TCR";
+        RecordType = RecordType.Type01;
+        RecordNumber = 10;
+        
+        ColumnValidationCollection columnValidations =
+        [
+            new Column(this),
+        ];
+        
+        Columns = columnValidations;
+    }
+    
+    public class Column : ColumnValidation
+    {
+        public Column(FieldValidation parent) : base(parent)
+        {
+            Column = "TCR";
+            Name = Efts.Type01_TCR_Name;
+            CharType = "ANS";
+            UpperCase = true;
+            Length = new(10,40);
+            Description = Efts.Type01_TCR_Description;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel.Composition;
+using CyvaTro.Efts.Enums;
+namespace CyvaTro.Fingerprint.CaptureProfiles
+{
+    internal class SingleFinger : ICaptureProfile
+    {
+        public bool IsTwoFinger => false;
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.SingleLeftIndex];
+        public FingerPosition[] FingerPositions => [FingerPosition.RightIndex];
+
+        public FingerPosition[][] DefaultRowLayout =>
+        [
+            [FingerPosition.RightIndex],
+        ];
+    }
+}

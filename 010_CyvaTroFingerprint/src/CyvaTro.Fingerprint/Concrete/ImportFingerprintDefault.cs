@@ -1,0 +1,20 @@
+using CyvaTro.Fingerprint.Abstract;
+
+namespace CyvaTro.Fingerprint.Concrete;
+
+internal class ImportFingerprintDefault : IImportFingerprint
+{
+    public bool CanExecute(bool isMitreTest)
+    {
+        return false;
+    }
+
+    public void Execute(object parameter)
+    {
+    }
+
+    public bool IsDefault()
+    {
+        return true;
+    }
+}

@@ -1,0 +1,31 @@
+namespace CyvaTro.Fingerprint.ViewModel;
+
+[Export(typeof(HandInstructionsViewModel)), PartCreationPolicy(CreationPolicy.NonShared)]
+public class HandInstructionsViewModel : ObservableObject
+{
+    private FingerPosition _fingerPosition;
+    public FingerPosition FingerPosition
+    {
+        get => _fingerPosition;
+        set
+        {
+            if (SetProperty(ref _fingerPosition, value))
+            {
+                OnPropertyChanged(nameof(Heading));
+                OnPropertyChanged(nameof(SubHeading));
+                OnPropertyChanged(nameof(FingerName));
+            }
+        }
+    }
+    public string FingerName => global::CyvaTro.Efts.Classes.FingerName.GetFingerName(FingerPosition);
+ 
+    public string Heading
+    {
+        get
+        {
+            return FingerPosition.IsFlat() ? Properties.Resources.SlapFingerMessage : Properties.Resources.RollFingerMessage;
+        }
+    }
+ 
+    public string SubHeading => Properties.Resources.OnTheScanner;
+}

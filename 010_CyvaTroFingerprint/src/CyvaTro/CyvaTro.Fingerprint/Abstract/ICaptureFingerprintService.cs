@@ -1,0 +1,9 @@
+using CyvaTro.Efts.Enums;
+
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface ICaptureFingerprintService
+    {
+        void Capture(FingerPosition fingerPosition, ImpressionType impressionType = ImpressionType.Live, CaptureProfile? captureProfile = null);
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface IDialogError
+    {
+        void Show(FingercyvaTroner scanner, string heading, string message);
+    }
+}

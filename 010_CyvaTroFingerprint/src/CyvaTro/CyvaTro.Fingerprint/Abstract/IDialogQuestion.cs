@@ -1,0 +1,8 @@
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface IDialogQuestion
+    {
+        int RetryAttempts { get; set; }
+        bool Show(FingercyvaTroner scanner, string heading, string message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface IFlatbedScannerFactory
+    {
+        IScanBase Create();
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface IImportFingerprintFactory
+    {
+        IImportFingerprint Create(bool isMitreTest);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface ILicenseCheck
+    {
+        Task InitializeAsync();
+        Task InitializeAsync(string serialNo);
+        Task<bool> CheckScannerAsync(string serialNo);
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyvaTro.Fingerprint.Abstract
+{
+    public interface IScanFingerprintFactory
+    {
+        IScanFingerprint Create(bool isMitreTest);
+    }
+}

@@ -1,0 +1,10 @@
+namespace CyvaTro.Fingerprint.Enums
+{
+    public enum FingerColor
+    {
+        None,
+        Green,
+        Yellow,
+        Red
+    }
+}

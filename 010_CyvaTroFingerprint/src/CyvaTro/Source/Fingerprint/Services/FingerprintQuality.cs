@@ -1,0 +1,19 @@
+using CyvaTro.Efts.Enums;
+using CyvaTro.Fingerprint.Abstract;
+using System.ComponentModel.Composition;
+using CyvaTro.NBIS;
+using System.Drawing;
+
+namespace CyvaTro.Fingerprint.Services
+{
+    [Export(typeof(IQualityCheck))]
+    public class FingerprintQuality : IQualityCheck
+    {
+        #region IFingerprintQuality
+        public NfiqQualityScore GetImageQuality(byte[] rawImage, Size size)
+        {
+            return (NfiqQualityScore)NFIQ.FromRaw(rawImage, size.Width, size.Height, 8, 500);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+namespace CyvaTro.Fingerprint.Messages
+{
+  public sealed class FingerprintCaptureSingleMessage
+  {
+  }
+}

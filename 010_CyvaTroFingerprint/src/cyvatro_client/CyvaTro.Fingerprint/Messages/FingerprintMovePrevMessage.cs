@@ -1,0 +1,7 @@
+namespace CyvaTro.Fingerprint.Messages
+{
+  // ReSharper disable once ClassNeverInstantiated.Global
+  public class FingerprintMovePrevMessage
+  {
+  }
+}

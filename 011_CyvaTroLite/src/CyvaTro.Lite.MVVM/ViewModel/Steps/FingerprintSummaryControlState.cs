@@ -1,0 +1,7 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace CyvaTro.Lite.ViewModel.Steps;
+
+public class FingerprintSummaryControlState : ObservableObject
+{
+}

@@ -1,0 +1,28 @@
+using System;
+using System.IO.Pipes;
+
+namespace CyvaTro.Lite.Services;
+
+public static class NamedPipeService
+{
+    /// <summary>
+    /// Asks the power manager over a named pipe to disable or re-enable processor idle.
+    /// True disables processor idle, false re-enables it.
+    /// </summary>
+    public static void DisableProcessorIdle(bool enabled)
+    {
+        try
+        {
+            using var client = new NamedPipeClientStream("PowerManager");
+
+            client.Connect(1000);
+
+            client.WriteByte(Convert.ToByte(enabled));
+        }
+        catch (Exception)
+        {
+            // ignored
+        }
+
+    }
+}

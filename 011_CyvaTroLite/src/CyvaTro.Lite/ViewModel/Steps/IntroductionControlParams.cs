@@ -1,0 +1,6 @@
+namespace CyvaTro.Lite.ViewModel.Steps
+{
+    public class IntroductionControlParams
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace CyvaTro.Lite.ViewModel.Steps;
+
+public class PhotographControlParams
+{
+}

@@ -1,0 +1,26 @@
+using CyvaTro.Lite.Attributes;
+using CyvaTro.Lite.Services.Core.Data;
+using CyvaTro.Lite.UI.Shared.Helpers;
+using CyvaTro.Lite.ViewModel.Core;
+using CyvaTro.Lite.ViewModel.Steps;
+using CyvaTro.Lite.Views.Steps.Controls;
+using System.Timers;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace CyvaTro.Lite.Views.Steps
+{
+    /// <summary>
+    /// Interaction logic for PhotographStep.xaml
+    /// </summary>
+    [StepViewModel(typeof(PhotographStepViewModel))]
+    public partial class PhotographStep : BaseStep
+    {
+        public PhotographStep()
+        {
+            InitializeComponent();
+        }
+
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace CyvaTro.Libraries.Greenbit.Services;
+
+public class Diagnostic
+{
+    #region Constructor
+
+    public Diagnostic()
+    {
+    }
+
+    #endregion
+}

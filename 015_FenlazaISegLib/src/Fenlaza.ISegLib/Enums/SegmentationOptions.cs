@@ -1,0 +1,9 @@
+namespace Fenlaza.ISegLib.Enums
+{
+    public enum SegmentationOptions
+    {
+        None = 0,
+        NoisyBackground = 1,
+        NNAlgorithm = 2
+    }
+}

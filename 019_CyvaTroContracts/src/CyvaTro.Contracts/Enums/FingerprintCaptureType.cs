@@ -1,0 +1,7 @@
+namespace CyvaTro.Contracts.Enums;
+
+public enum FingerprintCaptureType
+{
+    LiveScan,
+    CardScan
+}

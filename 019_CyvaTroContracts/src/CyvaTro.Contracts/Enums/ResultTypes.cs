@@ -1,0 +1,6 @@
+namespace CyvaTro.Contracts.Enums;
+
+public enum ResultTypes
+{
+    FingerprintResult
+}

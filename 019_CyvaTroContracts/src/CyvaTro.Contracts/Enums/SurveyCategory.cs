@@ -1,0 +1,7 @@
+namespace CyvaTro.Contracts.Enums;
+
+public enum SurveyCategory
+{
+    Software,
+    CustomerService
+}

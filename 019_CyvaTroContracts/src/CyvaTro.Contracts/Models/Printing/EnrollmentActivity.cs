@@ -1,0 +1,8 @@
+namespace CyvaTro.Contracts.Enums.MyCard;
+
+public enum EnrollmentActivity
+{
+    PrintFailed,
+    PrintRetried,
+    Printed
+}

@@ -1,0 +1,3 @@
+namespace CyvaTro.Photograph.Face.Messages {
+  public class PhotoCancelMessage { }
+}

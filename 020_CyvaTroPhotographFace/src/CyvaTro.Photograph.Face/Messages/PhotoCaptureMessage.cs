@@ -1,0 +1,7 @@
+namespace CyvaTro.Photograph.Face.Messages {
+  using CyvaTro.Efts.Enums;
+
+  public class PhotoCaptureMessage {
+    public FaceImageType FaceImage { get; set; }
+  }
+}

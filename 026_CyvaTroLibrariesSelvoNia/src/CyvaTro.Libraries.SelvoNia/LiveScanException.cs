@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace CyvaTro.Libraries.SelvoNia
+{
+    /// <summary>
+    /// Represents the base for any LiveScan error that can be thrown.
+    /// </summary>
+    [Serializable]
+    public class LiveScanException : Exception
+    {
+        #region Constructors
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LiveScanException"/> class.
+        /// </summary>
+        public LiveScanException()
+        { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LiveScanException" /> class with a specified error message.
+        /// </summary>
+        /// <param name="message">The message that describes the error.</param>
+        public LiveScanException(string message) : base(message)
+        { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LiveScanException" /> class with a specified error message and a reference to the inner exception that is the cause of this exception.
+        /// </summary>
+        /// <param name="message">The error message that explains the reason for the exception.</param>
+        /// <param name="innerException">The exception that is the cause of the current exception, or a null reference (Nothing in Visual Basic) it no inner exception is specifed.</param>
+        public LiveScanException(string message, Exception innerException)
+            : base(message, innerException)
+        { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LiveScanException" /> class with serialized data.
+        /// </summary>
+        /// <param name="info">The object that holds the serialized object data.</param>
+        /// <param name="context">The contextual information about the source or destination.</param>
+        protected LiveScanException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        { }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+using System.Text.Json.Serialization;
+
+namespace CyvaTro.Libraries.Fenlaza.Models;
+
+public class LicenseRightParent
+{
+	[JsonPropertyName("licenses")]
+	public List<LicenseRight>? List { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace CyvaTro.Signature.Messages
+{
+    public class SignatureGrabMessage
+    {
+    }
+}

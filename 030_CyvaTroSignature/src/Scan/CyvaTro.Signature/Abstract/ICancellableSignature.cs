@@ -1,0 +1,9 @@
+using System;
+
+namespace CyvaTro.Signature.Abstract
+{
+    public interface ICancellableSignature
+    {
+        event EventHandler SigningCancelled;
+    }
+}

@@ -1,0 +1,10 @@
+using CyvaTro.Efts.Enums;
+
+namespace CyvaTro.Fingerprint.Checks.Abstract
+{
+    public interface IHandCheck
+    {
+        //returns false if hand check failed
+        bool CheckHandedness(FingerPosition fingerPosition);
+    }
+}

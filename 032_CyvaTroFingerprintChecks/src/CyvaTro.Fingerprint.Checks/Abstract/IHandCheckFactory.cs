@@ -1,0 +1,6 @@
+namespace CyvaTro.Fingerprint.Checks.Abstract;
+
+public interface IHandCheckFactory
+{
+    IHandCheck Create();
+}

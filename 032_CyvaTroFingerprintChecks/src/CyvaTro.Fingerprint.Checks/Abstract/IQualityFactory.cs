@@ -1,0 +1,6 @@
+namespace CyvaTro.Fingerprint.Checks.Abstract;
+
+public interface IQualityFactory
+{
+    IQuality Create();
+}

@@ -1,0 +1,5 @@
+namespace CyvaTro.Efts.Standard;
+
+public class Type17Occurrence : Occurrence<Type17>
+{
+}

@@ -1,0 +1,71 @@
+using System.Drawing;
+using CyvaTro.Efts.Classes;
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Typed;
+
+namespace CyvaTro.Efts.Standard;
+
+public class Type20Occurrence : Occurrence<Type20>
+{
+    public Type20? this[int position] => position < this.Count ? base[position] as Type20 : null;
+
+    public Type20 AddImage(Bitmap bitmap)
+    {
+        var bitmapData = Bitmaps.GetJpegByteArray(bitmap);
+        return AddImage(bitmapData);
+    }
+
+    public Type20 AddImage(byte[] bitmapData)
+    {
+        var record = this.AddRecord();
+        var bitmap = Bitmaps.GetImage(bitmapData);
+
+        var document = new Type20SourceRepresentation(record);
+        document.HLL = (short)bitmap.Width;
+        document.VLL = (short)bitmap.Height;
+        document.SLC = ScaleUnits.PixelsPerInch;
+        document.THPS = (short)bitmap.HorizontalResolution;
+        document.TVPS = (short)bitmap.VerticalResolution;
+        document.CGA = ImageCompression.JpegB;
+        document.BPX = 24;
+        document.DAT = bitmapData;
+        document.UDI = "Document";
+
+        return record;
+    }
+
+    public override Type20 AddRecord()
+    {
+        var record = base.AddRecord();
+        var document = new Type20SourceRepresentation(record);
+        document.Date = DateTime.Today;
+        document.SRC = this.EftsFile.Transaction.ORI;
+
+        return record;
+    }
+
+    public void Remove(int position)
+    {
+        if (this[position] is Type20 record)
+        {
+            this.Remove(record);
+        }
+    }
+
+    public byte[]? GetBitmapData(int position)
+    {
+        return this.GetDocumentRecord(position)?.BitmapData;
+    }
+
+    public Type20SourceRepresentation? GetDocumentRecord(int position)
+    {
+        var record = this[position];
+        return record == null ? null : new Type20SourceRepresentation(record);
+    }
+
+    public Bitmap? GetBitmap(int position)
+    {
+        var record = this[position];
+        return record == null ? null : new Type20SourceRepresentation(record).Bitmap;
+    }
+}

@@ -1,0 +1,9 @@
+namespace CyvaTro.Efts.Messages
+{
+    public class RefreshPropertiesMessage
+    {
+        public RefreshPropertiesMessage()
+        {
+        }
+    }
+}

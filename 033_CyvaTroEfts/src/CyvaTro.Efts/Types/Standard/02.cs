@@ -1,0 +1,42 @@
+using CyvaTro.Efts.Abstract;
+using CyvaTro.Efts.Enums;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CyvaTro.Efts.Standard
+{
+    public class Type02 : RecordText
+    {
+        private const int T2_IDC = 2; // Image Designation Character
+
+        public override void Initialize(EftsFile eftsFile)
+        {
+            base.Initialize(eftsFile);
+            Add(T2_IDC, new FieldIDC(eftsFile, this, T2_IDC));
+        }
+
+        public override int Order => 0;
+        public override RecordType RecordType => RecordType.Demographics;
+
+        public void ClearPII()
+        {
+            foreach (int fieldNumber in new SortedList<int, Field>(this).Select(x => x.Key))
+            {
+                if (fieldNumber == 1 || fieldNumber == 2 || fieldNumber == 38 || fieldNumber == 67 || fieldNumber == 84)
+                {
+                    continue;
+                }
+
+                Remove(fieldNumber);
+            }
+        }
+    }
+
+    public class Type02Occurrence : Occurrence<Type02>
+    {
+        public Type02 this[int index]
+        {
+            get => base[index] as Type02;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace CyvaTro.Efts.Enums
+{
+	public enum ConversionType
+	{
+		Height,
+		Weight
+	}
+}

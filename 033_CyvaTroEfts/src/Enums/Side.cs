@@ -1,0 +1,11 @@
+namespace CyvaTro.Efts.Enums
+{
+	public enum Side
+	{
+		Right,
+
+		Left,
+
+		Both
+	}
+}

@@ -1,0 +1,9 @@
+namespace CyvaTro.Efts.Enums
+{
+	public enum SignatureCompression
+	{
+		Uncompressed,
+		FaxCompressed,
+		VectorData
+	}
+}

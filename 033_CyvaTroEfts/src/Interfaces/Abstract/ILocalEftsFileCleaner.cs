@@ -1,0 +1,7 @@
+namespace CyvaTro.Efts.Abstract
+{
+	public interface ILocalEftsFileCleaner
+	{
+		void Clean(EftsFile eftsFile);
+	}
+}

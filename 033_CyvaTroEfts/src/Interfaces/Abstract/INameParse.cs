@@ -1,0 +1,9 @@
+using CyvaTro.Efts.Classes;
+
+namespace CyvaTro.Efts.Abstract
+{
+	public interface INameParse
+	{
+		Name Parse(string text);
+	}
+}

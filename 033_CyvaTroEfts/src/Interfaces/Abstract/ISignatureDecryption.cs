@@ -1,0 +1,7 @@
+namespace CyvaTro.Efts.Abstract
+{
+	public interface ISignatureDecryption
+	{
+		byte[] Decrypt(string encryptedSignature);
+	}
+}

@@ -1,0 +1,25 @@
+using CyvaTro.Efts.Properties;
+using CyvaTro.Efts.Serialization;
+using System.Linq;
+
+namespace CyvaTro.Efts.Validations.ColumnValidations
+{
+    public class AlphaNumericLatin : ColumnValidationFunction
+    {
+        public AlphaNumericLatin(ColumnValidation columnValidation) : base(columnValidation)
+        {
+        }
+
+        public override string Validate(object value)
+        {
+            var s = value as string;
+            
+            if (s == null)
+                return null;
+
+            return s.All(char.IsLetterOrDigit)
+                ? null
+                : string.Format(ValidationMessages.AlphaNumericValidation, this.ColumnValidation.Name);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using CyvaTro.Efts.Properties;
+using CyvaTro.Efts.Serialization;
+using System;
+using System.Linq;
+
+namespace CyvaTro.Efts.Validations.ColumnValidations
+{
+    public class AlphaNumericSpecialMultilineLatin : ColumnValidationFunction
+    {
+        public AlphaNumericSpecialMultilineLatin(ColumnValidation columnValidation) : base(columnValidation)
+        {
+        }
+
+        public override string Validate(object value)
+        {
+            var s = value as string;
+            
+            if (s == null)
+                return null;
+
+            string specialChars = this.ColumnValidation.SpecialChars;
+
+            if (string.IsNullOrEmpty(specialChars))
+            {
+                if (s.Where(char.IsControl).Any(c => c is not ('\n' or '\r')))
+                {
+                    return this.ColumnValidation.Name + " can contain anything except for control characters";
+                }
+            }
+            else
+            {
+                foreach (char c in s)
+                {
+                    if (!char.IsLetterOrDigit(c) && !specialChars.Contains(c) && c is not ('\n' or '\r' or ' '))
+                    {
+                        return string.Format(ValidationMessages.AlphaNumericSpecialValidation, this.ColumnValidation.Name, specialChars);
+                    }
+                }
+            }
+
+            return null;
+        }
+    }
+}

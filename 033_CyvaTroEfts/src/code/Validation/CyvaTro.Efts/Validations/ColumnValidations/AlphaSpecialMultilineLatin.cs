@@ -1,0 +1,30 @@
+using CyvaTro.Efts.Properties;
+using CyvaTro.Efts.Serialization;
+using System.Linq;
+
+namespace CyvaTro.Efts.Validations.ColumnValidations
+{
+    public class AlphaSpecialMultilineLatin : ColumnValidationFunction
+    {
+        public AlphaSpecialMultilineLatin(ColumnValidation columnValidation) : base(columnValidation)
+        {
+        }
+
+        public override string Validate(object value)
+        {
+            var s = value as string;
+            
+            if (s == null)
+                return null;
+
+            string specialChars = this.ColumnValidation.SpecialChars;
+
+            if (s.All(c => char.IsLetter(c) || specialChars.Contains(c) || c is '\n' or '\r'))
+            {
+                return null;
+            }
+
+            return string.Format(ValidationMessages.AlphaSpecialValidation, this.ColumnValidation.Name, specialChars);
+        }
+    }
+}

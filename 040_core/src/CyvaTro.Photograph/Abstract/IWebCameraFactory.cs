@@ -1,0 +1,6 @@
+namespace CyvaTro.Photograph.Abstract;
+
+public interface IWebCameraFactory
+{
+    IWebCam WebCamera { get; }
+}

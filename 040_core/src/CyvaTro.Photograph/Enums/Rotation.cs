@@ -1,0 +1,8 @@
+namespace CyvaTro.Photograph.Enums;
+
+public enum Rotation
+{
+    None,
+    Clockwise,
+    CounterClockwise
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+using CyvaTro.Efts;
+using CyvaTro.Printing.Concrete;
+
+namespace CyvaTro.Printing.CardPrinting.PrintFeatures;
+
+internal class ImageFeature : Abstract.PrintFeature
+{
+    public override bool IsFeature(UIElement uiElement, PrintingOptions printingOptions) => uiElement.GetType().Name == nameof(Image);
+
+    public override void Print(EftsFile efts, UIElement uiElement, PrintingOptions printingOptions)
+    {
+        if(!printingOptions.PrintBackground) uiElement.Visibility = Visibility.Hidden;
+    }
+}

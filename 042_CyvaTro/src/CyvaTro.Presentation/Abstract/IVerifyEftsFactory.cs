@@ -1,0 +1,8 @@
+using CyvaTro.Efts;
+
+namespace CyvaTro.Presentation.Abstract;
+
+public interface IVerifyEftsFactory
+{
+    void ReadValidation(EftsFile efts);
+}

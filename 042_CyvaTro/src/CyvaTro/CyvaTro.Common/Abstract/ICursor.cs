@@ -1,0 +1,8 @@
+namespace CyvaTro.Abstract;
+
+public interface ICursor
+{
+    void Wait();
+
+    void Arrow();
+}

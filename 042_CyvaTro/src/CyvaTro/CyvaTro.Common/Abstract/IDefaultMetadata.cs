@@ -1,0 +1,6 @@
+namespace CyvaTro.Abstract;
+
+public interface IDefaultMetadata
+{
+    bool IsDefault { get; }
+}

@@ -1,0 +1,6 @@
+namespace CyvaTro.Abstract;
+
+public interface IDialogResult
+{
+    void ButtonPressed(bool dialogResult);
+}

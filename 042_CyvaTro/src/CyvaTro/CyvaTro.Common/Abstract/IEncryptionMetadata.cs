@@ -1,0 +1,6 @@
+namespace CyvaTro.Abstract;
+
+public interface IEncryptionMetadata
+{
+    bool Encryption { get; }
+}

@@ -1,0 +1,10 @@
+using CyvaTro.Contracts.Models.Appointment;
+
+namespace CyvaTro.Abstract;
+
+public interface IImportableEnrollment
+{
+    string AppointmentId { get; set; }
+
+    SchedulingPreEnrollment PreEnrollment { get; set; }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Drawing;
+
+namespace CyvaTro.Concrete;
+
+public class BitmapEventArgs(Bitmap bitmap) : EventArgs
+{
+    public Bitmap Bitmap { get; set; } = bitmap;
+}

@@ -1,0 +1,6 @@
+namespace CyvaTro.Abstract;
+
+public interface ILoginPage
+{
+    string PageName { get; }
+}

@@ -1,0 +1,7 @@
+namespace CyvaTro.Abstract
+{
+    public interface INameMetadata
+    {
+        string Name { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CyvaTro.Abstract;
+
+public interface INullObjectMetadata
+{
+    bool IsNullObject { get; }
+}

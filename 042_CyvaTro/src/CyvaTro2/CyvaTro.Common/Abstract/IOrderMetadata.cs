@@ -1,0 +1,6 @@
+namespace CyvaTro.Abstract;
+
+public interface IOrderMetadata
+{
+    int Order { get; }
+}

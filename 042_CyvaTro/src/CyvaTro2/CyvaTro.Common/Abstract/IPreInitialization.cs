@@ -1,0 +1,9 @@
+using CyvaTro.Models;
+
+namespace CyvaTro.Abstract
+{
+    public interface IPreInitialization
+    {
+        void InitializeSettings(Station station);
+    }
+}

@@ -1,0 +1,8 @@
+namespace CyvaTro.Abstract;
+
+public interface ISignatureControl
+{
+    void Start();
+
+    void Stop();
+}

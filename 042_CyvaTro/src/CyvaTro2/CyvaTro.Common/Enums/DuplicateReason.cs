@@ -1,0 +1,11 @@
+namespace CyvaTro.Enums
+{
+    public enum DuplicateReason
+    {
+        QualityError,
+
+        BounceBack,
+
+        InvalidData
+    }
+}

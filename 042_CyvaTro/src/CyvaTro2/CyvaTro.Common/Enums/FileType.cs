@@ -1,0 +1,7 @@
+namespace CyvaTro.Enums;
+
+public enum FileType
+{
+    Xml,
+    Json
+}

@@ -1,0 +1,10 @@
+namespace CyvaTro.Enums;
+
+public enum SerialPortParity
+{
+    None,
+    Odd,
+    Event,
+    Mark,
+    Space
+}

@@ -1,0 +1,13 @@
+namespace CyvaTro.Enums
+{
+    public enum UserRole
+    {
+        Offline,
+
+        User,
+
+        Admin,
+
+        SuperUser
+    }
+}

@@ -1,0 +1,8 @@
+namespace CyvaTro.Messages;
+
+public enum SearchLocalCommand
+{
+    View,
+
+    Edit
+}
