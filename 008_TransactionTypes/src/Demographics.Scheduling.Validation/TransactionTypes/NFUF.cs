@@ -4,6 +4,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 using CyvaTro.Efts.Validation.Rules;
 using DEMOS = CyvaTro.Efts.Validation.RecordTypes.Type02.Scheduling;
 

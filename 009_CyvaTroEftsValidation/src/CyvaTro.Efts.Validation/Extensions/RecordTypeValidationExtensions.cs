@@ -16,7 +16,7 @@ namespace CyvaTro.Efts.Validation.Extensions
     {
         public static RecordTypeValidation AddTransactionV7(this Serialization.Validation validation)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.TransactionInformation)
+            var validations = new RecordTypeValidation(Enums.RecordType.Transaction)
             {
                 UpperCase = true,
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -40,7 +40,7 @@ namespace CyvaTro.Efts.Validation.Extensions
         }
 		public static RecordTypeValidation AddTransaction(this Serialization.Validation validation)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.TransactionInformation)
+            var validations = new RecordTypeValidation(Enums.RecordType.Transaction)
             {
                 UpperCase = true,
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -71,7 +71,7 @@ namespace CyvaTro.Efts.Validation.Extensions
 
         public static RecordTypeValidation AddTransactionCyvaTro(this Serialization.Validation validation)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.TransactionInformation)
+            var validations = new RecordTypeValidation(Enums.RecordType.Transaction)
             {
                 UpperCase = true,
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -101,7 +101,7 @@ namespace CyvaTro.Efts.Validation.Extensions
 
         public static RecordTypeValidation AddDemographics(this Serialization.Validation c)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.TextInformation)
+            var validations = new RecordTypeValidation(Enums.RecordType.Demographics)
             {
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
                 {
@@ -146,7 +146,7 @@ namespace CyvaTro.Efts.Validation.Extensions
         {
             if (occurrences is null) occurrences = new MinMax(0, 14);
 
-            var validations = new RecordTypeValidation(Enums.RecordType.FingerprintImageGrayScale)
+            var validations = new RecordTypeValidation(Enums.RecordType.FingerprintsType4)
             {
                 Occurrences = occurrences,
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -168,7 +168,7 @@ namespace CyvaTro.Efts.Validation.Extensions
 
         public static RecordTypeValidation AddFingerprintsType7(this Serialization.Validation validation)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.UserDefinedImageInformation)
+            var validations = new RecordTypeValidation(Enums.RecordType.FingerprintsType7)
             {
                 Occurrences = new MinMax(0, 1),
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -190,7 +190,7 @@ namespace CyvaTro.Efts.Validation.Extensions
 
         public static RecordTypeValidation AddSignature(this Serialization.Validation validation, int minimum = 0)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.SignatureImage)
+            var validations = new RecordTypeValidation(Enums.RecordType.Signature)
             {
                 Occurrences = new MinMax(minimum, 2),
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -211,7 +211,7 @@ namespace CyvaTro.Efts.Validation.Extensions
 
         public static RecordTypeValidation AddPhotograph(this Serialization.Validation validation)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.FacialAndSMTImage)
+            var validations = new RecordTypeValidation(Enums.RecordType.Photograph)
             {
                 Occurrences = new MinMax(0, 1),
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -244,7 +244,7 @@ namespace CyvaTro.Efts.Validation.Extensions
         {
             if (occurrences is null) occurrences = new MinMax(0, 14);
 
-            var validations = new RecordTypeValidation(Enums.RecordType.VariableResolutionFingerprintImage)
+            var validations = new RecordTypeValidation(Enums.RecordType.FingerprintsType14)
             {
                 Occurrences = occurrences,
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]
@@ -279,7 +279,7 @@ namespace CyvaTro.Efts.Validation.Extensions
 
         public static RecordTypeValidation AddPalms(this Serialization.Validation validation)
         {
-            var validations = new RecordTypeValidation(Enums.RecordType.PalmImageInformation)
+            var validations = new RecordTypeValidation(Enums.RecordType.Palms)
             {
                 Occurrences = new MinMax(0, 2),
                 FieldValidations = new FieldValidationDictionary(new FieldValidation[]

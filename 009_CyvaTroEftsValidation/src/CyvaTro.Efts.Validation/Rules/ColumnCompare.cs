@@ -4,7 +4,7 @@ using CyvaTro.Efts.Serialization;
 
 namespace CyvaTro.Efts.Validation.Rules;
 
-public class ColumnCompare<CompareType> : ColumnValidationFunction where CompareType : IComparable
+public abstract class ColumnCompare<CompareType> : ColumnValidationFunction where CompareType : IComparable
 {
     private readonly string _comparerKey;
     private readonly ColumnValidation _targetValidation;

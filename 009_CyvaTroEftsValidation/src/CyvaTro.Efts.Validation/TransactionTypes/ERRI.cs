@@ -20,7 +20,7 @@ public class ERRI : Serialization.Validation
             // DOI transaction response
             new()
             {
-                RecordType = Enums.RecordType.TypeI02Request_Response,
+                RecordType = Enums.RecordType.Demographics,
                 FieldValidations = [
                     new RecordTypes.Type02.LEN(),   // Length of Record
                     new RecordTypes.Type02.IDC(),   // Information Designation Character

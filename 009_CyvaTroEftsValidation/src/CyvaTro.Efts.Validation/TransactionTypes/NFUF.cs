@@ -1,4 +1,3 @@
-using CyvaTro.Efts.Interfaces;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
@@ -18,7 +17,7 @@ namespace CyvaTro.Efts.Validation.TransactionTypes
             RecordTypeValidations = new RecordTypeValidationCollection
             {
                 this.AddTransaction(),
-                new RecordTypeValidation(RecordType.Type02)
+                new RecordTypeValidation(RecordType.Demographics)
                 {
                     FieldValidations = new FieldValidationDictionary(
                     [

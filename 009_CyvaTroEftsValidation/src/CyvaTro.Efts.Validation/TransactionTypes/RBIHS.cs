@@ -1,5 +1,4 @@
 using CyvaTro.Efts.Enums;
-using CyvaTro.Efts.Interfaces;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
@@ -18,7 +17,7 @@ namespace CyvaTro.Efts.Validation.TransactionTypes
             RecordTypeValidations = new RecordTypeValidationCollection
             {
                 this.AddTransaction(),
-                new RecordTypeValidation(RecordType.Type02)
+                new RecordTypeValidation(RecordType.Demographics)
                 {
                     FieldValidations = new FieldValidationDictionary(
                     [

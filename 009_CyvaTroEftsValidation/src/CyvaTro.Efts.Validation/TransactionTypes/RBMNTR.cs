@@ -4,6 +4,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 
 namespace CyvaTro.Efts.Validation.TransactionTypes;
 
@@ -21,7 +22,7 @@ public class RBMNTR : Serialization.Validation
             this.AddTransaction(),
             new()
             {
-                RecordType = RecordType.CAR,
+                RecordType = RecordType.Demographics,
                 FieldValidations =
                 [
                     new LEN(),

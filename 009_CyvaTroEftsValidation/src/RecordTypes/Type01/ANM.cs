@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public ANM()
     {
       this.Field = "ANM";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 17;
       this.Name = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_ANM_Name;
       this.Description = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_ANM_Description;

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public APS()
     {
       this.Field = "APS";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 16;
       var Columns = new CyvaTro.Efts.Serialization.ColumnValidationCollection()
       {

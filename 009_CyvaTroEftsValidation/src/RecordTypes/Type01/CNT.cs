@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public CNT()
     {
       this.Field = "CNT";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 3;
       this.Occurrences = new MinMax(1);
       var Columns = new CyvaTro.Efts.Serialization.ColumnValidationCollection()

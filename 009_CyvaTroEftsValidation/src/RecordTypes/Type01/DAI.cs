@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public DAI()
     {
       this.Field = "DAI";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 7;
       this.Occurrences = new MinMax(1);
       var Columns = new CyvaTro.Efts.Serialization.ColumnValidationCollection()

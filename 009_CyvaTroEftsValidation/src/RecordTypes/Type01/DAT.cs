@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public DAT()
     {
       this.Field = "DAT";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 5;
       this.Occurrences = new MinMax(1);
       var Columns = new CyvaTro.Efts.Serialization.ColumnValidationCollection()

@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public DCS()
     {
       this.Field = "DCS";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 15;
       this.Name = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_DCS_Name;
       this.Description = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_DCS_Description;

@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
     public DOM()
     {
       this.Field = "DOM";
-      this.RecordType = RecordType.Initialization;
+      this.RecordType = RecordType.Transaction;
       this.RecordNumber = 13;
       this.Name = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_DOM_Name;
       this.Description = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_DOM_Description;

@@ -23,7 +23,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type02
                 CharType = "AS";
                 SpecialChars = " ";
                 Length = new MinMax(3, 10);
-                Values = new AllowableValues
+                Values = new Serialization.AllowableValues
                 {
                     Required = true,
                     Sorted = false,

@@ -41,7 +41,7 @@ public class Type14Occurrence : Occurrence<Type14>
 
         Type14Fingerprint record = new Type14Fingerprint(this[position] ?? this.AddRecord());
         record.Date = DateTime.Now;
-        record.IMP = ImpressionTypes.DetermineImpressionType(position.Value, isType14: true);
+        record.IMP = ImpressionTypes.DetermineImpressionType(position.Value, isLiveScan: true);
         record.FGP = position.Value;
         record.THPS = 500;
         record.TVPS = 500;
@@ -57,7 +57,7 @@ public class Type14Occurrence : Occurrence<Type14>
     {
         var record = this.AddRecord();
         var fingerPrint = new Type14Fingerprint(record);
-        fingerPrint.IMP = ImpressionTypes.DetermineImpressionType(position, isType14: true);
+        fingerPrint.IMP = ImpressionTypes.DetermineImpressionType(position, isLiveScan: true);
         fingerPrint.CGA = ImageCompression.Wsq20;
         fingerPrint.BPX = 8;
         fingerPrint.FGP = position;

@@ -28,7 +28,7 @@ public static class Bitmaps
         return result;
     }
 
-    public static Bitmap GetGrayscaleBitmapFromColorBitmap(Bitmap colorBitmap)
+    public static Bitmap GetGrayscaleBitmapFromColorBitmap(this Bitmap colorBitmap)
     {
         // Create 8 bpp grayscale
         Bitmap result = new((colorBitmap.Width + 3) / 4 * 4, colorBitmap.Height, PixelFormat.Format8bppIndexed);
@@ -79,7 +79,7 @@ public static class Bitmaps
         return result;
     }
 
-    public static byte[] GetGrayscaleRawFromBitmap(Bitmap bitmap)
+    public static byte[] GetGrayscaleRawFromBitmap(this Bitmap bitmap)
     {
         if (bitmap.PixelFormat == PixelFormat.Format8bppIndexed || bitmap.PixelFormat == PixelFormat.Format1bppIndexed)
             return GetGrayRawFromBitmap(bitmap);

@@ -66,8 +66,8 @@ namespace CyvaTro.Efts.Extension
         {
             get
             {
-                var field = _efts.Validation.GetAmpField().GetField();
-                return field ?? _efts.Demographics[0].AddField(ampRecordNumber);
+                var @field = _efts.Validation.GetAmpField().GetField();
+                return @field ?? _efts.Demographics[0].AddField(ampRecordNumber);
             }
         }
 

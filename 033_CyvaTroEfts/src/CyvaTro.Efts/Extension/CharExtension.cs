@@ -2,7 +2,7 @@ namespace CyvaTro.Efts.Extension
 {
     public static class CharExtension
     {
-        public static bool IsLetterAscii(char c)
+        public static bool IsLetterAscii(this char c)
         {
             if ((c >= 'A') && (c <= 'Z')) return true;
             if ((c >= 'a') && (c <= 'z')) return true;
@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Extension
             return false;
         }
 
-        public static bool IsLetterOrDigitAscii(char c)
+        public static bool IsLetterOrDigitAscii(this char c)
         {
             if ((c >= 'A') && (c <= 'Z')) return true;
             if ((c >= 'a') && (c <= 'z')) return true;

@@ -36,8 +36,8 @@ public static class FingerPositionExtensions
 			and <= FingerPosition.LeftLittle;
 
 	public static bool IsPalm(this FingerPosition fingerPosition) =>
-		fingerPosition is >= FingerPosition.RightPalm 
-		and <= FingerPosition.RightMiddlePalm;
+		fingerPosition is >= FingerPosition.UnknownPalm 
+		and <= FingerPosition.LeftHypothenar;
 
 	public static bool IsTwoFinger(this FingerPosition fingerPosition) =>
 		fingerPosition is >= FingerPosition.PlainRightIndexMiddle 

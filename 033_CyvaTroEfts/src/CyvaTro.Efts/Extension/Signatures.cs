@@ -46,14 +46,14 @@ namespace CyvaTro.Efts.Extension
                 switch (signatureType)
                 {
                     case SignatureType.Subject:
-                        var subjectSigData = _efts["SubjectSig"];
+                        var subjectSigData = _efts["SubjectSig"]?.Value;
                         if (String.IsNullOrEmpty(subjectSigData))
                             return null;
                         
                         return EftsFile.SignatureDecryption.Decrypt(subjectSigData);
 
                     case SignatureType.Official:
-                        var officialSigData = _efts["OfficialSig"];
+                        var officialSigData = _efts["OfficialSig"]?.Value;
                         if (String.IsNullOrEmpty(officialSigData))
                             return null;
 

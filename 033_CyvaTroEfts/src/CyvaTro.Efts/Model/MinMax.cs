@@ -12,10 +12,10 @@ namespace CyvaTro.Efts.Model
             this.Maximum = minimum;
         }
 
-        public MinMax(int? minimum, int? maximum, bool allowZero = false)
+        public MinMax(int? min, int? max, bool allowZero = false)
         {
-            this.Minimum = minimum;
-            this.Maximum = maximum;
+            this.Minimum = min;
+            this.Maximum = max;
             AllowZero = allowZero;
         }
 

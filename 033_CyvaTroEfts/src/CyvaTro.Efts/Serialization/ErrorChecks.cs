@@ -26,7 +26,7 @@ namespace CyvaTro.Efts.Serialization
         public string[] GetErrors(EftsFile eftsFile)
         {
             _errors.Clear();
-            _validation.Initialize(eftsFile);
+            _validation.Initialize(eftsFile, eftsFile.Parameters);
 
             if (eftsFile.Transactions.Count != 1)
             {

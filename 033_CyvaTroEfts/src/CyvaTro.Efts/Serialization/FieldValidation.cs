@@ -12,6 +12,7 @@ namespace CyvaTro.Efts.Serialization
     public class FieldValidation
     {
         public FieldValidation() { }
+        public static implicit operator KeyValuePair<string, FieldValidation>(FieldValidation field) => new(field.GetType().Name, field);
         public FieldValidation(RecordTypeValidation parent)
         {
             ParentValidation = parent;

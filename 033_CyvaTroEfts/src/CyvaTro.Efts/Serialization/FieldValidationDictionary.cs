@@ -14,6 +14,8 @@ namespace CyvaTro.Efts.Serialization
                 Add(field.GetType().Name, field);
             }
         }
+        public void Add(FieldValidation field) => Add(field.GetType().Name, field);
+
         /// <summary>
         /// Get or set fields based on the key or a field mnemonic
         /// </summary>

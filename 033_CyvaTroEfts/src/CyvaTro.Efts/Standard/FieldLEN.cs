@@ -27,9 +27,9 @@ namespace CyvaTro.Efts.Standard
             get
             {
                 int len = 0;
-                foreach (var field in _record)
+                foreach (var @field in _record)
                 {
-                    if (field.Value != null && !field.Value.IsNull)
+                    if (@field.Value != null && !@field.Value.IsNull)
                     {
                         // record type
                         len += ((int)_record.RecordType).ToString("d").Length;
@@ -37,12 +37,12 @@ namespace CyvaTro.Efts.Standard
                         len += 3;
                         // field number
                         if (_record.RecordType == Enums.RecordType.Transaction)
-                            len += field.Key.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(2).Length;
+                            len += @field.Key.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(2).Length;
                         else
-                            len += field.Key.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(3).Length;
+                            len += @field.Key.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(3).Length;
                         // field data
-                        if ((object)field.Value != this && field.Value != null)
-                            len += field.Value.LEN;
+                        if ((object)@field.Value != this && @field.Value != null)
+                            len += @field.Value.LEN;
                     }
                 }
                 var lenLen = len.ToString(System.Globalization.CultureInfo.InvariantCulture).Length;

@@ -113,9 +113,9 @@ namespace CyvaTro.Efts.Typed
                 var locations = new List<FingerprintLocation>();
 
                 //Get the field, and if it's available parse the data
-                var field = RecordTextImage.GetField(21);
-                if (field is not null)
-                    foreach (var subField in field)
+                var @field = RecordTextImage.GetField(21);
+                if (@field is not null)
+                    foreach (var subField in @field)
                     {
                         var fingerPosition = (FingerPosition)Enum.Parse(typeof(FingerPosition), subField[0]);
                         var left = Convert.ToInt32(subField[1]);
@@ -138,10 +138,10 @@ namespace CyvaTro.Efts.Typed
 
                 RecordTextImage.Remove(21);
 
-                var field = RecordTextImage.AddField(21);
+                var @field = RecordTextImage.AddField(21);
                 foreach (var fingerprintLocation in value)
                 {
-                    var subField = field.AddSubField();
+                    var subField = @field.AddSubField();
                     subField[0] = ((int)fingerprintLocation.Position).ToString("D");
                     subField[1] = fingerprintLocation.Rectangle.Left.ToString();
                     subField[2] = fingerprintLocation.Rectangle.Right.ToString();
@@ -160,9 +160,9 @@ namespace CyvaTro.Efts.Typed
                 var qualities = new List<FingerprintQuality>();
 
                 //Get the field, and if it's available parse the data
-                var field = RecordTextImage.GetField(22);
-                if (field is not null)
-                    foreach (var subField in field)
+                var @field = RecordTextImage.GetField(22);
+                if (@field is not null)
+                    foreach (var subField in @field)
                     {
                         var fingerPosition = (FingerPosition)Enum.Parse(typeof(FingerPosition), subField[0]);
                         var value = (NfiqQualityScore)Enum.Parse(typeof(NfiqQualityScore), subField[1]);
@@ -181,11 +181,11 @@ namespace CyvaTro.Efts.Typed
                 ArgumentNullException.ThrowIfNull(value);
                 RecordTextImage.Remove(22);
 
-                var field = RecordTextImage.AddField(22);
+                var @field = RecordTextImage.AddField(22);
                 foreach (var fingerprintLocation in value)
                     if (fingerprintLocation.Quality.HasValue)
                     {
-                        var subField = field.AddSubField();
+                        var subField = @field.AddSubField();
                         subField[0] = fingerprintLocation.Position.ToString("D");
                         subField[1] = $"{fingerprintLocation.Quality:D}";
                     }

@@ -41,8 +41,8 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type02
                     Sorted = false,
                     ShowKeyValue = false,
                     AllowableValueCollection = [
-                        new("XX", Props.Efts.AMP_CD_Values_0, AnnotationType.Text, AnnotationUseType.Remark),
-                        new("UP", Props.Efts.AMP_CD_Values_1, AnnotationType.Picture, AnnotationUseType.Remark),
+                        new("XX", Props.Efts.AMP_CD_Values_0, AnnotationType.NotPrintable, AnnotationUseType.User),
+                        new("UP", Props.Efts.AMP_CD_Values_1, AnnotationType.TempNotPrintable, AnnotationUseType.User),
                     ]
                 };
             }

@@ -24,7 +24,7 @@ public class POB : FieldValidation
             this.Name = Properties.Efts.POB_Name;
             this.Description = Properties.Efts.POB_Description;
             this.Length = new MinMax(2);
-            this.Values = new POB_Values();
+            this.Values = global::CyvaTro.Efts.Tables.AllowableValuesConverter.ToValidationValues(Tables.PlaceOfBirthTable.List, required: true);
         }
     }
 }

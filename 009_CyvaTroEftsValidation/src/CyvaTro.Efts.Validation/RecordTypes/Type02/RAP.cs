@@ -23,15 +23,15 @@ public class RAP : FieldValidation
             this.Column = "RAP";
             this.Name = Properties.Efts.RAP_Name;
             this.Description = Properties.Efts.RAP_Description;
-            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            this.Values = new global::CyvaTro.Efts.Serialization.AllowableValues
             {
                 Required = true,
                 Sorted = false,
                 ShowKeyValue = false,
                 AllowableValueCollection = new AllowableValueCollection
                 {
-                    new AllowableValueLine(new object[] { "Y", CyvaTro.Efts.Properties.Resources.Yes }),
-                    new AllowableValueLine(new object[] { "N", CyvaTro.Efts.Properties.Resources.No })
+                    new AllowableValueLine(new object[] { "Y", global::CyvaTro.Efts.Properties.Resources.Yes }),
+                    new AllowableValueLine(new object[] { "N", global::CyvaTro.Efts.Properties.Resources.No })
                 }
             };
         }

@@ -24,7 +24,7 @@ public class RBC : FieldValidation
             this.Name = Properties.Efts.RBC_Name;
             this.Length = new MinMax(1, 2);
             this.Description = Properties.Efts.RBC_Description;
-            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            this.Values = new global::CyvaTro.Efts.Serialization.AllowableValues
             {
                 Required = true,
                 Sorted = false,

@@ -23,7 +23,7 @@ public class RBMI : FieldValidation
             this.Column = "RBMI";
             this.Name = Properties.Efts.RBMI_Name;
             this.Description = Properties.Efts.RBMI_Description;
-            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            this.Values = new global::CyvaTro.Efts.Serialization.AllowableValues
             {
                 Required = true,
                 Sorted = false,

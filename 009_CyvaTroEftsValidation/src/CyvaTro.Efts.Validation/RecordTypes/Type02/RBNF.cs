@@ -24,7 +24,7 @@ public class RBNF : FieldValidation
             this.Name = Properties.Efts.RBNF_Name;
             this.CharType = "N";
             this.Description = Properties.Efts.RBNF_Description;
-            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            this.Values = new global::CyvaTro.Efts.Serialization.AllowableValues
             {
                 Required = true,
                 Sorted = false,

@@ -23,15 +23,15 @@ public class RBOO : FieldValidation
             this.Column = "RBOO";
             this.Name = Properties.Efts.RBOO_Name;
             this.Description = Properties.Efts.RBOO_Description;
-            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            this.Values = new global::CyvaTro.Efts.Serialization.AllowableValues
             {
                 Required = true,
                 Sorted = false,
                 ShowKeyValue = false,
                 AllowableValueCollection = new AllowableValueCollection
                 {
-                    new AllowableValueLine(new object[] { "Y", CyvaTro.Efts.Properties.Resources.Yes }),
-                    new AllowableValueLine(new object[] { "N", CyvaTro.Efts.Properties.Resources.No })
+                    new AllowableValueLine(new object[] { "Y", global::CyvaTro.Efts.Properties.Resources.Yes }),
+                    new AllowableValueLine(new object[] { "N", global::CyvaTro.Efts.Properties.Resources.No })
                 }
             };
         }

@@ -26,7 +26,7 @@ public class RBT : FieldValidation
             this.SpecialChars = "\x1E";
             this.Length = new MinMax(1, 200);
             this.Description = Properties.Efts.RBT_Description;
-            this.Values = new CyvaTro.Efts.Serialization.AllowableValues
+            this.Values = new global::CyvaTro.Efts.Serialization.AllowableValues
             {
                 Required = true,
                 Sorted = false,

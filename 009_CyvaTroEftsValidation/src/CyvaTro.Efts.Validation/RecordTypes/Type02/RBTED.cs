@@ -6,8 +6,8 @@ public class RBTED : FieldValidation {
     public RBTED () {
         Field = "RBTED";
         RecordNumber = 2069;
-        Name = CyvaTro.Efts.Validation.Properties.Efts.RBTED_Name;
-        Description = CyvaTro.Efts.Validation.Properties.Efts.RBTED_Description;
+        Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBTED_Name;
+        Description = global::CyvaTro.Efts.Validation.Properties.Efts.RBTED_Description;
         var columns = new ColumnValidationCollection ();
         columns.Add (new DORBE (this));
         columns.Add (new RBT (this));
@@ -18,7 +18,7 @@ public class RBTED : FieldValidation {
     public class DORBE : ColumnValidation {
         public DORBE (FieldValidation parent) : base (parent) {
             Column = "DORBE";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RBTED_DORBE_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBTED_DORBE_Name;
             CharType = "D";
             }
         }
@@ -26,7 +26,7 @@ public class RBTED : FieldValidation {
     public class RBEI : ColumnValidation {
         public RBEI (FieldValidation parent) : base (parent) {
             Column = "RBEI";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RBTED_RBEI_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBTED_RBEI_Name;
             CharType = "ANS";
             Length = new (1, 300);
             }
@@ -36,7 +36,7 @@ public class RBTED : FieldValidation {
     public class RBT : ColumnValidation {
         public RBT (FieldValidation parent) : base (parent) {
             Column = "RBT";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RBTED_RBT_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBTED_RBT_Name;
             CharType = "N";
             Length = new (1, 2);
             }

@@ -6,8 +6,8 @@ public class RBUD : FieldValidation {
     public RBUD () {
         Field = "RBUD";
         RecordNumber = 2064;
-        Name = CyvaTro.Efts.Validation.Properties.Efts.RBUD_Name;
-        Description = CyvaTro.Efts.Validation.Properties.Efts.RBUD_Description;
+        Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBUD_Name;
+        Description = global::CyvaTro.Efts.Validation.Properties.Efts.RBUD_Description;
         var columns = new ColumnValidationCollection ();
         columns.Add (new RBFN (this));
         columns.Add (new RBFT (this));
@@ -17,7 +17,7 @@ public class RBUD : FieldValidation {
     public class RBFN : ColumnValidation {
         public RBFN (FieldValidation parent) : base (parent) {
             Column = "RBFN";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RBUD_RBFN_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBUD_RBFN_Name;
             CharType = "ANS";
             Length = new (1, 50);
             }
@@ -26,10 +26,10 @@ public class RBUD : FieldValidation {
     public class RBFT : ColumnValidation {
         public RBFT (FieldValidation parent) : base (parent) {
             Column = "RBFT";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RBUD_RBFT_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBUD_RBFT_Name;
             CharType = "ANS";
             Length = new (1, 100);
-            Description = CyvaTro.Efts.Validation.Properties.Efts.RBUD_RBFT_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.RBUD_RBFT_Description;
             }
 
         }

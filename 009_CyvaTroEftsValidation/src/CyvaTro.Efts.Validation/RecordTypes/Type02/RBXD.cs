@@ -14,10 +14,10 @@ public class RBXD : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "RBXD";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RBXD_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RBXD_Name;
             CharType = "D";
             DateFormat = "yyyyMMdd";
-            Description = CyvaTro.Efts.Validation.Properties.Efts.RBXD_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.RBXD_Description;
             }
 
         }

@@ -14,10 +14,10 @@ public class RES : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "RES";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RES_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RES_Name;
             CharType = "ANS";
             Length = new (1, 120);
-            Description = CyvaTro.Efts.Validation.Properties.Efts.RES_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.RES_Description;
             Multiline = true;
             }
 

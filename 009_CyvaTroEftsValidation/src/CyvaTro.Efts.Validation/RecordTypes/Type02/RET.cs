@@ -14,13 +14,13 @@ public class RET : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "RET";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RET_Name;
-            Description = CyvaTro.Efts.Validation.Properties.Efts.RET_Description;
-            Values = new CyvaTro.Efts.Serialization.AllowableValues () {
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RET_Name;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.RET_Description;
+            Values = new global::CyvaTro.Efts.Serialization.AllowableValues () {
                 Required = true,
                 Sorted = false,
                 ShowKeyValue = false,
-                AllowableValueCollection = [new AllowableValueLine ("Y", CyvaTro.Efts.Properties.Resources.Yes), new AllowableValueLine ("N", CyvaTro.Efts.Properties.Resources.No)]
+                AllowableValueCollection = [new AllowableValueLine ("Y", global::CyvaTro.Efts.Properties.Resources.Yes), new AllowableValueLine ("N", global::CyvaTro.Efts.Properties.Resources.No)]
                 };
             }
 

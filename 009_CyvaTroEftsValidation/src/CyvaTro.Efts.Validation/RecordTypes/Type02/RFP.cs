@@ -14,11 +14,11 @@ public class RFP : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "RFP";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.RFP_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.RFP_Name;
             CharType = "ANS";
             SpecialChars = ", -/";
             Length = new (1, 75);
-            Description = CyvaTro.Efts.Validation.Properties.Efts.RFP_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.RFP_Description;
             }
 
         }

@@ -14,11 +14,11 @@ public class SCO : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "SCO";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.SCO_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.SCO_Name;
             CharType = "ANS";
             UpperCase = true;
             Length = new (9, 19);
-            Description = CyvaTro.Efts.Validation.Properties.Efts.SCO_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.SCO_Description;
             }
 
         }

@@ -14,9 +14,9 @@ public class SDOB : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "SDOB";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.SDOB_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.SDOB_Name;
             CharType = "D";
-            Description = CyvaTro.Efts.Validation.Properties.Efts.SDOB_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.SDOB_Description;
             }
 
         }

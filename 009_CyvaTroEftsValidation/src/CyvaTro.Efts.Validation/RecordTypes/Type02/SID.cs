@@ -16,12 +16,12 @@ public class SID : FieldValidation {
     public class Column : ColumnValidation {
         public Column (FieldValidation parent) : base (parent) {
             Column = "SID";
-            Name = CyvaTro.Efts.Validation.Properties.Efts.SID_Name;
+            Name = global::CyvaTro.Efts.Validation.Properties.Efts.SID_Name;
             CharType = "ANS";
             SpecialChars = "-";
             UpperCase = true;
             Length = new (3, 10);
-            Description = CyvaTro.Efts.Validation.Properties.Efts.SID_Description;
+            Description = global::CyvaTro.Efts.Validation.Properties.Efts.SID_Description;
             Rules = [
                 new StateNumber (this)
                 ];

@@ -12,7 +12,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
         public DAT()
         {
             Field = "DAT";
-            RecordType = Enums.RecordType.Type04;
+            RecordType = Enums.RecordType.FingerprintsType4;
             RecordNumber = 9;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();

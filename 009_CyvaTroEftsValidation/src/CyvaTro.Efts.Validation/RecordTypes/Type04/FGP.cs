@@ -13,7 +13,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
         public FGP()
         {
             Field = "FGP";
-            RecordType = Enums.RecordType.Type04;
+            RecordType = Enums.RecordType.FingerprintsType4;
             RecordNumber = 4;
             Occurrences = new MinMax(1, 6);
 
@@ -36,7 +36,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
                 Length = new Model.MinMax(1, 3);
                 Description = Properties.Efts.Type04_FGP_Description;
 
-                Values = new AllowableValues()
+                Values = new Serialization.AllowableValues()
                 {
                     Required = true,
                     Sorted = false,

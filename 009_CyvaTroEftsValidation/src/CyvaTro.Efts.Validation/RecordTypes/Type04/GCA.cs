@@ -16,7 +16,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
         public GCA()
         {
             Field = "GCA";
-            RecordType = Enums.RecordType.Type04;
+            RecordType = Enums.RecordType.FingerprintsType4;
             RecordNumber = 8;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();
@@ -37,7 +37,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
                 CharType = "N";
                 Description = Properties.Efts.Type04_GCA_Description;
 
-                Values = new AllowableValues()
+                Values = new Serialization.AllowableValues()
                 {
                     Required = true,
                     Sorted = false,

@@ -12,7 +12,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
         public LEN()
         {
             Field = "LEN";
-            RecordType = Enums.RecordType.Type04;
+            RecordType = Enums.RecordType.FingerprintsType4;
             RecordNumber = 1;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();

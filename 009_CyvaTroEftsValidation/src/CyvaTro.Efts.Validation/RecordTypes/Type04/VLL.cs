@@ -12,7 +12,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type04
         public VLL()
         {
             Field = "VLL";
-            RecordType = Enums.RecordType.Type04;
+            RecordType = Enums.RecordType.FingerprintsType4;
             RecordNumber = 7;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();

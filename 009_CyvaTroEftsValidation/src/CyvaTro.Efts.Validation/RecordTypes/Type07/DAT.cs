@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
         public DAT() : base()
         {
             this.Field = "DAT";
-            this.RecordType = Enums.RecordType.FingerprintImageRecord;
+            this.RecordType = Enums.RecordType.FingerprintsType7;
             this.RecordNumber = 9;
 
             this.Columns = new Serialization.ColumnValidationCollection()

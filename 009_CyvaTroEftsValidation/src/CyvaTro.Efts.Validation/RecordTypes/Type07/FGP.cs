@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
         public FGP() : base()
         {
             this.Field = "FGP";
-            this.RecordType = Enums.RecordType.FingerprintImageRecord;
+            this.RecordType = Enums.RecordType.FingerprintsType7;
             this.RecordNumber = 4;
             this.Occurrences = new MinMax(1, 6, false);
 

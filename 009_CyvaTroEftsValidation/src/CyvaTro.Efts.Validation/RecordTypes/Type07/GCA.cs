@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
         public GCA() : base()
         {
             this.Field = "GCA";
-            this.RecordType = Enums.RecordType.FingerprintImageRecord;
+            this.RecordType = Enums.RecordType.FingerprintsType7;
             this.RecordNumber = 8;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -12,7 +12,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
         public IDC()
         {
             Field = "IDC";
-            RecordType = Enums.RecordType.Type07;
+            RecordType = Enums.RecordType.FingerprintsType7;
             RecordNumber = 2;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();

@@ -16,7 +16,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
         public IMP()
         {
             Field = "IMP";
-            RecordType = Enums.RecordType.Type07;
+            RecordType = Enums.RecordType.FingerprintsType7;
             RecordNumber = 3;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();
@@ -37,7 +37,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
                 CharType = "N";
                 Description = Properties.Efts.Type07_IMP_Description;
 
-                Values = new AllowableValues()
+                Values = new Serialization.AllowableValues()
                 {
                     Required = true,
                     Sorted = false,

@@ -12,7 +12,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type07
         public LEN()
         {
             Field = "LEN";
-            RecordType = Enums.RecordType.Type07;
+            RecordType = Enums.RecordType.FingerprintsType7;
             RecordNumber = 1;
 
             Serialization.ColumnValidationCollection c = new Serialization.ColumnValidationCollection();

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public DAT() : base()
         {
             this.Field = "DAT";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 8;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public HLL() : base()
         {
             this.Field = "HLL";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 6;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public IDC() : base()
         {
             this.Field = "IDC";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 2;
 
             this.Columns = new Serialization.ColumnValidationCollection()

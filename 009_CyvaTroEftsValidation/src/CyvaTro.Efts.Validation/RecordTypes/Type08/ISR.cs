@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public ISR() : base()
         {
             this.Field = "ISR";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 5;
 
             this.Columns = new Serialization.ColumnValidationCollection()

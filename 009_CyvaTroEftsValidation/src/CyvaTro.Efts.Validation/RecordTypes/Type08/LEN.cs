@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public LEN() : base()
         {
             this.Field = "LEN";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 1;
 
             this.Columns = new Serialization.ColumnValidationCollection()

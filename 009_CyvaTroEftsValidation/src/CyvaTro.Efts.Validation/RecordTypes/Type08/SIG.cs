@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public SIG() : base()
         {
             this.Field = "SIG";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 3;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public SRT() : base()
         {
             this.Field = "SRT";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 4;
 
             this.Columns = new Serialization.ColumnValidationCollection()

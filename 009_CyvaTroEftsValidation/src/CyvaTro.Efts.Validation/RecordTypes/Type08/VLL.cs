@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type08
         public VLL() : base()
         {
             this.Field = "VLL";
-            this.RecordType = Enums.RecordType.ImageRecord;
+            this.RecordType = Enums.RecordType.Signature;
             this.RecordNumber = 7;
 
             this.Columns = new Serialization.ColumnValidationCollection()

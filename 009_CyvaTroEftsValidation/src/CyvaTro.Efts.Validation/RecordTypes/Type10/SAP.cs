@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
         public SAP() : base()
         {
             this.Field = "SAP";
-            this.RecordType = Enums.RecordType.UserDefinedDescriptiveImageType;
+            this.RecordType = Enums.RecordType.Photograph;
             this.RecordNumber = 13;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
         public SLC() : base()
         {
             this.Field = "SLC";
-            this.RecordType = Enums.RecordType.UserDefinedDescriptiveImageType;
+            this.RecordType = Enums.RecordType.Photograph;
             this.RecordNumber = 8;
 
             this.Columns = new Serialization.ColumnValidationCollection()

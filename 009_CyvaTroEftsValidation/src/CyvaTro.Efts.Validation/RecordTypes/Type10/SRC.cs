@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
         public SRC() : base()
         {
             this.Field = "SRC";
-            this.RecordType = Enums.RecordType.UserDefinedDescriptiveImageType;
+            this.RecordType = Enums.RecordType.Photograph;
             this.RecordNumber = 4;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
         public THPS() : base()
         {
             this.Field = "THPS";
-            this.RecordType = Enums.RecordType.UserDefinedDescriptiveImageType;
+            this.RecordType = Enums.RecordType.Photograph;
             this.RecordNumber = 9;
 
             this.Columns = new Serialization.ColumnValidationCollection()

@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
         public TVPS() : base()
         {
             this.Field = "TVPS";
-            this.RecordType = Enums.RecordType.UserDefinedDescriptiveImageType;
+            this.RecordType = Enums.RecordType.Photograph;
             this.RecordNumber = 10;
 
             this.Columns = new Serialization.ColumnValidationCollection()

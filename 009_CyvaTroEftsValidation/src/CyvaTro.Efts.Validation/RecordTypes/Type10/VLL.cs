@@ -7,7 +7,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
         public VLL() : base()
         {
             this.Field = "VLL";
-            this.RecordType = Enums.RecordType.UserDefinedDescriptiveImageType;
+            this.RecordType = Enums.RecordType.Photograph;
             this.RecordNumber = 7;
 
             this.Columns = new Serialization.ColumnValidationCollection()

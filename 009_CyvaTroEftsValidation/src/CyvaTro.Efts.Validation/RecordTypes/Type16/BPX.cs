@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
     {
 			this.Field = "BPX";
 
-			this.RecordType = Enums.RecordType.Type16;
+			this.RecordType = Enums.RecordType.UserDefined;
 
       this.RecordNumber = 12;
 
@@ -35,7 +35,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
 
 				this.Description = Efts.Validation.Properties.Efts.Type16_BPX_Description;
 
-        this.Values = new AllowableValues {
+        this.Values = new Serialization.AllowableValues {
 
           Required = true,
           Sorted = false,

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
     {
 			this.Field = "CGA";
 
-			this.RecordType = Enums.RecordType.Type16;
+			this.RecordType = Enums.RecordType.UserDefined;
 
       this.RecordNumber = 11;
 
@@ -37,7 +37,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
 
 				this.Description = Efts.Validation.Properties.Efts.Type16_CGA_Description;
 
-        this.Values = new AllowableValues {
+        this.Values = new Serialization.AllowableValues {
 
           Required = true,
           Sorted = false,

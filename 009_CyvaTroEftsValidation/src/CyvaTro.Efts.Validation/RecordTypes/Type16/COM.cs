@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
     {
 			this.Field = "COM";
 
-			this.RecordType = Enums.RecordType.Type16;
+			this.RecordType = Enums.RecordType.UserDefined;
 
       this.RecordNumber = 20;
 

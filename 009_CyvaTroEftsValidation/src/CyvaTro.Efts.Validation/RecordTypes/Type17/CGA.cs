@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
     {
 			this.Field = "CGA";
 
-			this.RecordType = Enums.RecordType.Type17;
+			this.RecordType = Enums.RecordType.Irises;
 
       this.RecordNumber = 11;
 
@@ -37,7 +37,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
 
 				this.Description = Efts.Validation.Properties.Efts.Type17_CGA_Description;
 
-        this.Values = new AllowableValues {
+        this.Values = new Serialization.AllowableValues {
 
           Required = true,
           Sorted = false,

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
     {
 			this.Field = "CSP";
 
-			this.RecordType = Enums.RecordType.Type17;
+			this.RecordType = Enums.RecordType.Irises;
 
       this.RecordNumber = 13;
 
@@ -33,7 +33,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
 
 				this.Description = Efts.Validation.Properties.Efts.Type17_CSP_Description;
 
-        this.Values = new AllowableValues {
+        this.Values = new Serialization.AllowableValues {
 
           Required = true,
           Sorted = false,

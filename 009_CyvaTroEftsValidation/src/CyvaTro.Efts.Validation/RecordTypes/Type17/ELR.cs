@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
     {
 			this.Field = "ELR";
 
-			this.RecordType = Enums.RecordType.Type17;
+			this.RecordType = Enums.RecordType.Irises;
 
       this.RecordNumber = 3;
 
@@ -31,7 +31,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
 
 				this.CharType = "N";
 
-        this.Values = new AllowableValues {
+        this.Values = new Serialization.AllowableValues {
 
           Required = true,
           Sorted = false,

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
     {
 			this.Field = "ICD";
 
-			this.RecordType = Enums.RecordType.Type17;
+			this.RecordType = Enums.RecordType.Irises;
 
       this.RecordNumber = 5;
 

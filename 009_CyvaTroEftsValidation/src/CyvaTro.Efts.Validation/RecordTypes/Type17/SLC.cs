@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
     {
 			this.Field = "SLC";
 
-			this.RecordType = Enums.RecordType.Type17;
+			this.RecordType = Enums.RecordType.Irises;
 
       this.RecordNumber = 8;
 
@@ -33,7 +33,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
 
 				this.Description = Efts.Validation.Properties.Efts.Type17_SLC_Description;
 
-        this.Values = new AllowableValues {
+        this.Values = new Serialization.AllowableValues {
 
           Required = true,
           Sorted = false,

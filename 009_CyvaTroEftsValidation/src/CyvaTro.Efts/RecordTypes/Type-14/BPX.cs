@@ -12,7 +12,7 @@ public class BPX : FieldValidation
     public BPX()
     {
         Field = nameof(BPX);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 12;
         Columns = new()
         {

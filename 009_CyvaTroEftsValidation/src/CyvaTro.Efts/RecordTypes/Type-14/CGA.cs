@@ -12,7 +12,7 @@ public class CGA : FieldValidation
     public CGA()
     {
         Field = nameof(CGA);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 11;
         Columns = new()
         {

@@ -12,7 +12,7 @@ public class DAT : FieldValidation
     public DAT()
     {
         Field = nameof(DAT);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 999;
         Columns = new()
         {

@@ -12,7 +12,7 @@ public class FCD : FieldValidation
     public FCD()
     {
         Field = nameof(FCD);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 5;
         Columns = new()
         {

@@ -12,7 +12,7 @@ public class FGP : FieldValidation
     public FGP()
     {
         Field = nameof(FGP);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 13;
         Columns = new()
         {

@@ -12,7 +12,7 @@ public class HLL : FieldValidation
     public HLL()
     {
         Field = nameof(HLL);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 6;
         Columns = new()
         {

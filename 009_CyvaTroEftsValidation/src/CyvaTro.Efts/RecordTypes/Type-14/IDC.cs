@@ -12,7 +12,7 @@ public class IDC : FieldValidation
     public IDC()
     {
         Field = nameof(IDC);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 2;
         Columns = new()
         {

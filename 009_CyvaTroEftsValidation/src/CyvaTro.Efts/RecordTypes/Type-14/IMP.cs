@@ -12,7 +12,7 @@ public class IMP : FieldValidation
     public IMP()
     {
         Field = nameof(IMP);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 3;
         Columns = new()
         {

@@ -12,7 +12,7 @@ public class IQM : FieldValidation
     public IQM()
     {
         Field = nameof(IQM);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 22;
         Name = Properties.Efts.Type14_IQM_Name;
         Description = Properties.Efts.Type14_IQM_Description;

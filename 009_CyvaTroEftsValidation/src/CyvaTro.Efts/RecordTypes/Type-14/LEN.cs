@@ -12,7 +12,7 @@ public class LEN : FieldValidation
     public LEN()
     {
         Field = nameof(LEN);
-        RecordType = RecordType.T14_VariableResolutionFingerprint;
+        RecordType = RecordType.FingerprintsType14;
         RecordNumber = 1;
         Columns = new()
         {

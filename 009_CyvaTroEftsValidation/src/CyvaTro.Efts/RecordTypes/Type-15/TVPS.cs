@@ -12,7 +12,7 @@ public class TVPS : FieldValidation
     public TVPS()
     {
         Field = nameof(TVPS);
-        RecordType = RecordType.T15_VariableResolutionPalmprint;
+        RecordType = RecordType.Palms;
         RecordNumber = 10;
         Columns = new()
         {

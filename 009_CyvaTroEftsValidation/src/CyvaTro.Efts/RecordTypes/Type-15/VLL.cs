@@ -12,7 +12,7 @@ public class VLL : FieldValidation
     public VLL()
     {
         Field = nameof(VLL);
-        RecordType = RecordType.T15_VariableResolutionPalmprint;
+        RecordType = RecordType.Palms;
         RecordNumber = 7;
         Columns = new()
         {

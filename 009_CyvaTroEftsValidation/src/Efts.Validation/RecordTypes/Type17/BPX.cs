@@ -8,7 +8,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
         public BPX()
         {
             Field = "BPX";
-            RecordType = Enums.RecordType.Type17;
+            RecordType = Enums.RecordType.Irises;
             RecordNumber = 12;
 
             Columns = new ColumnValidationCollection()
@@ -26,7 +26,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type17
                 CharType = "N";
                 Length = new MinMax(1, 2);
                 Description = Properties.Efts.Type17_BPX_Description;
-                Values = new AllowableValues
+                Values = new Serialization.AllowableValues
                 {
                     Required = true,
                     Sorted = false,

@@ -12,7 +12,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type15
         public AMP()
         {
             Field = "AMP";
-            RecordType = Enums.RecordType.Type15;
+            RecordType = Enums.RecordType.Palms;
             RecordNumber = 18;
             Name = Efts.Type15_AMP_Name;
             Occurrences = new MinMax(1, 9);
@@ -34,7 +34,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type15
                 Column = "ABC";
                 Name = Efts.Type15_AMP_ABC_Name;
                 Length = new MinMax(2);
-                Values = new AllowableValues
+                Values = new Serialization.AllowableValues
                 {
                     Required = true,
                     Sorted = false,
@@ -56,7 +56,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type15
                 Name = Efts.Type15_AMP_FRAP_Name;
                 CharType = "N";
                 Length = new MinMax(2);
-                Values = new AllowableValues
+                Values = new Serialization.AllowableValues
                 {
                     Required = true,
                     Sorted = false,

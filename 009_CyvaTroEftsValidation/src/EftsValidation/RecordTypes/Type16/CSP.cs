@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public CSP()
         {
             Field = "CSP";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 13;
             ColumnValidationCollection columnValidations = [
                 new Column(this)
@@ -26,7 +26,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
                 Column = "CSP";
                 Name = Efts.Type16_CSP_Name;
                 Length = new MinMax(3, 4);
-                Values = new AllowableValues
+                Values = new Serialization.AllowableValues
                 {
                     Required = true,
                     Sorted = false,

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public DAT()
         {
             Field = "DAT";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 999;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

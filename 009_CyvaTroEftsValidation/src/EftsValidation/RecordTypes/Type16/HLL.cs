@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public HLL()
         {
             Field = "HLL";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 6;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

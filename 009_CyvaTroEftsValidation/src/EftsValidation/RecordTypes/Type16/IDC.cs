@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public IDC()
         {
             Field = "IDC";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 2;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public LEN()
         {
             Field = "LEN";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 1;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public SHPS()
         {
             Field = "SHPS";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 16;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public SLC()
         {
             Field = "SLC";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 8;
             ColumnValidationCollection columnValidations = [
                 new Column(this)
@@ -27,7 +27,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
                 Name = Efts.Type16_SLC_Name;
                 CharType = "N";
                 Description = Efts.Type16_SLC_Description;
-                Values = new AllowableValues
+                Values = new Serialization.AllowableValues
                 {
                     Required = true,
                     Sorted = false,

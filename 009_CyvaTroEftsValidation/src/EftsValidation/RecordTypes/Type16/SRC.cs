@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public SRC()
         {
             Field = "SRC";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 4;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

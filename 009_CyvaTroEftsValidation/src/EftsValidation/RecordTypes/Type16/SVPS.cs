@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public SVPS()
         {
             Field = "SVPS";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 17;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

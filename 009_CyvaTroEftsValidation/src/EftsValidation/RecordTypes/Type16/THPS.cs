@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public THPS()
         {
             Field = "THPS";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 9;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public TVPS()
         {
             Field = "TVPS";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 10;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

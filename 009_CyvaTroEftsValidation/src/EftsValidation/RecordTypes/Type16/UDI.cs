@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public UDI()
         {
             Field = "UDI";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 3;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

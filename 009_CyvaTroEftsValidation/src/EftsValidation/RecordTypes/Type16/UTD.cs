@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public UTD()
         {
             Field = "UTD";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 5;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type16
         public VLL()
         {
             Field = "VLL";
-            RecordType = Enums.RecordType.Type16;
+            RecordType = Enums.RecordType.UserDefined;
             RecordNumber = 7;
             ColumnValidationCollection columnValidations = [
                 new Column(this)

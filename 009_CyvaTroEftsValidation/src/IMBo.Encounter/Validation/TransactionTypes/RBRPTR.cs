@@ -4,6 +4,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 using System;
 
 namespace CyvaTro.Efts.Validation.TransactionTypes;
@@ -21,7 +22,7 @@ public class RBRPTR : Serialization.Validation
             this.AddTransaction()
         };
 
-        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Type02)
+        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Demographics)
         {
             FieldValidations = new FieldValidationDictionary(
             [
@@ -43,7 +44,7 @@ public class RBRPTR : Serialization.Validation
 
     private void SetOccurrences()
     {
-        GetField<SCO>().Occurrences = new(0, 9, optional: false);
+        GetField<SCO>().Occurrences = new(0, 9, allowZero: false);
         GetField<CRI>().Occurrences = new(1);
     }
 

@@ -4,6 +4,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 using System;
 
 namespace CyvaTro.Efts.Validation.TransactionTypes;
@@ -21,7 +22,7 @@ public class RBSCRM : Serialization.Validation
             this.AddTransaction()
         };
 
-        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Type02)
+        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Demographics)
         {
             FieldValidations = new FieldValidationDictionary(
             [
@@ -56,8 +57,8 @@ public class RBSCRM : Serialization.Validation
     private void SetOccurrences()
     {
         GetField<DOB>().Occurrences = new(1);
-        GetField<CRI>().Occurrences = new(0, 3, optional: false);
-        GetField<RBT>().Occurrences = new(0, 40, optional: false);
+        GetField<CRI>().Occurrences = new(0, 3, allowZero: false);
+        GetField<RBT>().Occurrences = new(0, 40, allowZero: false);
         GetField<RBNF>().Occurrences = new(1);
         GetField<RBC>().Occurrences = new(1);
     }

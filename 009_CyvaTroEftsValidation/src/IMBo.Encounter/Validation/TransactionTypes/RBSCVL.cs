@@ -4,6 +4,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 using System;
 
 namespace CyvaTro.Efts.Validation.TransactionTypes;
@@ -21,7 +22,7 @@ public class RBSCVL : Serialization.Validation
             this.AddTransaction()
         };
 
-        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Type02)
+        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Demographics)
         {
             FieldValidations = new FieldValidationDictionary(
             [
@@ -60,18 +61,18 @@ public class RBSCVL : Serialization.Validation
 
     private void SetOccurrences()
     {
-        GetField<SCO>().Occurrences = new(0, 9, optional: false);
+        GetField<SCO>().Occurrences = new(0, 9, allowZero: false);
         GetField<FBI>().Occurrences = new(1);
         GetField<NAM>().Occurrences = new(1);
         GetField<DOB>().Occurrences = new(1);
-        GetField<CRI>().Occurrences = new(0, 3, optional: false);
-        GetField<AMP>().Occurrences = new(0, 13, optional: false);
+        GetField<CRI>().Occurrences = new(0, 3, allowZero: false);
+        GetField<AMP>().Occurrences = new(0, 13, allowZero: false);
         GetField<RBXD>().Occurrences = new(1);
-        GetField<RBR>().Occurrences = new(0, 9, optional: false);
+        GetField<RBR>().Occurrences = new(0, 9, allowZero: false);
         GetField<EVI>().Occurrences = new(1);
-        GetField<RBT>().Occurrences = new(0, 40, optional: false);
+        GetField<RBT>().Occurrences = new(0, 40, allowZero: false);
         GetField<RBNF>().Occurrences = new(1);
-        GetField<RBUD>().Occurrences = new(0, 10, optional: false);
+        GetField<RBUD>().Occurrences = new(0, 10, allowZero: false);
         GetField<RBC>().Occurrences = new(1);
     }
 

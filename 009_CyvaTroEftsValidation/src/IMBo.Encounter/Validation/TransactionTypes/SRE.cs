@@ -4,6 +4,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 using System;
 
 namespace CyvaTro.Efts.Validation.TransactionTypes;
@@ -21,7 +22,7 @@ public class SRE : Serialization.Validation
             this.AddTransaction()
         };
 
-        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Type02)
+        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Demographics)
         {
             FieldValidations = new FieldValidationDictionary(
             [
@@ -74,7 +75,7 @@ public class SRE : Serialization.Validation
     {
         GetField<LEN>().Occurrences = new(1);
         GetField<IDC>().Occurrences = new(1);
-        GetField<CRI>().Occurrences = new(0, 3, optional: false);
+        GetField<CRI>().Occurrences = new(0, 3, allowZero: false);
     }
 
     private void SetDefaults()

@@ -2,6 +2,7 @@ using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 using CyvaTro.Efts.Validation.RecordTypes;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 
@@ -20,7 +21,7 @@ public class Sterling : Serialization.Validation
             this.AddTransaction()
         };
 
-        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Type02)
+        recordTypeValidations.Add(new RecordTypeValidation(RecordType.Demographics)
         {
             FieldValidations = new FieldValidationDictionary(
             [

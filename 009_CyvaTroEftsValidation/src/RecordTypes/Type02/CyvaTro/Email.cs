@@ -29,7 +29,7 @@ public class Email : Serialization.FieldValidation
             Length = new MinMax(5, 250);
             Description = Me.Email_Description;
             Rules = [
-                new Validation.Rules.Email(this),
+                new global::CyvaTro.Efts.Validation.Rules.Email(this),
             ];
         }
     }

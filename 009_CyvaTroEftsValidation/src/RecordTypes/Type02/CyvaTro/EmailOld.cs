@@ -30,7 +30,7 @@ public class EmailOld : Serialization.FieldValidation
             Length = new MinMax(5, 250);
             Description = Me.Type02_CyvaTro_EmailOld_Description;
             ColumnValidationFunction[] email = [
-                new Validation.Rules.Email(this),
+                new global::CyvaTro.Efts.Validation.Rules.Email(this),
             ];
             Rules = email;
         }

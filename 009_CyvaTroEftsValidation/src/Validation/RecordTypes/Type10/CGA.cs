@@ -1,13 +1,13 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Validation.Attributes;
 using CyvaTro.Efts.Validation.Properties;
 
 using System.ComponentModel;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 	/// <summary>
 	/// Provides a representation of the fields of the CGA validation data set.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 		public CGA()
 		{
 			Field = "CGA";
-			RecordType = RecordType.Facial;
+			RecordType = RecordType.Photograph;
 			RecordNumber = 11;
 			ColumnValidationCollection columns = [];
 			columns.Add(new Column(this));
@@ -45,7 +45,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 				Length = new MinMax(4, 6);
 				Description = Efts.Type10_CGA_Description;
 
-				AllowableValues allowableValues = new()
+				Serialization.AllowableValues allowableValues = new()
 				{
 					Required = true,
 					Sorted = false,

@@ -1,13 +1,13 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Validation.Attributes;
 using CyvaTro.Efts.Validation.Properties;
 
 using System.ComponentModel;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 	/// <summary>
 	/// Provides a representation of the fields of the CSP validation data set.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 		public CSP()
 		{
 			Field = "CSP";
-			RecordType = RecordType.Facial;
+			RecordType = RecordType.Photograph;
 			RecordNumber = 12;
 			ColumnValidationCollection columns = [];
 			columns.Add(new Column(this));
@@ -44,7 +44,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 				Length = new MinMax(3, 4);
 				Description = Efts.Type10_CSP_Description;
 
-				AllowableValues allowableValues = new()
+				Serialization.AllowableValues allowableValues = new()
 				{
 					Required = true,
 					Sorted = false,

@@ -1,13 +1,13 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Validation.Attributes;
 using CyvaTro.Efts.Validation.Properties;
 
 using System.ComponentModel;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 	/// <summary>
 	/// Provides a representation of the fields of the IDC validation data set.
 	/// </summary>
@@ -20,7 +20,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 		{
 			// this field is internal so no ValuesOfInterest or AllowableValues objects
 			Field = "IDC";
-			RecordType = RecordType.Facial;
+			RecordType = RecordType.Photograph;
 			RecordNumber = 2;
 			ColumnValidationCollection columns = [];
 			columns.Add(new Column(this));

@@ -1,13 +1,13 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Validation.Attributes;
 using CyvaTro.Efts.Validation.Properties;
 
 using System.ComponentModel;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 	/// <summary>
 	/// Provides a representation of the fields of the PXS validation data set.
 	/// </summary>
@@ -20,7 +20,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 		{
 			// PXS column has allowable values    
 			Field = "PXS";
-			RecordType = RecordType.Facial;
+			RecordType = RecordType.Photograph;
 			RecordNumber = 22;
 			ColumnValidationCollection columns = [];
 			columns.Add(new Column(this));
@@ -41,7 +41,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type10
 				Column = "PXS";
 				Name = Efts.Type10_PXS_Name;
 				Description = Efts.Type10_PXS_Description;
-				AllowableValues allowableValues = new()
+				Serialization.AllowableValues allowableValues = new()
 				{
 					Required = true,
 					Sorted = false,

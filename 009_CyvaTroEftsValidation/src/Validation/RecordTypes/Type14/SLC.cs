@@ -1,13 +1,13 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Validation.Attributes;
 using CyvaTro.Efts.Validation.Properties;
 
 using System.ComponentModel;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type14
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 	/// <summary>
 	/// Provides a representation of the fields of the SLC validation data set.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type14
 		public SLC()
 		{
 			Field = "SLC";
-			RecordType = RecordType.SignatureImage;
+			RecordType = RecordType.FingerprintsType14;
 			RecordNumber = 8;
 			ColumnValidationCollection columns = [];
 			columns.Add(new Column(this));
@@ -41,7 +41,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type14
 				Name = Efts.Type14_SLC_Name;
 				CharType = "N";
 				Description = Efts.Type14_SLC_Description;
-				AllowableValues switchvalues = new()
+				Serialization.AllowableValues switchvalues = new()
 				{
 					Required = true,
 					Sorted = false,

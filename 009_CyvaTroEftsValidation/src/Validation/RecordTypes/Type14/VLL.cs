@@ -1,13 +1,13 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Validation.Attributes;
 using CyvaTro.Efts.Validation.Properties;
 
 using System.ComponentModel;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type14
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 	/// <summary>
 	/// Provides a representation of the fields of the VLL validation data set.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type14
 		public VLL()
 		{
 			Field = "VLL";
-			RecordType = RecordType.SignatureImage;
+			RecordType = RecordType.FingerprintsType14;
 			RecordNumber = 7;
 			ColumnValidationCollection columns = [];
 			columns.Add(new Column(this));

@@ -10,7 +10,7 @@ public class ANN : FieldValidation
     public ANN() : base()
     {
         Field = "ANN";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 902;
         Name = prop.Type15_ANN_Name;
         Description = prop.Type15_ANN_Description;

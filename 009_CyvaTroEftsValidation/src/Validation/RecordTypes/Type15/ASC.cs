@@ -10,7 +10,7 @@ public class ASC : FieldValidation
     public ASC() : base()
     {
         Field = "ASC";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 995;
         Name = prop.Type15_ASC_Name;
         Description = prop.Type15_ASC_Description;

@@ -10,7 +10,7 @@ public class BPX : FieldValidation
     public BPX() : base()
     {
         Field = "BPX";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 12;
         Columns = new ColumnValidationCollection
         {

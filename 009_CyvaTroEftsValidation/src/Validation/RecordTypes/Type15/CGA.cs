@@ -10,7 +10,7 @@ public class CGA : FieldValidation
     public CGA() : base()
     {
         Field = "CGA";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 11;
         Columns = new ColumnValidationCollection
         {

@@ -10,7 +10,7 @@ public class COM : FieldValidation
     public COM() : base()
     {
         Field = "COM";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 20;
         Columns = new ColumnValidationCollection
         {

@@ -10,7 +10,7 @@ public class CON : FieldValidation
     public CON() : base()
     {
         Field = "CON";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 20;
         Columns = new ColumnValidationCollection
         {

@@ -10,7 +10,7 @@ public class DATA : FieldValidation
     public DATA() : base()
     {
         Field = "DATA";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 999;
         Columns = new ColumnValidationCollection
         {

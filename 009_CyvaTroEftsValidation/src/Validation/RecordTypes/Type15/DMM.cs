@@ -10,7 +10,7 @@ public class DMM : FieldValidation
     public DMM() : base()
     {
         Field = "DMM";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 30;
         Columns = new ColumnValidationCollection
         {

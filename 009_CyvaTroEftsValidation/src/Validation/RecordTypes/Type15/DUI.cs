@@ -10,7 +10,7 @@ public class DUI : FieldValidation
     public DUI() : base()
     {
         Field = "DUI";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 903;
         Columns = new ColumnValidationCollection
         {

@@ -10,7 +10,7 @@ public class EFR : FieldValidation
     public EFR() : base()
     {
         Field = "EFR";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 994;
         Columns = new ColumnValidationCollection
         {

@@ -10,7 +10,7 @@ public class FCT : FieldValidation
     public FCT() : base()
     {
         Field = "FCT";
-        RecordType = RecordType.VariableResolutionPalmprintImage;
+        RecordType = RecordType.Palms;
         RecordNumber = 901;
         Columns = new ColumnValidationCollection
         {

@@ -11,7 +11,7 @@ public class PCD : FieldValidation
     public PCD()
     {
         Field = nameof(PCD);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 5;
 
         ColumnValidationCollection columns = [

@@ -12,7 +12,7 @@ public class PQM : FieldValidation
     public PQM()
     {
         Field = nameof(PQM);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 24;
         Name = Efts.Type15_PQM_Name;
         Description = Efts.Type15_PQM_Description;
@@ -35,7 +35,7 @@ public class PQM : FieldValidation
             CharType = "N";
             Length = new MinMax(2);
 
-            AllowableValues values = new()
+            Serialization.AllowableValues values = new()
             {
                 Required = true,
                 Sorted = false,

@@ -11,7 +11,7 @@ public class SAN : FieldValidation
     public SAN()
     {
         Field = nameof(SAN);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 993;
 
         ColumnValidationCollection columns = [

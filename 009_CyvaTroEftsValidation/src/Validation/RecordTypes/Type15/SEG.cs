@@ -11,7 +11,7 @@ public class SEG : FieldValidation
     public SEG()
     {
         Field = nameof(SEG);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 21;
         Name = Efts.Type15_SEG_Name;
         Occurrences = new MinMax(1, 17);

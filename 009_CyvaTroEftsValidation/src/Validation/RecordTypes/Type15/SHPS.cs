@@ -11,7 +11,7 @@ public class SHPS : FieldValidation
     public SHPS()
     {
         Field = nameof(SHPS);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 16;
 
         ColumnValidationCollection columns = [

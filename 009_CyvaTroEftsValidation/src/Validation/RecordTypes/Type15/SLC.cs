@@ -11,7 +11,7 @@ public class SLC : FieldValidation
     public SLC()
     {
         Field = nameof(SLC);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 8;
 
         ColumnValidationCollection columns = [
@@ -29,7 +29,7 @@ public class SLC : FieldValidation
             CharType = "N";
             Description = Efts.Type15_SLC_Description;
 
-            AllowableValues values = new()
+            Serialization.AllowableValues values = new()
             {
                 Required = true,
                 Sorted = false,

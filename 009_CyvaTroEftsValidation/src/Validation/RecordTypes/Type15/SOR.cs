@@ -11,7 +11,7 @@ public class SOR : FieldValidation
     public SOR()
     {
         Field = nameof(SOR);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 997;
         Name = Efts.Type15_SOR_Name;
         Description = Efts.Type15_SOR_Description;

@@ -11,7 +11,7 @@ public class SRC : FieldValidation
     public SRC()
     {
         Field = nameof(SRC);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 4;
 
         ColumnValidationCollection columns = [

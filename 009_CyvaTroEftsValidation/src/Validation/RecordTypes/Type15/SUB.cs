@@ -11,7 +11,7 @@ public class SUB : FieldValidation
     public SUB()
     {
         Field = nameof(SUB);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 46;
         Name = Efts.Type15_SUB_Name;
         Description = Efts.Type15_SUB_Description;
@@ -32,7 +32,7 @@ public class SUB : FieldValidation
             Name = Efts.Type15_SUB_SBCC_Name;
             CharType = "N";
 
-            AllowableValues values = new()
+            Serialization.AllowableValues values = new()
             {
                 Required = true,
                 Sorted = false,
@@ -55,7 +55,7 @@ public class SUB : FieldValidation
             Name = Efts.Type15_SUB_SBSC_Name;
             CharType = "N";
 
-            AllowableValues values = new()
+            Serialization.AllowableValues values = new()
             {
                 Required = true,
                 Sorted = false,
@@ -77,7 +77,7 @@ public class SUB : FieldValidation
             Column = nameof(SSC);
             Name = Efts.Type15_SUB_SSC_Name;
 
-            AllowableValues values = new()
+            Serialization.AllowableValues values = new()
             {
                 Required = true,
                 Sorted = false,

@@ -11,7 +11,7 @@ public class SVPS : FieldValidation
     public SVPS()
     {
         Field = nameof(SVPS);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 17;
 
         ColumnValidationCollection columns = [

@@ -11,7 +11,7 @@ public class THPS : FieldValidation
     public THPS()
     {
         Field = nameof(THPS);
-        RecordType = RecordType.Cogent_Supplemental_Fields;
+        RecordType = RecordType.Palms;
         RecordNumber = 9;
 
         ColumnValidationCollection columns = [

@@ -30,7 +30,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type02
                     ShowKeyValue = false,
                     AllowableValueCollection =
                     [
-                        ["Y", CyvaTro.Efts.Properties.Resources.Yes],
+                        ["Y", global::CyvaTro.Efts.Properties.Resources.Yes],
                     ],
                 };
             }

@@ -7,7 +7,6 @@ using CyvaTro.Efts.Services;
 using CyvaTro.Efts.Standard;
 using CyvaTro.Efts.Validations;
 using CyvaTro.Efts.Validations.FieldValidations;
-using CyvaTro.Efts.Xml;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -37,7 +37,7 @@ namespace CyvaTro.Efts.Validation
 
         private static void ValidateAnnotations(EftsFile eftsFile, List<string> errors)
         {
-            bool flatProfile = eftsFile.Fingerprints.CaptureProfile is Enums.CaptureProfile.FP_FLAT or Enums.CaptureProfile.FP_SLAPS;
+            bool flatProfile = eftsFile.Fingerprints.CaptureProfile is Enums.CaptureProfile.Type14Slaps or Enums.CaptureProfile.Type14SlapsBothThumbs;
 
             foreach (var position in eftsFile.Fingerprints.CaptureProfile.GetExpectedPositions())
             {

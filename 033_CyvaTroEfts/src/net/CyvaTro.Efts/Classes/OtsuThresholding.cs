@@ -6,7 +6,7 @@ namespace CyvaTro.Efts.Classes
 
     public static class OtsuThresholding
     {
-        public static int GetOtsuThreshold(Bitmap bmp)
+        public static int GetOtsuThreshold(this Bitmap bmp)
         {
             float[] variance = new float[256];
             int[] hist = new int[256];

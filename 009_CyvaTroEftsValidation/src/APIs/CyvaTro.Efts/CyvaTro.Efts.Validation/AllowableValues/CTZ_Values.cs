@@ -1,6 +1,5 @@
 using System;
 using CyvaTro.Efts.Serialization;
-using CyvaTro.Efts.Serialization.Interfaces;
 using CyvaTro.Efts.Validation.Properties;
 
 namespace CyvaTro.Efts.Validation.AllowableValues

@@ -1,16 +1,17 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 
-using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type01;
+
+using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 public class GNS : FieldValidation
 {
     public GNS()
     {
         Field = "GNS";
-        RecordType = RecordType.Type01;
+        RecordType = RecordType.Transaction;
         RecordNumber = 18;
         
         ColumnValidationCollection columnValidations =

@@ -1,16 +1,17 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 
-using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type01;
+
+using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 public class LEN : FieldValidation
 {
     public LEN()
     {
         Field = "LEN";
-        RecordType = RecordType.Type01;
+        RecordType = RecordType.Transaction;
         RecordNumber = 1; // must always be 1 .. first record in transaction
         Occurrences = new(1); // once and only once
         

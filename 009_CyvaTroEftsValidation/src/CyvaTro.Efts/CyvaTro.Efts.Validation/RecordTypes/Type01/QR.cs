@@ -1,17 +1,17 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 
-using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type01
 {
+    using Efts = CyvaTro.Efts.Validation.Properties.Efts;
     // Field "QR" Validator
     public class QR : FieldValidation
     {        
         public QR()
         {
             Field = "QR";
-            RecordType = RecordType.Type01;
+            RecordType = RecordType.Transaction;
             RecordNumber = 91;
             
             ColumnValidationCollection columnValidations =

@@ -1,9 +1,10 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 
-using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type01;
+
+using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 // Field "TCD" Validator
 public class TCD : FieldValidation
@@ -11,7 +12,7 @@ public class TCD : FieldValidation
     public TCD()
     {
         Field = "TCD";
-        RecordType = RecordType.Type01;
+        RecordType = RecordType.Transaction;
         RecordNumber = 90;
         
         ColumnValidationCollection columnValidations =

@@ -20,7 +20,7 @@ public class PRINT : Efts.Serialization.Validation
 		this.RecordTypeValidations = new RecordTypeValidationCollection()
 		{
 			this.AddTransaction(),
-			new RecordTypeValidation(RecordType.UserDefinedDescriptiveImage)
+			new RecordTypeValidation(RecordType.Demographics)
 			{
 				FieldValidations = new FieldValidationDictionary([
 					new LEN(),

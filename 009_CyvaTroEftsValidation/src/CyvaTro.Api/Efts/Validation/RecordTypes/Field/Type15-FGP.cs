@@ -11,7 +11,7 @@ public class FGP : FieldValidation
 	public FGP()
 	{
 		Field = "FGP";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 13;
 		Occurrences = new MinMax(1, 6);
 
@@ -32,7 +32,7 @@ public class FGP : FieldValidation
 			Length = new MinMax(1, 2);
 			Description = Properties.Efts.Type15_FGP_Description;
 
-			Values = new AllowableValues
+			Values = new Serialization.AllowableValues
 			{
 				Required = true,
 				Sorted = false,

@@ -10,7 +10,7 @@ public class GEO : FieldValidation
 	public GEO()
 	{
 		Field = "GEO";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 998;
 		Name = Properties.Efts.Type15_GEO_Name;
 		Description = Properties.Efts.Type15_GEO_Description;

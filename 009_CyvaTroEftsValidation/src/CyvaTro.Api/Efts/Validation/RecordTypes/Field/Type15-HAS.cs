@@ -10,7 +10,7 @@ public class HAS : FieldValidation
 	public HAS()
 	{
 		Field = "HAS";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 996;
 
 		ColumnValidationCollection columns = new ColumnValidationCollection();

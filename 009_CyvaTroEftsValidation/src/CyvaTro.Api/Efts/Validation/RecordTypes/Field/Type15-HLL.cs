@@ -10,7 +10,7 @@ public class HLL : FieldValidation
 	public HLL()
 	{
 		Field = "HLL";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 6;
 
 		ColumnValidationCollection columns = new ColumnValidationCollection();

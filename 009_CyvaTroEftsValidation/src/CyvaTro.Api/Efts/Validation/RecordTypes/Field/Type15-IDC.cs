@@ -10,7 +10,7 @@ public class IDC : FieldValidation
 	public IDC()
 	{
 		Field = "IDC";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 2;
 
 		ColumnValidationCollection columns = new ColumnValidationCollection();

@@ -11,7 +11,7 @@ public class IMP : FieldValidation
 	public IMP()
 	{
 		Field = "IMP";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 3;
 
 		ColumnValidationCollection columns = new ColumnValidationCollection();
@@ -31,7 +31,7 @@ public class IMP : FieldValidation
 			Length = new MinMax(2);
 			Description = Properties.Efts.Type15_IMP_Description;
 
-			Values = new AllowableValues
+			Values = new Serialization.AllowableValues
 			{
 				Required = true,
 				Sorted = false,

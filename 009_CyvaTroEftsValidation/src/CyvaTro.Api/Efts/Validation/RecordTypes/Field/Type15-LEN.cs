@@ -10,7 +10,7 @@ public class LEN : FieldValidation
 	public LEN()
 	{
 		Field = "LEN";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 1;
 
 		ColumnValidationCollection columns = new ColumnValidationCollection();

@@ -10,7 +10,7 @@ public class MMS : FieldValidation
 	public MMS()
 	{
 		Field = "MMS";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 904;
 
 		Name = Properties.Efts.Type15_MMS_Name;

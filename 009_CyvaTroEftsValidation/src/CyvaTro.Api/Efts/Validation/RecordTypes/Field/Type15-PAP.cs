@@ -10,7 +10,7 @@ public class PAP : FieldValidation
 	public PAP()
 	{
 		Field = "PAP";
-		RecordType = RecordType.TYPE_15;
+		RecordType = RecordType.Palms;
 		RecordNumber = 31;
 
 		ColumnValidationCollection columns = new ColumnValidationCollection();

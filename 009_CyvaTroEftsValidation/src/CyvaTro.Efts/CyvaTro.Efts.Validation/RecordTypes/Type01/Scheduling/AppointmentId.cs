@@ -3,16 +3,17 @@ using System.ComponentModel;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 
-using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 namespace CyvaTro.Efts.Validation.RecordTypes.Type01.Scheduling;
+
+using Efts = CyvaTro.Efts.Validation.Properties.Efts;
 
 public class AppointmentId : FieldValidation
 {
     public AppointmentId()
     {
         Field = "AppointmentId";
-        RecordType = RecordType.Type01;
+        RecordType = RecordType.Transaction;
         RecordNumber = 90;
         
         ColumnValidationCollection columnValidations =
