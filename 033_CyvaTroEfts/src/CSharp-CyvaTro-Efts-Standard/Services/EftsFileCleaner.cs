@@ -21,11 +21,11 @@ public class EftsFileCleaner : IEftsFileCleaner
         {
             foreach (var record in recordOccurrences.Value)
             {
-                foreach (var field in record.Select(x => x.Key))
+                foreach (var field in record.Select(x => x.Key).ToList())
                 {
                     if (eftsFile.Validation[record.RecordType, field] == null)
                     {
-                        eftsFile[record.RecordType, field, 0, 0] = null;
+                        record[field, 0, 0] = null;
                     }
                 }
             }

@@ -333,7 +333,7 @@ namespace CyvaTro.Efts
 				if (string.IsNullOrEmpty(fieldValidation?.Field))
 					return null;
 
-				var columnValidation = this.Validation[mnemonic, subMnemonic];
+				var columnValidation = this.Validation[recordType, mnemonic, subMnemonic];
 				if (columnValidation != null)
 				{
 					if (!columnValidation.ColumnNumber.HasValue)
@@ -362,7 +362,7 @@ namespace CyvaTro.Efts
 				if (fieldValidation == null || string.IsNullOrEmpty(fieldValidation.Field))
 					return;
 
-				var columnValidation = this.Validation[mnemonic, subMnemonic];
+				var columnValidation = this.Validation[recordType, mnemonic, subMnemonic];
 				if (columnValidation != null)
 					columnNumber = columnValidation.ColumnNumber.Value;
 
