@@ -28,7 +28,7 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type01
         this.Column = "NAM";
         this.Name = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_DOM_NAM_Name;
         this.CharType = "ANS";
-        this.Length = new MinMax(1);
+        this.Length = new MinMax(1, null);
         this.Description = global::CyvaTro.Efts.Validation.Properties.Efts.Type01_DOM_NAM_Description;
       }
     }
