@@ -4,6 +4,7 @@ using CyvaTro.Models;
 using CyvaTro.PreEnrollment.Abstract;
 using CyvaTro.Presentation.Abstract.DataAccess;
 using System.ComponentModel.Composition;
+using Flurl;
 using Flurl.Http;
 
 namespace CyvaTro.PreEnrollment.Services;

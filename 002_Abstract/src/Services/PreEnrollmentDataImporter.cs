@@ -5,6 +5,7 @@ using CyvaTro.Exceptions;
 using CyvaTro.Extensions;
 using CyvaTro.PreEnrollment.Abstract;
 using CyvaTro.Presentation.Abstract.DataAccess;
+using Flurl;
 using Flurl.Http;
 
 namespace CyvaTro.PreEnrollment.Services;

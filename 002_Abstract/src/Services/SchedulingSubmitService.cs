@@ -7,6 +7,7 @@ using CyvaTro.Efts.Validation.RecordTypes.Type02.Scheduling;
 using CyvaTro.Models;
 using CyvaTro.PreEnrollment.Abstract;
 using CyvaTro.Presentation.Abstract.DataAccess;
+using Flurl;
 using Flurl.Http;
 
 namespace CyvaTro.PreEnrollment.Services;

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using CommunityToolkit.Mvvm.Input;
 using Flurl;
 using CyvaTro.Abstract;
-using CyvaTro.Configuration.ChannelingResults;
 
 namespace CyvaTro.UI.ViewModel
 {

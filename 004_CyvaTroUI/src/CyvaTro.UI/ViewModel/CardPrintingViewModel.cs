@@ -78,7 +78,7 @@ public class CardPrintingViewModel : ObservableObject
             {
                 return new RelayCommand(async () =>
                 {
-                    await _cardPrintingService.AddAppointmentEventAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, AppointmentStatus.PrintCardCompleted);
+                    await _cardPrintingService.AddAppointmentEventAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, AppointmentStatus.PrintingSuccessful);
                     await _cardPrintingService.UpdateShippingMethodAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, null);
 
                     CloseAction.Invoke();
@@ -92,7 +92,7 @@ public class CardPrintingViewModel : ObservableObject
             {
                 return new RelayCommand(async () =>
                 {
-                    await _cardPrintingService.AddAppointmentEventAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, AppointmentStatus.PrintCardFailed);
+                    await _cardPrintingService.AddAppointmentEventAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, AppointmentStatus.PrintingFailed);
                     _messageBox.ShowWarning($"We sincerely apologize that there were issues printing your fingerprint cards at your appointment.\r\n\r\nClick \"Ok\" to select a shipping method.", "Card Printing Failed");
                     CloseAction.Invoke();
                     new CardShippingDialog().ShowDialog();
@@ -107,7 +107,7 @@ public class CardPrintingViewModel : ObservableObject
                 return new RelayCommand(async () =>
                 {
                     RetryCount++;
-                    await _cardPrintingService.AddAppointmentEventAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, AppointmentStatus.PrintCardRetried);
+                    await _cardPrintingService.AddAppointmentEventAsync(_preEnrollDataStore.PreEnrollData.AppointmentId, AppointmentStatus.PrintingRetried);
                 });
             }
         }

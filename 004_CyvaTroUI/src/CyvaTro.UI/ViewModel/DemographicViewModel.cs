@@ -19,7 +19,6 @@ using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
 using CyvaTro.Models;
 using CyvaTro.Presentation.Abstract;
-using CyvaTro.Presentation.Infrastructure;
 using CyvaTro.UI.Abstract;
 using CyvaTro.UI.Services;
 

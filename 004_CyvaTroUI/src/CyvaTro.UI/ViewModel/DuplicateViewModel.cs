@@ -24,14 +24,14 @@ namespace CyvaTro.UI.ViewModel
         public ICommand BounceBack =>
             new RelayCommand(() =>
             {
-                DuplicateReason = DuplicateReason.Bounceback;
+                DuplicateReason = DuplicateReason.BounceBack;
                 Dialog.ButtonPressed(true);
             });
 
         public ICommand InvalidData =>
             new RelayCommand(() =>
             {
-                DuplicateReason = DuplicateReason.Miscoded;
+                DuplicateReason = DuplicateReason.InvalidData;
                 Dialog.ButtonPressed(true);
             });
     }

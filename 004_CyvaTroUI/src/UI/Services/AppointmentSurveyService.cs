@@ -1,3 +1,4 @@
+using Flurl;
 using Flurl.Http;
 using CyvaTro.Contracts.Models.Appointment;
 using CyvaTro.Presentation.Abstract.DataAccess;

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 
 namespace CyvaTro.UI.ViewModel
@@ -47,8 +48,17 @@ namespace CyvaTro.UI.ViewModel
             _surveyStore = surveyStore;
         }
 
-        public void Initialize()
+        public async Task Initialize()
         {
+            try
+            {
+                await _surveyStore.LoadAsync();
+            }
+            catch (Exception ex)
+            {
+                _eventWriter.Write("Error loading survey reasons: " + ex.Message);
+            }
+
             WeakReferenceMessenger.Default.UnregisterAll(this);
             WeakReferenceMessenger.Default.Register<InactivityDetectedMessage>(this, (r, m) => HandleInactivity());
             _inactivityMonitorService.Start();
@@ -56,8 +66,8 @@ namespace CyvaTro.UI.ViewModel
             Q1Rating = 0;
             Q2Rating = 0;
 
-            Q1RatingReasons = BuildRatingReasons(SurveyCategory.Experience) ?? new Dictionary<int, CheckListItem[]>();
-            Q2RatingReasons = BuildRatingReasons(SurveyCategory.Service) ?? new Dictionary<int, CheckListItem[]>();
+            Q1RatingReasons = BuildRatingReasons(SurveyCategory.Software) ?? new Dictionary<int, CheckListItem[]>();
+            Q2RatingReasons = BuildRatingReasons(SurveyCategory.CustomerService) ?? new Dictionary<int, CheckListItem[]>();
         }
 
         private Dictionary<int, CheckListItem[]> BuildRatingReasons(SurveyCategory category)
@@ -149,7 +159,7 @@ namespace CyvaTro.UI.ViewModel
             DispatcherHelper.UIDispatcher.Invoke(new Action(Finish));
         }
 
-        private void Finish()
+        private async void Finish()
         {
             try
             {
@@ -162,19 +172,19 @@ namespace CyvaTro.UI.ViewModel
                         {
                             new AppointmentRating
                             {
-                                Category = SurveyCategory.Experience,
+                                Category = SurveyCategory.Software,
                                 Rating = Q1Rating,
                                 Reason = string.Join(',', Q1Reasons.Where(x => x.IsChecked).Select(x => x.Name))
                             },
                             new AppointmentRating
                             {
-                                Category = SurveyCategory.Service,
+                                Category = SurveyCategory.CustomerService,
                                 Rating = Q2Rating,
                                 Reason = string.Join(',', Q2Reasons.Where(x => x.IsChecked).Select(x => x.Name))
                             }
                         }
                     };
-                    _appointmentSurveyService.SubmitAppointmentSurvey(survey);
+                    await _appointmentSurveyService.SubmitAppointmentSurvey(survey);
                 }
             }
             catch (Exception ex)

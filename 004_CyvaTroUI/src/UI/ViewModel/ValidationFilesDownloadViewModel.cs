@@ -1,10 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
-using CyvaTro.Common.Logging;
-using CyvaTro.DataAccess;
 using CyvaTro.Presentation.Abstract;
 using CyvaTro.Stores;
 using CyvaTro.UI.Extensions;
-using CyvaTro.UI.Usb;
 using System;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using CyvaTro.UI.Registration;
 using CyvaTro.UI.ViewModel;
 using CyvaTro.UI.Views.UserControls;
 using System.ComponentModel.Composition;

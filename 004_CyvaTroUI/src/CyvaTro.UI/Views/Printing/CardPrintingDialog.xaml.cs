@@ -1,9 +1,4 @@
-using CyvaTro.Common.Extensions;
 using CyvaTro.Database;
-using CyvaTro.Database.Services;
-using CyvaTro.Database.Subsystems;
-using CyvaTro.UI.Processing.Contracts;
-using CyvaTro.UI.Repositories.Contracts;
 using CyvaTro.UI.ViewModel;
 using System.ComponentModel.Composition;
 

@@ -12,7 +12,6 @@ using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
 using CyvaTro.UI.Converters;
 using CyvaTro.UI.Model;
-using CyvaTro.UI.ViewModel.Contracts;
 using CyvaTro.Efts.Validations.ColumnValidations;
 using CyvaTro.Efts.Validation.Tables;
 using CyvaTro.Efts.Validation.Rules;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using CyvaTro.Common.Model;
 using CyvaTro.Efts;
 using CyvaTro.UI.Model;
 using CyvaTro.UI.ViewModel;

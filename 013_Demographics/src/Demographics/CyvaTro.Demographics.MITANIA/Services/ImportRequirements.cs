@@ -26,7 +26,7 @@ internal sealed class ImportRequirements : IImportRequirements
         if (!photograph.IsRequired)
             return;
 
-        eftsFile.Validation[RecordType.TenRecord].Occurrences.Minimum = 1;
+        eftsFile.Validation[RecordType.Photograph].Occurrences.Minimum = 1;
     }
 
 
@@ -38,7 +38,7 @@ internal sealed class ImportRequirements : IImportRequirements
         if (!signature.IsRequired)
             return;
 
-        RecordTypeValidation recordType = eftsFile.Validation[RecordType.EightRecord];
+        RecordTypeValidation recordType = eftsFile.Validation[RecordType.Signature];
 
         if (signature.CaptureApplicant)
             recordType.Occurrences.Minimum = recordType.Occurrences.Minimum + 1;

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace CyvaTro.UI.Abstract
+{
+    public interface ISchedulingEntityService
+    {
+        Task<Dictionary<string, string>> GetListAsync(string entityName);
+    }
+}

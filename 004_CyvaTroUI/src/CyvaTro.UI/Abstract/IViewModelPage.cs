@@ -1,0 +1,9 @@
+namespace CyvaTro.UI.Abstract
+{
+    public interface IViewModelPage
+    {
+        void OnPageEnter(object parameter = null);
+
+        void OnPageLeave();
+    }
+}
