@@ -30,11 +30,12 @@ namespace CyvaTro.Photograph.Face.Commands {
     public bool CanExecute(object parameter) {
       if (string.IsNullOrEmpty(_removeBackgroundSettings.Url) || string.IsNullOrEmpty(_removeBackgroundSettings.ApiKey)) return false;
 
-      return _eftsFileInfo.EftsFile?.Photographs.Count > 0;
+      return _eftsFileInfo.EftsFile?.Photographs.FrontalRecord != null;
     }
 
     public async void Execute(object parameter) {
-      var formDataContent = new MultipartFormDataContent {{new ByteArrayContent(((RecordTextImage) _eftsFileInfo.EftsFile.Photographs[0]).DAT), "image_file", "file.jpg"}, {new StringContent("auto"), "size"},
+      var frontalRecord = _eftsFileInfo.EftsFile.Photographs.FrontalRecord;
+      var formDataContent = new MultipartFormDataContent {{new ByteArrayContent(frontalRecord.DAT), "image_file", "file.jpg"}, {new StringContent("auto"), "size"},
         {new StringContent(_removeBackgroundSettings.BackgroundColor), "bg_color"}, {new StringContent("jpg"), "format"}};
 
       try {
@@ -45,7 +46,9 @@ namespace CyvaTro.Photograph.Face.Commands {
           .PostAsync(formDataContent)
           .ReceiveBytes();
 
-        ((RecordTextImage) _eftsFileInfo.EftsFile.Photographs[0]).DAT = result;
+        frontalRecord.DAT = result;
+        using (var image = frontalRecord.Image) frontalRecord.ImageSize = image.Size;
+        _eftsFileInfo.Save();
 
         WeakReferenceMessenger.Default.Send(new RefreshPhotoMessage());
       }

@@ -7,7 +7,6 @@ namespace CyvaTro.Photograph.Face.Commands {
   using CommunityToolkit.Mvvm.Messaging;
   using Extensions;
   using Fingerprint.Abstract;
-  using Fingerprint.Extensions;
   using Fingerprint.Models;
   using CyvaTro.Abstract;
   using CyvaTro.Efts.Classes;
@@ -29,10 +28,12 @@ namespace CyvaTro.Photograph.Face.Commands {
     private readonly CameraSettings _cameraSettings;
 
     [ImportingConstructor]
-    public PhotoScan(IEftsFileInfo eftsFileInfo, IFlatbedScannerFactory flatbedScannerFactory, PhotoScanSettings photoScanSettings) {
+    public PhotoScan(IEftsFileInfo eftsFileInfo, IFlatbedScannerFactory flatbedScannerFactory, PhotoScanSettings photoScanSettings, ICropFace detectFace, CameraSettings cameraSettings) {
       _eftsFileInfo = eftsFileInfo;
       _flatbedScannerFactory = flatbedScannerFactory;
       _photoScanSettings = photoScanSettings;
+      _detectFace = detectFace;
+      _cameraSettings = cameraSettings;
     }
 
     private IScanBase Scanner => _flatbedScannerFactory.Create();
@@ -72,7 +73,7 @@ namespace CyvaTro.Photograph.Face.Commands {
       Scanner.Dispose();
 
       if (_cameraSettings?.DetectFace ?? false)
-        _eftsFileInfo.EftsFile.Photographs.FrontalImage = _detectFace.Find(Bitmaps.GetGrayscaleRawFromBitmap(e.Image));
+        _eftsFileInfo.EftsFile.Photographs.FrontalImage = _detectFace.Find(e.Image);
       else
         _eftsFileInfo.EftsFile.Photographs.FrontalImage = e.Image;
 

@@ -11,6 +11,7 @@ using CyvaTro.Efts;
 using CyvaTro.Extensions;
 using CyvaTro.Messages;
 using CyvaTro.Photograph.Face.Abstract;
+using CyvaTro.Photograph.Extensions;
 using CyvaTro.Photograph.Face.Messages;
 using CyvaTro.Photograph.Models;
 using CyvaTro.UI.Abstract;
@@ -69,9 +70,9 @@ public class PhotoCropViewModel : ViewModelBase
         {
             switch (_cameraSettings.PhotoSnapshotSize.Width)
             {
-                case 480: return "/CyvaTro.Photograph.Face;component/Resources/ProfileLevel30.png";
-                case 600: return "/CyvaTro.Photograph.Face;component/Resources/ProfilePassport.png";
-                case 768: return "/CyvaTro.Photograph.Face;component/Resources/ProfileLevel40.png";
+                case 480: return "/CyvaTro;component/Resources/ProfileLevel30.png";
+                case 600: return "/CyvaTro;component/Resources/ProfilePassport.png";
+                case 768: return "/CyvaTro;component/Resources/ProfileLevel40.png";
                 default:
                     throw new NotSupportedException();
             }
@@ -119,42 +120,11 @@ public class PhotoCropViewModel : ViewModelBase
 
     private Bitmap GetCroppedBitmap()
     {
-        var rayio = ImageRectangle.Width / Photograph.PixelWidth;
+        var targetRectangle = new RectangleF((float) TargetRectangle.X, (float) TargetRectangle.Y, (float) TargetRectangle.Width, (float) TargetRectangle.Height);
+        var imageRectangle = new RectangleF((float) ImageRectangle.X, (float) ImageRectangle.Y, (float) ImageRectangle.Width, (float) ImageRectangle.Height);
 
-        var clipRect = TargetRectangle;
-        clipRect.X = clipRect.X / rayio;
-        clipRect.Y = clipRect.Y / rayio;
-        clipRect.Width = clipRect.Width / rayio;
-        clipRect.Height = clipRect.Height / rayio;
-
-        clipRect.X = clipRect.X - ImageRectangle.X / rayio;
-        clipRect.Y = clipRect.Y - ImageRectangle.Y / rayio;
-
-        if (clipRect.X < 0f)
-        {
-            clipRect.Width += clipRect.X;
-            clipRect.X = 0f;
-        }
-
-        if (clipRect.Y < 0f)
-        {
-            clipRect.Height += clipRect.Y;
-            clipRect.Y = 0f;
-        }
-
-        if (clipRect.Right > Photograph.PixelWidth)
-        {
-            clipRect.Width = Photograph.PixelWidth - clipRect.X;
-        }
-
-        if (clipRect.Bottom > Photograph.PixelHeight)
-        {
-            clipRect.Height = Photograph.PixelHeight - clipRect.Y;
-        }
-
-        var photograph = _eftsFileInfo.EftsFile.Photographs[0];
-        var bitmapRect = new Rectangle((int) Math.Max(0, clipRect.X), (int) Math.Max(0, clipRect.Y),
-            (int) clipRect.Width, (int) clipRect.Height);
+        var photograph = _eftsFileInfo.EftsFile.Photographs.FrontalRecord;
+        var bitmapRect = targetRectangle.ToImagePixels(imageRectangle, new System.Drawing.Size(Photograph.PixelWidth, Photograph.PixelHeight));
         return _cropPhoto.Crop(photograph.DAT, bitmapRect);
     }
 }

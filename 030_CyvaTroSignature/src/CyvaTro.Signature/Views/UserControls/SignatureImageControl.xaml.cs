@@ -14,7 +14,7 @@ namespace CyvaTro.Signature.Views.UserControls;
 public partial class SignatureImageControl : UserControl, IDisposable
 {
      public static readonly DependencyProperty SignatureTypeProperty =
-        DependencyProperty.Register("SignatureType", typeof(SignatureType), typeof(SignatureImageControl), new PropertyMetadata(SignatureType.Undefined, SignatureTypeChanged));
+        DependencyProperty.Register("SignatureType", typeof(SignatureType), typeof(SignatureImageControl), new PropertyMetadata(SignatureType.Unknown, SignatureTypeChanged));
 
     [Import]
     public ISignatureControlViewModel ViewModel

@@ -16,8 +16,6 @@ using System.Linq;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using CyvaTro.Efts.Classes.Tags;
-using CyvaTro.Extensions.Cryptography;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
@@ -71,14 +69,14 @@ namespace CyvaTro.Signature.ViewModel
             if (_administrationSettings.UseBMPFormatForSignatures)
             {
                 var bitmap = CreateBitmapSignatureData();
-                _eftsFileInfo.EftsFile.Signatures.Set(SignatureType, SignatureCompression.None, bitmap);
+                _eftsFileInfo.EftsFile.Signatures.Set(SignatureType, SignatureCompression.Uncompressed, bitmap);
                 if (SignatureType == SignatureType.Official)
                     _currentUser.Signature = Bitmaps.GetByteArray(bitmap);
             }
             else
             {
                 var signature = CreateSignatureData();
-                _eftsFileInfo.EftsFile.Signatures.Set(SignatureType, SignatureCompression.Wsq, signature);
+                _eftsFileInfo.EftsFile.Signatures.Set(SignatureType, SignatureCompression.VectorData, signature);
                 if (SignatureType == SignatureType.Official)
                     _currentUser.Signature = signature;
             }

@@ -4,7 +4,6 @@ using CyvaTro.Efts;
 using CyvaTro.Efts.Classes;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Extensions;
-using CyvaTro.Extensions.Cryptography;
 using CyvaTro.Signature.Abstract;
 using CyvaTro.UI;
 using CyvaTro.UI.Abstract;
@@ -14,7 +13,6 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Media.Imaging;
 using System.Windows;
-using CyvaTro.Extensions.Interop;
 
 namespace CyvaTro.Signature.ViewModel
 {

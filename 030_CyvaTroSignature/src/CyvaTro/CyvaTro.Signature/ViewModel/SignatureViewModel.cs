@@ -100,7 +100,7 @@ namespace CyvaTro.Signature.ViewModel
             }
             set
             {
-                SetVectorSignature(SignatureType.Official, SignatureCompression.Wsq, value);
+                SetVectorSignature(SignatureType.Official, SignatureCompression.VectorData, value);
                 OnPropertyChanged(nameof(Official));
             }
         }
@@ -113,7 +113,7 @@ namespace CyvaTro.Signature.ViewModel
             }
             set
             {
-                SetBitmapSignature(SignatureType.Official, SignatureCompression.None, value);
+                SetBitmapSignature(SignatureType.Official, SignatureCompression.Uncompressed, value);
                 OnPropertyChanged(nameof(OfficialBitmap));
             }
         }
@@ -144,7 +144,7 @@ namespace CyvaTro.Signature.ViewModel
             }
             set
             {
-                SetVectorSignature(SignatureType.Subject, SignatureCompression.Wsq, value);
+                SetVectorSignature(SignatureType.Subject, SignatureCompression.VectorData, value);
                 OnPropertyChanged(nameof(Subject));
             }
         }
@@ -157,7 +157,7 @@ namespace CyvaTro.Signature.ViewModel
             }
             set
             {
-                SetBitmapSignature(SignatureType.Subject, SignatureCompression.None, value);
+                SetBitmapSignature(SignatureType.Subject, SignatureCompression.Uncompressed, value);
                 OnPropertyChanged(nameof(SubjectBitmap));
             }
         }
@@ -229,7 +229,7 @@ namespace CyvaTro.Signature.ViewModel
             var image = System.Drawing.Image.FromFile(dialog.FileName);
             if (!(image is Bitmap bitmap))
                 return;
-            _eftsFileInfo.EftsFile.Signatures.Set(SignatureType.Subject, SignatureCompression.None, bitmap);
+            _eftsFileInfo.EftsFile.Signatures.Set(SignatureType.Subject, SignatureCompression.Uncompressed, bitmap);
         }
 
         public void OnPageEnter(object parameter = null)

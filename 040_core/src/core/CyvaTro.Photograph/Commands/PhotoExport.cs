@@ -45,7 +45,7 @@ namespace CyvaTro.Photograph.Commands
 
       try
       {
-        var photograph = _eftsFileInfo.EftsFile.Photographs[0];
+        var photograph = _eftsFileInfo.EftsFile.Photographs.FrontalRecord;
         File.WriteAllBytes( saveFileDialog.FileName, photograph.DAT );
       }
       catch( Exception ex )

@@ -8,5 +8,47 @@ namespace CyvaTro.Photograph.Extensions
     {
       return new( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
     }
+
+    /// <summary>
+    /// Maps a target rectangle on screen to the pixels of the image shown at <paramref name="image"/>, clipped to the image.
+    /// </summary>
+    public static Rectangle ToImagePixels( this RectangleF target, RectangleF image, Size pixelSize )
+    {
+      var rayio = image.Width / pixelSize.Width;
+
+      var clipRect = target;
+      clipRect.X = clipRect.X / rayio;
+      clipRect.Y = clipRect.Y / rayio;
+      clipRect.Width = clipRect.Width / rayio;
+      clipRect.Height = clipRect.Height / rayio;
+
+      clipRect.X = clipRect.X - image.X / rayio;
+      clipRect.Y = clipRect.Y - image.Y / rayio;
+
+      if( clipRect.X < 0f )
+      {
+        clipRect.Width += clipRect.X;
+        clipRect.X = 0f;
+      }
+
+      if( clipRect.Y < 0f )
+      {
+        clipRect.Height += clipRect.Y;
+        clipRect.Y = 0f;
+      }
+
+      if( clipRect.Right > pixelSize.Width )
+      {
+        clipRect.Width = pixelSize.Width - clipRect.X;
+      }
+
+      if( clipRect.Bottom > pixelSize.Height )
+      {
+        clipRect.Height = pixelSize.Height - clipRect.Y;
+      }
+
+      return new Rectangle( (int) System.Math.Max( 0, clipRect.X ), (int) System.Math.Max( 0, clipRect.Y ),
+        (int) clipRect.Width, (int) clipRect.Height );
+    }
   }
 }

@@ -1,0 +1,3 @@
+namespace CyvaTro.Messages {
+  public class RefreshPhotoMessage { }
+}
