@@ -6,13 +6,13 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class FlatAndRolls : ICaptureProfile
     {
         public bool IsTwoFinger => false;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.DefaultSD8Capture, CaptureProfile.TemplatesAndMugsCapture];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.Type04, CaptureProfile.Type07, CaptureProfile.Type14];
 
         public FingerPosition[] FingerPositions =>
         [
-            FingerPosition.RightFour, FingerPosition.PlainRightThumb,
+            FingerPosition.PlainRightFour, FingerPosition.PlainRightThumb,
             FingerPosition.RightThumb, FingerPosition.RightIndex, FingerPosition.RightMiddle, FingerPosition.RightRing, FingerPosition.RightLittle, 
-            FingerPosition.LeftFour, FingerPosition.PlainLeftThumb,
+            FingerPosition.PlainLeftFour, FingerPosition.PlainLeftThumb,
             FingerPosition.LeftThumb, FingerPosition.LeftIndex, FingerPosition.LeftMiddle, FingerPosition.LeftRing, FingerPosition.LeftLittle
         ];
 
@@ -20,7 +20,7 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
         [
             [FingerPosition.RightThumb, FingerPosition.RightIndex, FingerPosition.RightMiddle, FingerPosition.RightRing, FingerPosition.RightLittle],
             [FingerPosition.LeftThumb, FingerPosition.LeftIndex, FingerPosition.LeftMiddle, FingerPosition.LeftRing, FingerPosition.LeftLittle],
-            [FingerPosition.LeftFour, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.RightFour],
+            [FingerPosition.PlainLeftFour, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.PlainRightFour],
         ];
     
     }

@@ -6,12 +6,12 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class FlatAndRollsTwoFinger : ICaptureProfile
     {
         public bool IsTwoFinger => true;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.DefaultSD8Capture, CaptureProfile.TemplatesAndMugsCapture];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.Type04, CaptureProfile.Type07, CaptureProfile.Type14];
         public FingerPosition[] FingerPositions =>
         [
-            FingerPosition.RightIndexMiddle, FingerPosition.RightRingLittle, FingerPosition.PlainRightThumb,
+            FingerPosition.PlainRightIndexMiddle, FingerPosition.PlainRightRingLittle, FingerPosition.PlainRightThumb,
             FingerPosition.RightThumb, FingerPosition.RightIndex, FingerPosition.RightMiddle, FingerPosition.RightRing, FingerPosition.RightLittle,
-            FingerPosition.LeftIndexMiddle, FingerPosition.LeftRingLittle, FingerPosition.PlainLeftThumb,
+            FingerPosition.PlainLeftIndexMiddle, FingerPosition.PlainLeftRingLittle, FingerPosition.PlainLeftThumb,
             FingerPosition.LeftThumb, FingerPosition.LeftIndex, FingerPosition.LeftMiddle, FingerPosition.LeftRing, FingerPosition.LeftLittle, 
         ];
 
@@ -19,7 +19,7 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
         [
             [FingerPosition.RightThumb, FingerPosition.RightIndex, FingerPosition.RightMiddle, FingerPosition.RightRing, FingerPosition.RightLittle],
             [FingerPosition.LeftThumb, FingerPosition.LeftIndex, FingerPosition.LeftMiddle, FingerPosition.LeftRing, FingerPosition.LeftLittle],
-            [FingerPosition.LeftRingLittle, FingerPosition.LeftIndexMiddle, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.RightIndexMiddle, FingerPosition.RightRingLittle],
+            [FingerPosition.PlainLeftRingLittle, FingerPosition.PlainLeftIndexMiddle, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.PlainRightIndexMiddle, FingerPosition.PlainRightRingLittle],
         ];
     }
 }

@@ -6,15 +6,15 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class FlatOnly : ICaptureProfile
     {
         public bool IsTwoFinger => false;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.T10Capture];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.Type14Slaps];
         public FingerPosition[] FingerPositions =>
         [
-            FingerPosition.RightFour, FingerPosition.PlainRightThumb, FingerPosition.LeftFour, FingerPosition.PlainLeftThumb
+            FingerPosition.PlainRightFour, FingerPosition.PlainRightThumb, FingerPosition.PlainLeftFour, FingerPosition.PlainLeftThumb
         ];
 
         public FingerPosition[][] DefaultRowLayout =>
         [
-            [FingerPosition.LeftFour, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.RightFour],
+            [FingerPosition.PlainLeftFour, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.PlainRightFour],
         ];
     }
 }

@@ -6,15 +6,15 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class FlatOnlyBothThumbs : ICaptureProfile
     {
         public bool IsTwoFinger => false;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.FlatCapture];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.Type14SlapsBothThumbs];
         public FingerPosition[] FingerPositions =>
         [
-            FingerPosition.RightFour, FingerPosition.LeftFour, FingerPosition.LeftThumbRightThumb
+            FingerPosition.PlainRightFour, FingerPosition.PlainLeftFour, FingerPosition.PlainBothThumbs
         ];
 
         public FingerPosition[][] DefaultRowLayout =>
         [
-            [FingerPosition.LeftFour, FingerPosition.LeftThumbRightThumb, FingerPosition.RightFour],
+            [FingerPosition.PlainLeftFour, FingerPosition.PlainBothThumbs, FingerPosition.PlainRightFour],
         ];
     }
 }

@@ -6,14 +6,14 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class FlatOnlyBothThumbsTwoFinger : ICaptureProfile
     {
         public bool IsTwoFinger => true;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.FlatCapture];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.Type14SlapsBothThumbs];
         public FingerPosition[] FingerPositions =>
         [
-            FingerPosition.RightIndexMiddle, FingerPosition.RightRingLittle, FingerPosition.LeftIndexMiddle, FingerPosition.LeftRingLittle, FingerPosition.LeftThumbRightThumb
+            FingerPosition.PlainRightIndexMiddle, FingerPosition.PlainRightRingLittle, FingerPosition.PlainLeftIndexMiddle, FingerPosition.PlainLeftRingLittle, FingerPosition.PlainBothThumbs
         ];
         public FingerPosition[][] DefaultRowLayout =>
         [
-            [FingerPosition.LeftRingLittle, FingerPosition.LeftIndexMiddle, FingerPosition.LeftThumbRightThumb, FingerPosition.RightIndexMiddle, FingerPosition.RightRingLittle],
+            [FingerPosition.PlainLeftRingLittle, FingerPosition.PlainLeftIndexMiddle, FingerPosition.PlainBothThumbs, FingerPosition.PlainRightIndexMiddle, FingerPosition.PlainRightRingLittle],
         ];
     }
 }

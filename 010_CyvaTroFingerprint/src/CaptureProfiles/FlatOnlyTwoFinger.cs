@@ -6,18 +6,18 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class FlatOnlyTwoFinger : ICaptureProfile
     {
         public bool IsTwoFinger => true;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.T10Capture];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.Type14Slaps];
         public FingerPosition[] FingerPositions =>
         [
-            FingerPosition.RightIndexMiddle, FingerPosition.RightRingLittle,
+            FingerPosition.PlainRightIndexMiddle, FingerPosition.PlainRightRingLittle,
             FingerPosition.PlainRightThumb,
-            FingerPosition.LeftIndexMiddle, FingerPosition.LeftRingLittle,
+            FingerPosition.PlainLeftIndexMiddle, FingerPosition.PlainLeftRingLittle,
             FingerPosition.PlainLeftThumb
         ];
 
         public FingerPosition[][] DefaultRowLayout =>
         [
-            [FingerPosition.LeftRingLittle, FingerPosition.LeftIndexMiddle, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.RightIndexMiddle, FingerPosition.RightRingLittle],
+            [FingerPosition.PlainLeftRingLittle, FingerPosition.PlainLeftIndexMiddle, FingerPosition.PlainLeftThumb, FingerPosition.PlainRightThumb, FingerPosition.PlainRightIndexMiddle, FingerPosition.PlainRightRingLittle],
         ];
     }
 }

@@ -5,7 +5,7 @@ namespace CyvaTro.Fingerprint.CaptureProfiles
     internal class SingleFinger : ICaptureProfile
     {
         public bool IsTwoFinger => false;
-        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.SingleLeftIndex];
+        public IEnumerable<CaptureProfile> CaptureProfiles => [CaptureProfile.None];
         public FingerPosition[] FingerPositions => [FingerPosition.RightIndex];
 
         public FingerPosition[][] DefaultRowLayout =>

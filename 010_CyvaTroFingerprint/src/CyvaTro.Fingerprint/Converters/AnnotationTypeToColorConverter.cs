@@ -14,9 +14,9 @@ public sealed class AnnotationTypeToColorConverter : IValueConverter
 
         return (value as AnnotationType?) switch
         {
-            AnnotationType.Delta => new SolidColorBrush(Color.FromRgb(207, 23, 23)),//Red
-            AnnotationType.Core => new SolidColorBrush(Color.FromRgb(143, 143, 240)), //Blue
-            AnnotationType.Scar => new SolidColorBrush(Color.FromRgb(238, 194, 16)), //Yellow
+            AnnotationType.NotPrintable => new SolidColorBrush(Color.FromRgb(207, 23, 23)),//Red
+            AnnotationType.TempNotPrintable => new SolidColorBrush(Color.FromRgb(143, 143, 240)), //Blue
+            AnnotationType.Printable => new SolidColorBrush(Color.FromRgb(238, 194, 16)), //Yellow
             _ => new SolidColorBrush(Color.FromRgb(0, 0, 0))
         };
     }

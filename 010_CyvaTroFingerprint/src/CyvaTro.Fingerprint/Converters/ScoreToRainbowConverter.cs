@@ -15,8 +15,8 @@ public sealed class ScoreToRainbowConverter : IValueConverter
         return (value as NfiqQualityScore?) switch
         {
             NfiqQualityScore.Excellent => new SolidColorBrush(Color.FromRgb(0, 102, 0)),
-            NfiqQualityScore.VeryGood => new SolidColorBrush(Color.FromRgb(153, 153, 0)),
-            NfiqQualityScore.Good => new SolidColorBrush(Color.FromRgb(255, 153, 0)),
+            NfiqQualityScore.Good => new SolidColorBrush(Color.FromRgb(153, 153, 0)),
+            NfiqQualityScore.Average => new SolidColorBrush(Color.FromRgb(255, 153, 0)),
             NfiqQualityScore.Fair => new SolidColorBrush(Color.FromRgb(204, 102, 0)),
             _ => new SolidColorBrush(Color.FromRgb(204, 0, 0))
         };

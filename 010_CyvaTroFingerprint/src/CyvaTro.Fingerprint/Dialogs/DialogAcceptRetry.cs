@@ -12,7 +12,7 @@ public class DialogAcceptRetry : IDialogAcceptRetry
     public int RetryAttempts { get; set; }
     public Efts.Enums.FingerPosition FingerPosition { get; set; }
 
-    public bool Show(FingercyvaTroner scanner, string heading, string message, Efts.Enums.FingerPosition? finger)
+    public bool Show(FingercyvaTroner scanner, string heading, string message, Efts.Enums.FingerPosition? finger = null)
     {
         if (FingerPosition != finger && finger != null)
         {

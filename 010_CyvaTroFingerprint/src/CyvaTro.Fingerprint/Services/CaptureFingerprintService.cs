@@ -1,3 +1,15 @@
+using System.ComponentModel.Composition;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using CyvaTro.Abstract;
+using CyvaTro.Efts.Classes;
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Extension;
+using CyvaTro.Fingerprint.Abstract;
+using CyvaTro.Fingerprint.Messages;
+
 namespace CyvaTro.Fingerprint.Services;
 
 [Export(typeof(ICaptureFingerprintService))]
@@ -17,7 +29,7 @@ public class CaptureFingerprintService
     {
         if (EftsFileInfo.EftsFile.Annotations.Exists(fingerPosition))
         {
-            _ = MessageBox.ShowWarning("This finger was annotated as either being bandaged or amputated.", "Cannot Capture Fingerprint");
+            MessageBox.ShowWarning("This finger was annotated as either being bandaged or amputated.", "Cannot Capture Fingerprint");
             return;
         }
         

@@ -38,7 +38,7 @@ namespace CyvaTro.Fingerprint.ViewModel
             this.InitializeExistingAnnotations();
             var ampValues = this.EftsFileInfo.EftsFile.Validation.GetAmpValueColumn().Values;
             var ampItems = ampValues.AllowableValueCollection;
-            this.AnnotationDetails = ampItems.Where( x => (AnnotationUseType)x[3] == AnnotationUseType.Finger )
+            this.AnnotationDetails = ampItems.Where( x => (AnnotationUseType)x[3] == AnnotationUseType.User )
                 .Select( x => new AnnotationDetails { Value = x.Key, Description = x.Description, AnnotationType = (AnnotationType)x[2] } )
                 .ToArray();
 

@@ -1,3 +1,15 @@
+using System.ComponentModel.Composition;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using CyvaTro.Abstract;
+using CyvaTro.Efts.Classes;
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Extension;
+using CyvaTro.Fingerprint.Abstract;
+using CyvaTro.Fingerprint.Messages;
+
 namespace CyvaTro.Fingerprint.ViewModel;
 
 [PartCreationPolicy(CreationPolicy.NonShared)]
@@ -52,7 +64,7 @@ public class FingerprintQualityViewModel : ObservableObject
         foreach (var item in fingerPosition.GetPieces())
         {
             NfiqQualityScore? fingerQuality = handQuality;
-            if (!_annotations.TryGetValue(item, out var annotation) || (annotation != null && annotation != AnnotationType.PoorQualityImage))
+            if (!_annotations.TryGetValue(item, out var annotation) || (annotation != null && annotation != AnnotationType.Printable))
             {
                 fingerQuality = null;
             }

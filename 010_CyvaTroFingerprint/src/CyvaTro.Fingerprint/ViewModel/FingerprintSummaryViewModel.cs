@@ -1,3 +1,15 @@
+using System.ComponentModel.Composition;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using CyvaTro.Abstract;
+using CyvaTro.Efts.Classes;
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Extension;
+using CyvaTro.Fingerprint.Abstract;
+using CyvaTro.Fingerprint.Messages;
+
 namespace CyvaTro.Fingerprint.ViewModel;
 
 [Export(typeof(FingerprintSummaryViewModel)), PartCreationPolicy(CreationPolicy.NonShared)]
@@ -35,11 +47,11 @@ public class FingerprintSummaryViewModel
     }
 
     public bool AreFingersCaptured => EftsFileInfo.EftsFile.Fingerprints.Any();
-    public bool IsPlainLeftFourVisible => CaptureProfile.IsIncluded(FingerPosition.LeftSlap);
+    public bool IsPlainLeftFourVisible => CaptureProfile.IsIncluded(FingerPosition.PlainLeftFour);
     public bool IsLeftRollsVisible => CaptureProfile.IsIncluded(FingerPosition.LeftIndex);
     public bool IsRightRollsVisible => CaptureProfile.IsIncluded(FingerPosition.RightIndex);
-    public bool IsSingleThumbsVisible => CaptureProfile.IsIncluded(FingerPosition.SingleThumbs);
-    public bool IsBothThumbsVisible => CaptureProfile.IsIncluded(FingerPosition.BothThumbs);
+    public bool IsSingleThumbsVisible => CaptureProfile.IsIncluded(FingerPosition.PlainRightThumb);
+    public bool IsBothThumbsVisible => CaptureProfile.IsIncluded(FingerPosition.PlainBothThumbs);
 
     protected override void OnDeactivated()
     {

@@ -28,7 +28,7 @@ public partial class FingerprintDetailsPage : BasePage
 
     public override string OptionsPage { get; } = "Fingerprint Details";
 
-    public override bool ShowNavigation { get; } = true;
+    public override bool ShowNavigation { get => true; }
 
     public override void Dispose()
     {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CyvaTro.Fingerprint.ViewModel;
 using CyvaTro.Fingerprint.Views.UserControls;
-using CyvaTro.Presentation.Helpers;
 using CyvaTro.UI.Views.Pages;
 
 namespace CyvaTro.Fingerprint.Views;

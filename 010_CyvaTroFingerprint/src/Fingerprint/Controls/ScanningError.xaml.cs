@@ -5,7 +5,6 @@ using System.Windows.Media;
 using CyvaTro.Abstract;
 using CyvaTro.Fingerprint.Abstract;
 using CyvaTro.Fingerprint.ViewModel;
-using CyvaTro.Presentation.Helpers;
 using CyvaTro.UI.Views.UserControls;
 
 namespace CyvaTro.Fingerprint.Views;

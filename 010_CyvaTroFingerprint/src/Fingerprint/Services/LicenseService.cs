@@ -7,11 +7,11 @@ using Flurl;
 using Flurl.Http;
 using CyvaTro.Abstract;
 using CyvaTro.Fingerprint.Abstract;
-using CyvaTro.Extensions;
 using System.Security.Cryptography.Xml;
 using System.Threading.Tasks;
 using System.Xml;
 using CyvaTro.Presentation.Abstract.DataAccess;
+using CyvaTro.Integration.Common.Extensions;
 
 namespace CyvaTro.Fingerprint.Services
 {

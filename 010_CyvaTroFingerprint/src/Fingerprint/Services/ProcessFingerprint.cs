@@ -158,7 +158,7 @@ public class ProcessFingerprint : IProcessFingerprintService
             }
             _eftsFileInfo.EftsFile.Fingerprints.OnChanged(position);
 
-            _eftsFileInfo.EftsFile[RecordType.Transaction, "DPR"] = DateTime.Today.ToString("yyyyMMdd");
+            _eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type02.DPR>(DateTime.Today);
             _eftsFileInfo.Save();
         }
 
@@ -305,12 +305,12 @@ public class ProcessFingerprint : IProcessFingerprintService
 
         switch (fingerPosition)
         {
-            case FingerPosition.LeftSlap:
-                _errors.Add(new CaptureError(Resources.LeftHandSlapGiven));
+            case FingerPosition.PlainLeftFour:
+                _errors.Add(new CaptureError(Resources.RightHandSlapGiven));
                 break;
 
-            case FingerPosition.RightSlap:
-                _errors.Add(new CaptureError(Resources.RightHandSlapGiven));
+            case FingerPosition.PlainRightFour:
+                _errors.Add(new CaptureError(Resources.LeftHandSlapGiven));
                 break;
         }
         return false;
@@ -339,9 +339,9 @@ public class ProcessFingerprint : IProcessFingerprintService
 
         switch (fingerPosition)
         {
-            case FingerPosition.LeftSlap:
+            case FingerPosition.PlainLeftFour:
 
-                if (angle > 40)
+                if (angle < -40)
                 {
                     _errors.Add(new CaptureError(Resources.AngleTooHigh));
                     return false;
@@ -349,9 +349,9 @@ public class ProcessFingerprint : IProcessFingerprintService
 
                 break;
 
-            case FingerPosition.RightSlap:
+            case FingerPosition.PlainRightFour:
 
-                if (angle < -40)
+                if (angle > 40)
                 {
                     _errors.Add(new CaptureError(Resources.AngleTooHigh));
                     return false;
@@ -376,12 +376,12 @@ public class ProcessFingerprint : IProcessFingerprintService
     {
         switch (fingerPosition)
         {
-            case FingerPosition.LeftThumb:
+            case FingerPosition.PlainLeftThumb:
                 if (!_sequenceCheck!.MatchFingers(fingerPosition, FingerPosition.RightThumb))
                     return true;
                 break;
 
-            case FingerPosition.RightThumb:
+            case FingerPosition.PlainRightThumb:
                 if (!_sequenceCheck!.MatchFingers(fingerPosition, FingerPosition.LeftThumb))
                     return true;
                 break;

@@ -19,19 +19,19 @@ public class TrimFingerprints : ITrimFingerprint
             return TrimFingerprint(imageData, ref imageSize, fingerprintSegments, 800, 750);
         }
 
-        if (fingerPosition.IsFourFingerFlat() || fingerPosition == FingerPosition.PlainRight4Fingers)
+        if (fingerPosition.IsFourFingerFlat() || fingerPosition == FingerPosition.PlainBothThumbs)
         {
             switch (captureProfile)
             {
-                case CaptureProfile.Ten50Two:
-                case CaptureProfile.Flat:
+                case CaptureProfile.Type14Slaps:
+                case CaptureProfile.Type14SlapsBothThumbs:
                     return TrimFingerprint(imageData, ref imageSize, fingerprintSegments, 1600, 1000);
                 default:
                     return TrimFingerprint(imageData, ref imageSize, fingerprintSegments, 1600, 1500);
             }
         }
 
-        if (fingerPosition.IsFlatThumb() || fingerPosition == FingerPosition.MissingBody)
+        if (fingerPosition.IsFlatThumb() || fingerPosition == FingerPosition.BioConsent)
         {
             return TrimFingerprint(imageData, ref imageSize, fingerprintSegments, 500, 1000);
         }

@@ -170,7 +170,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
             EftsFileInfo.EftsFile.Validation.SetDatePrinted(null);
             EftsFileInfo.EftsFile.Validation.SetOfficer(CurrentUser.FullName);
             EftsFileInfo.EftsFile.Validation.SetMakeModelSerialNumber(_scanner.MakeModelSerialNo);
-            EftsFileInfo.EftsFile.Validation.SetCaptureDevice(CaptureDevice.LiveScanPlain);
+            EftsFileInfo.EftsFile.Validation.SetCaptureDevice(CaptureDevice.LiveScan);
 
             _scanner.CaptureProfile = CaptureProfile.Value;
             _scanner.Annotations = Annotations;
@@ -257,7 +257,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         }
 
         var fingerprints = EftsFileInfo.EftsFile.Fingerprints;
-        for (var position = FingerPosition.RightThumb; position <= FingerPosition.TwoHandSlaps; position++)
+        for (var position = FingerPosition.RightThumb; position <= FingerPosition.PlainBothThumbs; position++)
         {
             if (fingerprints.Exists(position))
             {
@@ -290,7 +290,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         DialogQuality.RetryAttempts = 0;
 
         FingerprintQuality.SetHandSelection(_scanner.FingerPosition, true);
-        FingerprintQuality.SetFingerImageQuality(_scanner.FingerPosition, NfiqQualityScore.VeryLow);
+        FingerprintQuality.SetFingerImageQuality(_scanner.FingerPosition, NfiqQualityScore.Unknown);
         IsGoBackEnabled = CaptureIterator.CanMovePrev();
     }
 
@@ -325,7 +325,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         get { return $"({PreferredFinger.GetFingerName()})"; }
     }
 
-    public bool IsBioConsent => PreferredFinger != FingerPosition.None && SingleFinger == FingerPosition.BioConsent;
+    public bool IsBioConsent => PreferredFinger != FingerPosition.Unknown && SingleFinger == FingerPosition.BioConsent;
 
     public FingerPosition? SingleFinger { get; set; }
 
@@ -406,7 +406,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
             {
                 DispatcherHelper.RunAsync(() => ClosePage.Execute(null));
             }
-        }, () => EftsFileInfo.EftsFile.Annotations.GetAmpAnnotationType(CurrentFinger) == AnnotationType.MissingFinger);
+        }, () => EftsFileInfo.EftsFile.Annotations.GetAmpAnnotationType(CurrentFinger) == AnnotationType.NotPrintable);
 
     private void ScannerOnGoBack(object? sender, EventArgs eventArgs) => GoBack.Execute(null);
 
@@ -588,7 +588,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         var sb = new StringBuilder();
         foreach (var t in segments)
         {
-            if (t.Quality == NfiqQualityScore.VeryPoor)
+            if (t.Quality == NfiqQualityScore.Poor)
             {
                 if (sb.Length == 0)
                     sb.Append("The quality of the ");
@@ -618,11 +618,11 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
 
         switch (fingerPosition)
         {
-            case FingerPosition.RightSlap:
+            case FingerPosition.PlainRightFour:
                 DialogError.Show(_scanner, Resources.LeftHandSlapGiven, Resources.RightHandlSlapPlace);
                 break;
-            case FingerPosition.LeftSlap:
-                DialogError.Show(_scanner, Resources.RightHandlSlapPlace, Resources.LeftHandSlapPlace);
+            case FingerPosition.PlainLeftFour:
+                DialogError.Show(_scanner, Resources.RightHandSlapGiven, Resources.LeftHandSlapPlace);
                 break;
         }
         return false;
@@ -645,8 +645,8 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         var angle = _angleCheck.CheckAngle(fingerPosition);
         switch (fingerPosition)
         {
-            case FingerPosition.LeftSlap when angle < -40:
-            case FingerPosition.RightSlap when angle > 40:
+            case FingerPosition.PlainLeftFour when angle < -40:
+            case FingerPosition.PlainRightFour when angle > 40:
                 return DialogQuestion.Show(_scanner, "Angle Too Far", Resources.AngleTooHigh);
         }
 
@@ -663,8 +663,8 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
     {
         switch (fingerPosition)
         {
-            case FingerPosition.LeftFourFingerFlat when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.RightFourFingerFlat):
-            case FingerPosition.RightFourFingerFlat when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.LeftFourFingerFlat):
+            case FingerPosition.PlainLeftFour when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.PlainRightFour):
+            case FingerPosition.PlainRightFour when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.PlainLeftFour):
                 return true;
         }
         return DialogAcceptRetry.Show(_scanner, "Sequence Check Issue", Resources.SequenceCheckFailed, fingerPosition);

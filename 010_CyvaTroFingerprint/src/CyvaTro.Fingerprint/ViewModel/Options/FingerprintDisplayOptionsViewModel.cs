@@ -1,3 +1,15 @@
+using System.ComponentModel.Composition;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using CyvaTro.Abstract;
+using CyvaTro.Efts.Classes;
+using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Extension;
+using CyvaTro.Fingerprint.Abstract;
+using CyvaTro.Fingerprint.Messages;
+
 namespace CyvaTro.Fingerprint.ViewModel.Options;
 
 [Export(typeof(IFingerprintDisplayOptionsViewModel)), PartCreationPolicy(CreationPolicy.NonShared)]
@@ -14,13 +26,13 @@ public class FingerprintDisplayOptionsViewModel
             }
             if (EftsFileInfo.EnrollmentMode.CaptureProfiles.Length == 1)
             {
-                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.ClassA;
+                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.Type04;
             }
             if (EftsFileInfo.CaptureProfile != null)
             {
-                return EftsFileInfo.CaptureProfile == CaptureProfile.ClassA;
+                return EftsFileInfo.CaptureProfile == CaptureProfile.Type04;
             }
-            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.ClassA) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.FingercyvaTroner);
+            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.Type04) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.LiveScan);
         }
     }
     public bool Type07Visible
@@ -33,13 +45,13 @@ public class FingerprintDisplayOptionsViewModel
             }
             if (EftsFileInfo.EnrollmentMode.CaptureProfiles.Length == 1)
             {
-                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.RightFlat;
+                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.Type07;
             }
             if (EftsFileInfo.CaptureProfile != null)
             {
-                return EftsFileInfo.CaptureProfile == CaptureProfile.RightFlat;
+                return EftsFileInfo.CaptureProfile == CaptureProfile.Type07;
             }
-            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.RightFlat) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.FingercyvaTroner);
+            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.Type07) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.LiveScan);
         }
     }
     public bool Type14Visible
@@ -52,13 +64,13 @@ public class FingerprintDisplayOptionsViewModel
             }
             if (EftsFileInfo.EnrollmentMode.CaptureProfiles.Length == 1)
             {
-                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.LeftFlat;
+                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.Type14;
             }
             if (EftsFileInfo.CaptureProfile != null)
             {
-                return EftsFileInfo.CaptureProfile == CaptureProfile.LeftFlat;
+                return EftsFileInfo.CaptureProfile == CaptureProfile.Type14;
             }
-            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.LeftFlat) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.FingercyvaTroner);
+            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.Type14) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.LiveScan);
         }
     }
     public bool Type14SlapsVisible
@@ -71,13 +83,13 @@ public class FingerprintDisplayOptionsViewModel
             }
             if (EftsFileInfo.EnrollmentMode.CaptureProfiles.Length == 1)
             {
-                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.LeftFlatWithSingleThumbs;
+                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.Type14Slaps;
             }
             if (EftsFileInfo.CaptureProfile != null)
             {
-                return EftsFileInfo.CaptureProfile == CaptureProfile.LeftFlatWithSingleThumbs;
+                return EftsFileInfo.CaptureProfile == CaptureProfile.Type14Slaps;
             }
-            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.LeftFlatWithSingleThumbs) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.FingercyvaTroner);
+            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.Type14Slaps) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.LiveScan);
         }
     }
     public bool Type14SlapsBothThumbsVisible
@@ -90,13 +102,13 @@ public class FingerprintDisplayOptionsViewModel
             }
             if (EftsFileInfo.EnrollmentMode.CaptureProfiles.Length == 1)
             {
-                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.LeftFlatWithDoubleThumbs;
+                return EftsFileInfo.CaptureProfileDefault == CaptureProfile.Type14SlapsBothThumbs;
             }
             if (EftsFileInfo.CaptureProfile != null)
             {
-                return EftsFileInfo.CaptureProfile == CaptureProfile.LeftFlatWithDoubleThumbs;
+                return EftsFileInfo.CaptureProfile == CaptureProfile.Type14SlapsBothThumbs;
             }
-            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.LeftFlatWithDoubleThumbs) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.FingercyvaTroner);
+            return EftsFileInfo.EnrollmentMode.CanCapture(CaptureProfile.Type14SlapsBothThumbs) && EftsFileInfo.EnrollmentMode.CanCapture(CaptureDevice.LiveScan);
         }
     }
 

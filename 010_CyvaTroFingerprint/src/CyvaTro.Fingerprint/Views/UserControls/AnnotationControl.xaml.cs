@@ -226,16 +226,16 @@ public partial class AnnotationControl
 
     private void InitializeAnnotation()
     {
-        SetFingerColor(FingerPosition.R_THUMB, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.R_INDEX, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.R_MIDDLE, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.R_RING, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.R_LITTLE, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.L_THUMB, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.L_INDEX, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.L_MIDDLE, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.L_RING, ColorGradients.Clear);
-        SetFingerColor(FingerPosition.L_LITTLE, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.RightThumb, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.RightIndex, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.RightMiddle, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.RightRing, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.RightLittle, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.LeftThumb, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.LeftIndex, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.LeftMiddle, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.LeftRing, ColorGradients.Clear);
+        SetFingerColor(FingerPosition.LeftLittle, ColorGradients.Clear);
     }
 
     private static void OnColorChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
@@ -290,16 +290,16 @@ public partial class AnnotationControl
     {
         return fingerPosition switch
         {
-            FingerPosition.R_THUMB => RightThumbPath,
-            FingerPosition.R_INDEX => RightIndexPath,
-            FingerPosition.R_MIDDLE => RightMiddlePath,
-            FingerPosition.R_RING => RightRingPath,
-            FingerPosition.R_LITTLE => RightLittlePath,
-            FingerPosition.L_THUMB => LeftThumbPath,
-            FingerPosition.L_INDEX => LeftIndexPath,
-            FingerPosition.L_MIDDLE => LeftMiddlePath,
-            FingerPosition.L_RING => LeftRingPath,
-            FingerPosition.L_LITTLE => LeftLittlePath,
+            FingerPosition.RightThumb => RightThumbPath,
+            FingerPosition.RightIndex => RightIndexPath,
+            FingerPosition.RightMiddle => RightMiddlePath,
+            FingerPosition.RightRing => RightRingPath,
+            FingerPosition.RightLittle => RightLittlePath,
+            FingerPosition.LeftThumb => LeftThumbPath,
+            FingerPosition.LeftIndex => LeftIndexPath,
+            FingerPosition.LeftMiddle => LeftMiddlePath,
+            FingerPosition.LeftRing => LeftRingPath,
+            FingerPosition.LeftLittle => LeftLittlePath,
             _ => null
         };
     }
@@ -337,52 +337,52 @@ public partial class AnnotationControl
 
     private void RightThumb_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.R_THUMB);
+        OnFingerClicked(FingerPosition.RightThumb);
     }
 
     private void RightIndex_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.R_INDEX);
+        OnFingerClicked(FingerPosition.RightIndex);
     }
 
     private void RightMiddle_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.R_MIDDLE);
+        OnFingerClicked(FingerPosition.RightMiddle);
     }
 
     private void RightRing_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.R_RING);
+        OnFingerClicked(FingerPosition.RightRing);
     }
 
     private void RightLittle_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.R_LITTLE);
+        OnFingerClicked(FingerPosition.RightLittle);
     }
 
     private void LeftThumb_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.L_THUMB);
+        OnFingerClicked(FingerPosition.LeftThumb);
     }
 
     private void LeftIndex_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.L_INDEX);
+        OnFingerClicked(FingerPosition.LeftIndex);
     }
 
     private void LeftMiddle_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.L_MIDDLE);
+        OnFingerClicked(FingerPosition.LeftMiddle);
     }
 
     private void LeftRing_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.L_RING);
+        OnFingerClicked(FingerPosition.LeftRing);
     }
 
     private void LeftLittle_Click(object sender, MouseButtonEventArgs e)
     {
-        OnFingerClicked(FingerPosition.L_LITTLE);
+        OnFingerClicked(FingerPosition.LeftLittle);
     }
 
     public event EventHandler<FingerPositionEventArgs> FingerClicked;

@@ -331,12 +331,11 @@ public partial class HandControl
     {
         return quality switch
         {
-            NfiqQualityScore.Perfect => ColorGradients.Blue,
-            NfiqQualityScore.VeryGood => ColorGradients.Green,
-            NfiqQualityScore.Good => ColorGradients.YellowGreen,
+            NfiqQualityScore.Excellent => ColorGradients.Blue,
+            NfiqQualityScore.Good => ColorGradients.Green,
+            NfiqQualityScore.Average => ColorGradients.YellowGreen,
             NfiqQualityScore.Fair => ColorGradients.Yellow,
-            NfiqQualityScore.Poor => ColorGradients.Orange,
-            NfiqQualityScore.VeryPoor => ColorGradients.Red,
+            NfiqQualityScore.Poor => ColorGradients.Red,
             _ => ColorGradients.Clear,
         };
     }

@@ -4,6 +4,6 @@ namespace CyvaTro.Fingerprint.Abstract
 {
     public interface ICaptureFingerprintService
     {
-        void Capture(FingerPosition fingerPosition, ImpressionType impressionType = ImpressionType.Live, CaptureProfile? captureProfile = null);
+        void Capture(FingerPosition fingerPosition, ImpressionType impressionType = ImpressionType.LiveScanRolled, CaptureProfile? captureProfile = null);
     }
 }

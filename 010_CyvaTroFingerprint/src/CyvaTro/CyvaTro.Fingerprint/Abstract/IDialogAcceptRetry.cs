@@ -4,6 +4,6 @@ namespace CyvaTro.Fingerprint.Abstract
 {
     public interface IDialogAcceptRetry
     {
-        bool Show(FingercyvaTroner scanner, string heading, string message, FingerPosition? finger);
+        bool Show(FingercyvaTroner scanner, string heading, string message, FingerPosition? finger = null);
     }
 }

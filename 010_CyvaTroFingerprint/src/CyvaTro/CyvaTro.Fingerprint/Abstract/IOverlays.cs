@@ -1,6 +1,5 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Fingerprint.Models;
-using CyvaTro.UI.Model;
 using System.Collections.Generic;
 using System.Drawing;
 

@@ -8,21 +8,22 @@ namespace CyvaTro.Fingerprint.DisplayProfiles
   {
     public IEnumerable<CaptureProfile> CaptureProfiles => new[]
     {
-      CaptureProfile.Flat10,
-      CaptureProfile.Rolled10
+      CaptureProfile.Type04,
+      CaptureProfile.Type07,
+      CaptureProfile.Type14
     };
 
     public FingerPosition[] FingerPositions => new[]
     {
-      FingerPosition.RighttSlapPrints,
-      FingerPosition.RightPlainThumb,
+      FingerPosition.PlainRightFour,
+      FingerPosition.PlainRightThumb,
       FingerPosition.RightThumb,
       FingerPosition.RightIndex,
-      FingerPosition.RighTMiddle,
-      FingerPosition.RighTRing,
-      FingerPosition.RighTLittle,
-      FingerPosition.LeftSlapPrints,
-      FingerPosition.LeftPlainThumb,
+      FingerPosition.RightMiddle,
+      FingerPosition.RightRing,
+      FingerPosition.RightLittle,
+      FingerPosition.PlainLeftFour,
+      FingerPosition.PlainLeftThumb,
       FingerPosition.LeftThumb,
       FingerPosition.LeftIndex,
       FingerPosition.LeftMiddle,

@@ -9,13 +9,13 @@ namespace CyvaTro.Fingerprint.DisplayProfiles
     public bool IsTwoFinger => false;
     public IEnumerable<CaptureProfile> CaptureProfiles => new[]
     {
-      CaptureProfile.Flat4
+      CaptureProfile.Type14Slaps
     };
 
     public FingerPosition[] FingerPositions => new[]
     {
-      FingerPosition.RighttSlapPrints,
-      FingerPosition.RightPlainThumb, FingerPosition.LeftSlapPrints, FingerPosition.LeftPlainThumb
+      FingerPosition.PlainRightFour,
+      FingerPosition.PlainRightThumb, FingerPosition.PlainLeftFour, FingerPosition.PlainLeftThumb
     };
   }
 }

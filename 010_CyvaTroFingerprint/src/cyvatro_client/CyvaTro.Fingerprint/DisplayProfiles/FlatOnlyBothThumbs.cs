@@ -9,13 +9,13 @@ namespace CyvaTro.Fingerprint.DisplayProfiles
     public bool IsTwoFinger => false;
     public IEnumerable<CaptureProfile> CaptureProfiles => new[]
     {
-      CaptureProfile.Flat2
+      CaptureProfile.Type14SlapsBothThumbs
     };
 
     public FingerPosition[] FingerPositions => new[]
     {
-      FingerPosition.RighttSlapPrints,
-      FingerPosition.LeftSlapPrints, FingerPosition.BothThumbs
+      FingerPosition.PlainRightFour,
+      FingerPosition.PlainLeftFour, FingerPosition.PlainBothThumbs
     };
   }
 }

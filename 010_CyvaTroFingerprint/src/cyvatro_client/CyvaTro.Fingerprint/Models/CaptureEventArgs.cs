@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using CyvaTro.Common.Extensions;
-using CyvaTro.Efts.Extensions;
 using CyvaTro.ImageProcessing.Utilities;
 
 

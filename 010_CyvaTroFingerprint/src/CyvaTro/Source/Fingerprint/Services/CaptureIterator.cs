@@ -81,7 +81,7 @@ namespace CyvaTro.Fingerprint.Services
 		public bool MoveFirst()
 		{
 			FingerPosition fingerPosition = this.FirstOrDefault();
-			if (fingerPosition == FingerPosition.None)
+			if (fingerPosition == FingerPosition.Unknown)
 			{
 				return false;
 			}
@@ -92,7 +92,7 @@ namespace CyvaTro.Fingerprint.Services
 		public bool MoveNext()
 		{
 			FingerPosition fingerPosition = this.FirstOrDefault((FingerPosition fp) => IndexOf(fp) > IndexOf(FingerPosition));
-			if (fingerPosition == FingerPosition.None)
+			if (fingerPosition == FingerPosition.Unknown)
 			{
 				return false;
 			}
@@ -103,7 +103,7 @@ namespace CyvaTro.Fingerprint.Services
 		public bool MovePrev()
 		{
 			FingerPosition fingerPosition = this.LastOrDefault((FingerPosition fp) => IndexOf(fp) < IndexOf(FingerPosition));
-			if (fingerPosition == FingerPosition.None)
+			if (fingerPosition == FingerPosition.Unknown)
 			{
 				return false;
 			}

@@ -156,19 +156,19 @@ namespace CyvaTro.Fingerprint.Services
                 return new Size(800, 750);
             }
 
-            if (position.IsFourFingerFlat() || position == FingerPosition.Flats)
+            if (position.IsFourFingerFlat() || position == FingerPosition.PlainBothThumbs)
             {
                 switch (profile)
                 {
-                    case CaptureProfile.FlatsOnly:
-                    case CaptureProfile.TenPrintSlapsOnly:
+                    case CaptureProfile.Type14Slaps:
+                    case CaptureProfile.Type14SlapsBothThumbs:
                         return new Size(1600, 1000);
                     default:
                         return new Size(1600, 1500);
                 }
             }
 
-            if (position.IsFlatThumb() || position == FingerPosition.Thumbs)
+            if (position.IsFlatThumb() || position == FingerPosition.BioConsent)
             {
                 return new Size(500, 1000);
             }

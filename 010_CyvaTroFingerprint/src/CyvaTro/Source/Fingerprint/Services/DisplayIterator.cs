@@ -56,7 +56,7 @@ namespace CyvaTro.Fingerprint.Services
         public void MoveNext()
         {
             FingerPosition fingerPosition = this.FirstOrDefault((FingerPosition fp) => this.IndexOf(fp) > this.IndexOf(FingerPosition));
-            if (fingerPosition == FingerPosition.None)
+            if (fingerPosition == FingerPosition.Unknown)
             {
                 fingerPosition = this.First();
             }
@@ -66,7 +66,7 @@ namespace CyvaTro.Fingerprint.Services
         public void MovePrev()
         {
             FingerPosition fingerPosition = this.LastOrDefault((FingerPosition fp) => this.IndexOf(fp) < this.IndexOf(FingerPosition));
-            if (fingerPosition == FingerPosition.None)
+            if (fingerPosition == FingerPosition.Unknown)
             {
                 fingerPosition = this.Last();
             }
