@@ -1,6 +1,5 @@
 using CyvaTro.Contracts.Enums;
 using CyvaTro.Contracts.Models.Appointment;
-using CyvaTro.Contracts.Models.Client;
 using CyvaTro.Contracts.Models.Technician;
 using CyvaTro.Efts.Model;
 using CyvaTro.Enums;

@@ -4,15 +4,12 @@ using CyvaTro.Lite.Abstract.Stores;
 using CyvaTro.Lite.Concrete.Attributes;
 using CyvaTro.Lite.Concrete.Events;
 using CyvaTro.Lite.Helpers;
-using CyvaTro.Lite.MVVM.Enums;
 using CyvaTro.Lite.ViewModel.Core;
 using System;
 using System.Windows.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Markdig;
 using CyvaTro.Efts.Standard;
-using CyvaTro.Efts.Standard.File;
-using CyvaTro.Lite.Abstract.Factories;
 
 namespace CyvaTro.Lite.ViewModel.Steps;
 

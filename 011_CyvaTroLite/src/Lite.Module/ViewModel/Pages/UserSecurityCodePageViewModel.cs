@@ -13,7 +13,7 @@ using CyvaTro.Contracts.Models;
 using CyvaTro.Contracts.Models.Appointment;
 using CyvaTro.Contracts.Models.Settings;
 using CyvaTro.Efts.Extension;
-using CyvaTro.Extensions;
+using CyvaTro.Integration.Common.Extensions;
 using CyvaTro.Lite.Abstract.Services;
 using CyvaTro.Lite.Abstract.Stores;
 using CyvaTro.Lite.Enums;
@@ -241,7 +241,7 @@ namespace CyvaTro.Lite.ViewModel.Pages
             {
                 if (remoteSettings.HasPrintingServices)
                 {
-                    AppStore.Capabilities = DeviceServices.Printer;
+                    AppStore.Capabilities = new[] { DeviceServices.Printer };
                 }
 
                 if (string.IsNullOrWhiteSpace(remoteSettings.PrinterName) is false)

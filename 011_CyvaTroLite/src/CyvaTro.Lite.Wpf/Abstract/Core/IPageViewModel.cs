@@ -1,0 +1,6 @@
+namespace CyvaTro.Lite.Abstract.Core;
+
+/// <summary>Contract for the view models shown as a page of the main window.</summary>
+public interface IPageViewModel : IComponentViewModel
+{
+}

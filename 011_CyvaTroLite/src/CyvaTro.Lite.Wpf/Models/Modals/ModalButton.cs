@@ -1,0 +1,13 @@
+using CyvaTro.Lite.Enums;
+
+namespace CyvaTro.Lite.Models.Modals;
+
+/// <summary>A button of a modal window; <see cref="Value"/> becomes the window's dialog result.</summary>
+public class ModalButton(ModalButtonTypes type, bool? value = null)
+{
+    public ModalButtonTypes Type { get; } = type;
+
+    public bool? Value { get; } = value;
+
+    public string Text => Type.ToString();
+}

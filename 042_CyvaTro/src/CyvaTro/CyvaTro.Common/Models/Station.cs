@@ -1,0 +1,9 @@
+namespace CyvaTro.Models;
+
+/// <summary>
+/// The station registered for this machine's serial number (GET api/station/{serial}), handed to
+/// <c>IPreInitialization.InitializeSettings</c> and <c>EnrollmentType.PreInitializeSettings</c>; no caller reads a member.
+/// </summary>
+public class Station
+{
+}
