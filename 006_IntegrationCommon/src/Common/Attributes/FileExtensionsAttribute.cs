@@ -1,3 +1,4 @@
+using System.IO;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Http;
 using CyvaTro.Integration.Common.Properties;

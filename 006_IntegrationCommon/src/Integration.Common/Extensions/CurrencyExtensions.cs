@@ -14,7 +14,7 @@ public static class CurrencyExtensions
             "CAD" => "en-CA",
             "JPY" => "ja-JP",
             "PHP" => "fil-PH",
-            "ZAF" => "en-ZA",
+            "ZAR" => "en-ZA",
             _ => "en-US",
         };
     }

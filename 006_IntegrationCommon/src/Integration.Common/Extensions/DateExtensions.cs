@@ -12,11 +12,11 @@ public static class DateExtensions
 
     public static string ToShorterDate(this DateTime date) => $"{date:s}";
 
-    public static DateTime ToEndOfDay(this DateTime date) => new DateTime(date.Year, date.Month, date.Day, 23, 59, 59, date.Kind).AddDays(1);
+    public static DateTime ToEndOfDay(this DateTime date) => new DateTime(date.Year, date.Month, date.Day, 23, 59, 59, date.Kind);
     public static DateTimeOffset ToEndOfDay(this DateTimeOffset date) => new DateTimeOffset(date.Year, date.Month, date.Day, 0,0,0, date.Offset).AddDays(1).AddTicks(-1);
 
     [Obsolete("Use ToEndOfDay instead.")]
-    public static DateTime ToEndOfDayUTC(this DateTime date) => new DateTime(date.Year, date.Month, date.Day, 23, 59, 59, date.Kind).AddDays(1).ToUniversalTime();
+    public static DateTime ToEndOfDayUTC(this DateTime date) => new DateTime(date.Year, date.Month, date.Day, 23, 59, 59, date.Kind).ToUniversalTime();
 
     [Obsolete("Use ToEndOfMonth instead.")]
     public static DateTime ToEndOfMonthDate(this DateTime date) => new DateTime(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month), 23, 59, 59, date.Kind).ToUniversalTime();

@@ -49,7 +49,7 @@ public static class ExceptionExtensions
         return text.ToString();
     }
 
-    public static void PrintInnerExceptions(Exception? ex, StringBuilder text)
+    public static void PrintInnerExceptions(this Exception? ex, StringBuilder text)
     {
         while (ex != null)
         {
@@ -158,7 +158,7 @@ public static class ExceptionExtensions
             || value is DateTimeOffset || value is Guid || value is Uri;
     }
 
-    public static void PrintStackTrace(Exception? ex, StringBuilder text)
+    public static void PrintStackTrace(this Exception? ex, StringBuilder text)
     {
         if (ex?.StackTrace == null)
         {

@@ -10,7 +10,7 @@ public static class ShortExtensions
     private static bool TryParse<T>(string input, TryParseFunc<T> tryParse, out T? value) where T : struct
     {
         bool success = tryParse(input, out var result);
-        value = result;
+        value = success ? result : null;
         return success;
     }
 

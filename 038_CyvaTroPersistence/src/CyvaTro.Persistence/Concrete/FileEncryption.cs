@@ -28,7 +28,7 @@ namespace CyvaTro.Persistence.Concrete
                 try
                 {
 #pragma warning disable CS0618 // It is needed because only encrypted items will be decrypted
-                    return ProtectedData.Unprotect(data, entropy: Entropy, scope: DataProtectionScope.LocalMachine);
+                    return ProtectedData.Unprotect(data, optionalEntropy: Entropy, scope: DataProtectionScope.LocalMachine);
 #pragma warning restore CS0618 
                 }
                 catch (CryptographicException)

@@ -11,7 +11,7 @@ namespace CyvaTro.Persistence.Concrete
     [Export(typeof(IFileLocations)), PartCreationPolicy(CreationPolicy.Shared)]
     public class FileLocations : IFileLocations
     {
-        private static string _directory;
+        private static string _directory = "CyvaTro";
         private static string _secondaryDirectory;
 
         public FileLocations() { }

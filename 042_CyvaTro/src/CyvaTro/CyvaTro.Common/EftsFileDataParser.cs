@@ -26,7 +26,7 @@ public class EftsFileDataParser : IEftsFileDataParser
         }
 
         // Handle subfields, for example should have JOHN,DOE from JOHN/DOE.
-        string name = GetAllSubfields(RecordType.Type02, eftsFile, "NAM");
+        string name = GetAllSubfields(RecordType.Demographics, eftsFile, "NAM");
 
         // Replace first space found OR do nothing since no Separator on input and this is non-fatal.
         int index = name.IndexOf(" ");

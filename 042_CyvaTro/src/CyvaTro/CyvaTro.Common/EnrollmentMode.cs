@@ -22,7 +22,7 @@ public abstract class EnrollmentMode(EnrollmentType enrollmentType)
 
     public abstract CaptureProfile[] CaptureProfiles { get; set; }
 
-    public virtual CaptureDevice[] CaptureDevices { get; set; } = [Running, Flatbed];
+    public virtual CaptureDevice[] CaptureDevices { get; set; } = [LiveScan, CardScan];
 
     public virtual string Text => EnrollmentType.Text;
 

@@ -95,8 +95,8 @@ public abstract class EnrollmentType
 
     public virtual Task Initialize(EftsFile eftsFile)
     {
-        eftsFile[RecordType.Type01, "TOT", 0, 0] = TOT;
-        eftsFile[RecordType.Type01, "ORI", 0, 0] = ORI;
+        eftsFile[RecordType.Transaction, "TOT", 0, 0] = TOT;
+        eftsFile[RecordType.Transaction, "ORI", 0, 0] = ORI;
 
         foreach (EnrollmentMode enrollmentMode in EnrollmentModes)
         {

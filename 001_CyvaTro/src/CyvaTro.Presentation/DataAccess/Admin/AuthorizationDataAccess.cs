@@ -1,3 +1,4 @@
+using Flurl;
 using System.ComponentModel.Composition;
 using System.Net;
 using System.Net.Http;

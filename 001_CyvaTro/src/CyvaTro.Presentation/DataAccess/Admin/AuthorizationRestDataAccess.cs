@@ -1,3 +1,4 @@
+using Flurl;
 using System;
 using Flurl.Http;
 using CyvaTro.Presentation.Abstract;

@@ -1,3 +1,4 @@
+using Flurl;
 using System;
 using Flurl.Http;
 using System.ComponentModel.Composition;
@@ -9,6 +10,7 @@ using CyvaTro.Presentation.Abstract.DataAccess.Admin;
 namespace CyvaTro.Presentation.DataAccess.Admin
 {
     /// Class that manages download of Efts files.
+    [Export(typeof(IEftsFileDownloadDataAccess))]
     public class DownloadEftsDataAccess : IEftsFileDownloadDataAccess
     {
         private readonly IWebsiteInfoDataAccess _websiteInfo;

@@ -7,7 +7,7 @@ using Flurl.Http;
 using CyvaTro.Abstract;
 using CyvaTro.Contracts.Enums;
 using CyvaTro.Contracts.Models.Channeling;
-using CyvaTro.Extensions;
+using CyvaTro.Integration.Common.Extensions;
 using CyvaTro.Presentation.Abstract.DataAccess;
 using CyvaTro.Presentation.Abstract.DataAccess.Channeling;
 using CyvaTro.Presentation.Contracts;

@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
-using CyvaTro.Contracts.Enums;
+using CyvaTro.Database.Enums;
 using CyvaTro.Efts;
 using CyvaTro.Models;
 

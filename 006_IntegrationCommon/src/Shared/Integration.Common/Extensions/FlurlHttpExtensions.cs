@@ -4,7 +4,7 @@ namespace CyvaTro.Integration.Common.Extensions;
 
 public static class FlurlHttpExtensions
 {
-    public static void GetOrSetClientByHost(string url, Action<Flurl.Http.Configuration.IFlurlClientBuilder> clientBuilderAction)
+    public static void GetOrSetClientByHost(this string url, Action<Flurl.Http.Configuration.IFlurlClientBuilder> clientBuilderAction)
     {
         var clientName = FlurlHttp.BuildClientNameByHost(new FlurlRequest(url));
 

@@ -1,3 +1,4 @@
+using System.Net.Http;
 using Flurl.Http;
 using Microsoft.AspNetCore.Http;
 

@@ -1,3 +1,4 @@
+using System.Net.Http;
 using Flurl;
 using Flurl.Http;
 using Microsoft.AspNetCore.Http;
@@ -13,7 +14,7 @@ public static class FlurlResponseExtension
 
 	public static async Task PostResponseAsync(this IFlurlRequest flurlRequest, object body, HttpResponse httpResponse)
 	{
-		if (body is HttpContent httpContent)
+		if (body is System.Net.Http.HttpContent httpContent)
 			await flurlRequest.AllowAnyHttpStatus().PostAsync(httpContent).ToResponseAsync(httpResponse);
 		else
 			await flurlRequest.AllowAnyHttpStatus().PostJsonAsync(body).ToResponseAsync(httpResponse);
@@ -39,6 +40,11 @@ public static class FlurlResponseExtension
 	{
 		await flurlRequest.AllowAnyHttpStatus().GetAsync()
 			.ToResponseAsync(httpResponse);
+	}
+
+	private static async Task ToResponseAsync(this Task<IFlurlResponse> flurlResponse, HttpResponse httpResponse)
+	{
+		await (await flurlResponse).ToResponseAsync(httpResponse);
 	}
 
 	private static async Task ToResponseAsync(this IFlurlResponse flurlResponse, HttpResponse httpResponse)

@@ -9,14 +9,14 @@ public static class HttpContextExtensions
     {
         if (!httpContext.Request.Headers.TryGetValue("Tenant", out var tenant))
         {
-            throw new TenantException("Tenant value was expected but not passed in headers", appendLog: true);
+            throw new TenantException("Tenant value was expected but not passed in headers", showStackTrace: true);
         }
         
         if (!httpContext.User.Identity!.IsAuthenticated)
-            throw new TenantException("User is not authenticated", appendLog: true);
+            throw new TenantException("User is not authenticated", showStackTrace: true);
         
         if (!httpContext.User.IsInRole("Tenant:All") && !httpContext.User.IsInRole(tenant!))
-            throw new TenantException("User does not have the associated tenant role", appendLog: true);
+            throw new TenantException("User does not have the associated tenant role", showStackTrace: true);
 
         return tenant!;
     }

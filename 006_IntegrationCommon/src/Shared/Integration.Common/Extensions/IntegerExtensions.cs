@@ -12,7 +12,7 @@ public static class IntegerExtensions
     private static bool TryParse<T>(string input, TryParseFunc<T> tryParse, out T? value) where T : struct
     {
         var parsed = tryParse(input, out var wasParsed);
-        value = wasParsed;
+        value = parsed ? wasParsed : null;
         return parsed;
     }
 

@@ -6,5 +6,5 @@ namespace CyvaTro.Database.Abstract;
 
 public interface IEftsImportService
 {
-	Task<(Enrollment, bool)[]> ImportAsync(string[]? filePaths = default);
+	Task<(Enrollment Enrollment, bool New)[]> ImportAsync(string[]? filePaths = default);
 }

@@ -21,11 +21,13 @@ public class EnrollmentDatabase : DbContext
 	public EnrollmentDatabase(IFileLocations fileLocations)
 	{
 		_fileLocations = fileLocations;
+		Database.EnsureCreated();
 	}
 
 	public EnrollmentDatabase()
 	{
 		_fileLocations = new FileLocations("CyvaTro", null);
+		Database.EnsureCreated();
 	}
 
 	protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
@@ -52,7 +54,7 @@ public class EnrollmentDatabase : DbContext
 		string oldDatabasePath = Path.Combine(FileLocations.ProgramData, "CyvaTro", "Database", DatabaseFileName);
 		string newDatabasePath = Path.Combine(_fileLocations.DatabaseDirectory, DatabaseFileName);
 
-		if (!File.Exists(oldDatabasePath))
+		if (!File.Exists(oldDatabasePath) || Path.GetFullPath(oldDatabasePath) == Path.GetFullPath(newDatabasePath))
 			return;
 
 		// back it up (just incase)
@@ -64,6 +66,6 @@ public class EnrollmentDatabase : DbContext
 			File.Copy(oldDatabasePath, newDatabasePath);
 
 		// remove old data
-		Directory.Delete(Path.Combine(FileLocations.ProgramData, "CyvaTro"), true);
+		Directory.Delete(Path.GetDirectoryName(oldDatabasePath)!, true);
 	}
 }

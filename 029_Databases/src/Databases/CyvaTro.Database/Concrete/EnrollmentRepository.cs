@@ -19,17 +19,18 @@ public class EnrollmentRepository : IEnrollmentRepository
 		this._enrollmentDatabaseFactory = _enrollmentDatabaseFactory;
 	}
 
+	private ExportLifetimeContext<EnrollmentDatabase>? _pending;
+
 	public void Update(Enrollment entity)
 	{
-		using (var enrollmentDatabaseLifetime = this._enrollmentDatabaseFactory.CreateExport())
-		{
-			enrollmentDatabaseLifetime.Value.Entry(entity).State = EntityState.Modified;
-		}
+		_pending ??= this._enrollmentDatabaseFactory.CreateExport();
+		_pending.Value.Update(entity);
 	}
 
 	public async Task SaveAsync()
 	{
-		var enrollmentDatabaseLifetime = this._enrollmentDatabaseFactory.CreateExport();
+		var enrollmentDatabaseLifetime = _pending ?? this._enrollmentDatabaseFactory.CreateExport();
+		_pending = null;
 		try
 		{
 			await enrollmentDatabaseLifetime.Value.SaveChangesAsync();

@@ -1,3 +1,4 @@
+using System.IO;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using Microsoft.EntityFrameworkCore;

@@ -1,3 +1,4 @@
+using System.IO;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.EntityFrameworkCore;

@@ -1,3 +1,4 @@
+using System.IO;
 using System.ComponentModel.Composition;
 using Microsoft.EntityFrameworkCore;
 using CyvaTro.Abstract;

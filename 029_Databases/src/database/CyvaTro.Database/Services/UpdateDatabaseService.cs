@@ -81,25 +81,25 @@ internal class UpdateDatabaseService : IUpdateDatabaseService
     enrollment.LastName = name?.Last;
     enrollment.EmployeeId = validation.GetEmployeeId();
 
-    enrollment.ApplicantId = eftsFile["ApplicantId"];
+    enrollment.ApplicantId = eftsFile["ApplicantId", 0, 0];
 
-    if (!string.IsNullOrEmpty(eftsFile["Collector"]))
+    if (!string.IsNullOrEmpty(eftsFile["Collector", 0, 0]))
     {
-      enrollment.IsCollector = eftsFile["Collector"] == "Y";
+      enrollment.IsCollector = eftsFile["Collector", 0, 0] == "Y";
     }
 
     if (enrollment.EnrollmentType.StartsWith("MITANIA") || enrollment.EnrollmentType.StartsWith("COP"))
     {
-      enrollment.DCN = eftsFile[RecordType.Type02, "DCN"];
-      enrollment.EndorsementFinger = FingerName.GetFingerName(Enum.TryParse(eftsFile["PreferredFinger"], out FingerPosition prefFinger) ? prefFinger : 0);
-      if (eftsFile["TPW"] == "1") enrollment.EndorsementType = Enums.EndorsementType.ThirdPartyWaiver;
-      if (eftsFile["VAO"] == "1") enrollment.EndorsementType = Enums.EndorsementType.VulnerableSector;
+      enrollment.DCN = eftsFile[RecordType.Demographics, "DCN", 0, 0];
+      enrollment.EndorsementFinger = FingerName.GetFingerName(Enum.TryParse(eftsFile["PreferredFinger", 0, 0], out FingerPosition prefFinger) ? prefFinger : 0);
+      if (eftsFile["TPW", 0, 0] == "1") enrollment.EndorsementType = Enums.EndorsementType.ThirdPartyWaiver;
+      if (eftsFile["VAO", 0, 0] == "1") enrollment.EndorsementType = Enums.EndorsementType.VulnerableSector;
       if (eftsFile["APT", 0, "TYP"] == "1") enrollment.EnrollmentType = "COP Ink";
     }
 
     if (enrollment.EnrollmentType.StartsWith("California"))
     {
-      enrollment.ATI = eftsFile[RecordType.Type02, "ATI"];
+      enrollment.ATI = eftsFile[RecordType.Demographics, "ATI", 0, 0];
     }
   }
 }

@@ -58,7 +58,7 @@ namespace CyvaTro.Presentation.DataAccess.Admin
         var info = new StationInformation {
           Location = _administrationSettings.Location,
           Version = Assembly.GetEntryAssembly().GetName().Version.ToString(),
-          StationType = StationType.Kiosk,
+          StationType = StationType.Lite,
           Architecture = Environment.Is64BitOperatingSystem ? "x64" : "x86"
         };
 

@@ -146,7 +146,7 @@ public class SubmittorScheduling : IEftsFileSubmittor
 
     private async Task<ImportResults> SubmitEftsFile(EftsFile efts)
     {
-        efts[CyvaTro.Efts.Enums.RecordType.Type02, 811, 0, 0] = CurrentUser.UserName;
+        efts[CyvaTro.Efts.Enums.RecordType.Demographics, 811, 0, 0] = CurrentUser.UserName;
 
         var content = new ByteArrayContent(efts.Serialize());
         return await WebsiteInfo.ApimEfts.AllowHttpStatus(System.Net.HttpStatusCode.BadRequest)
