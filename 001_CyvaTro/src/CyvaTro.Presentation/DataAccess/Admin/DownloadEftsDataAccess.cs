@@ -10,7 +10,6 @@ using CyvaTro.Presentation.Abstract.DataAccess.Admin;
 namespace CyvaTro.Presentation.DataAccess.Admin
 {
     /// Class that manages download of Efts files.
-    [Export(typeof(IEftsFileDownloadDataAccess))]
     public class DownloadEftsDataAccess : IEftsFileDownloadDataAccess
     {
         private readonly IWebsiteInfoDataAccess _websiteInfo;
