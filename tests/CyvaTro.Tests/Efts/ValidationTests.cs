@@ -30,7 +30,8 @@ public class ValidationTests
     [InlineData("SEX", "", "Sex is required")]                                        // mandatory
     [InlineData("SEX", "Q", "Sex Q contains an invalid value")]                       // allowed values
     [InlineData("RET", "YES", "Retention Code 1 does not have the correct length")]   // length
-    [InlineData("NAM", "DOE,JOHN1", "Name does not have the correct format")]         // character type / name format
+    [InlineData("OCA", "AB#1", "Originating Agency Case Number contains a non-alphanumeric character")] // character type
+    [InlineData("NAM", "DOE,JOHN1", "Name does not have the correct format")]         // name format rule
     [InlineData("DOB", "19801399", "Date of Birth yyyyMMdd does not have a valid date format")] // date
     [InlineData("WGT", "900", "WGT is not in the correct range of 50 to 499 and is not zero")] // between
     [InlineData("SOC", "123456789", "SSN value is a test SSN number")]                // custom rule
