@@ -44,17 +44,17 @@ namespace CyvaTro.Fingerprint.Greenbit
 
         public override bool Initialize()
         {
+            Greenbit.ExitAllDevices();
+            Greenbit.Initialize();
+            Greenbit.SetCurrentDevice();
+
             if (string.IsNullOrEmpty(Greenbit.GetCurrentDevice().SerialNumber))
             {
                 return false;
             }
 
-            Greenbit.ExitAllDevices();
-            Greenbit.Initialize();
-            Greenbit.SetCurrentDevice();
-
             IsInitialized = true;
-            if (Greenbit.GetOptionalExternalEquipment().HasFlag(OptionalExternalEquipment.EBT))
+            if (Greenbit.GetOptionalExternalEquipment().HasFlag(OptionalExternalEquipment.Sound))
             {
                 Beep = new BeepHardware();
             }
@@ -144,7 +144,7 @@ namespace CyvaTro.Fingerprint.Greenbit
                 throw new InvalidOperationException($"This scanner cannot capture {ScannableObject}");
             }
 
-            Greenbit.StartAcquisition(ScannableObject, AcquisitionOptions.RealtimePreview, _acquisitionCallbackFunction);
+            Greenbit.StartAcquisition(ScannableObject, AcquisitionOptions.AutoCapture, _acquisitionCallbackFunction);
         }
 
         public int AcquisitionCallback(AcquisitionEvents acquisitionEvent,
@@ -160,7 +160,7 @@ namespace CyvaTro.Fingerprint.Greenbit
         {
             try
             {
-                if (errorCode != ErrorCodes.OPERATION_OK)
+                if (errorCode != ErrorCodes.Success)
                 {
                     return 1;
                 }
@@ -170,19 +170,19 @@ namespace CyvaTro.Fingerprint.Greenbit
 
                 switch (acquisitionEvent)
                 {
-                    case AcquisitionEvents.PREVIEW_PHASE_END:
+                    case AcquisitionEvents.PreviewPhaseEnd:
                         PreviewPhaseEnd();
                         break;
-                    case AcquisitionEvents.FRAME_VALID:
+                    case AcquisitionEvents.ValidFrameAcquired:
                         ValidFrameAcquired(diagnosticMessage, framePtr, width, height);
                         break;
-                    case AcquisitionEvents.FRAME_RELEASED:
+                    case AcquisitionEvents.AcquisitionEnd:
                         AcquisitionEnd(eventInfo, diagnosticMessage, framePtr, width, height);
                         break;
-                    case AcquisitionEvents.ACQUISITION_ERROR:
+                    case AcquisitionEvents.AcquisitionError:
                         AcquisitionError();
                         break;
-                    case AcquisitionEvents.SCANNER_STARTED:
+                    case AcquisitionEvents.ScannerStarted:
                         break;
                     default:
                         throw new ArgumentOutOfRangeException(nameof(acquisitionEvent), acquisitionEvent, null);
@@ -210,7 +210,7 @@ namespace CyvaTro.Fingerprint.Greenbit
                 return;
             }
 
-            if (eventInfo.HasFlag(CapturedEventInfo.FRAME_EMPTY))
+            if (eventInfo.HasFlag(CapturedEventInfo.AcquisitionTimeout))
             {
                 return;
             }
@@ -247,12 +247,12 @@ namespace CyvaTro.Fingerprint.Greenbit
 
             if (FingerPosition.IsFlat())
             {
-                if (diagnostic.HasFlag(DiagnosticMessage.SCANNER_FAILURE)
-                    || diagnostic.HasFlag(DiagnosticMessage.FINGER_OUT_OF_REGION_TOP)
-                    || diagnostic.HasFlag(DiagnosticMessage.FINGER_OUT_OF_REGION_LEFT)
-                    || diagnostic.HasFlag(DiagnosticMessage.EXTERNAL_LIGHT)
-                    || diagnostic.HasFlag(DiagnosticMessage.SCANNER_SURFACE_NOTNORMAL)
-                    || diagnostic.HasFlag(DiagnosticMessage.TOO_NARROW_ROLL))
+                if (diagnostic.HasFlag(DiagnosticMessage.ScannerFailure)
+                    || diagnostic.HasFlag(DiagnosticMessage.FlatFingerOutOfRegionTop)
+                    || diagnostic.HasFlag(DiagnosticMessage.FlatFingerOutOfRegionLeft)
+                    || diagnostic.HasFlag(DiagnosticMessage.ExtLightTooStrong)
+                    || diagnostic.HasFlag(DiagnosticMessage.ScannerSurfaceNotNormal)
+                    || diagnostic.HasFlag(DiagnosticMessage.TooNarrowRoll))
                 {
                     BlockAutoCapture();
                 }
@@ -355,38 +355,36 @@ namespace CyvaTro.Fingerprint.Greenbit
         {
             switch (fingerPosition)
             {
-                case FingerPosition.RightThumbRolled:
-                    return ScannableObject.ROLL_RIGHT_THUMB;
-                case FingerPosition.RightIndexRolled:
-                    return ScannableObject.ROLL_RIGHT_INDEX;
-                case FingerPosition.RightMiddleRolled:
-                    return ScannableObject.ROLL_RIGHT_MIDDLE;
-                case FingerPosition.RightRingRolled:
-                    return ScannableObject.ROLL_RIGHT_RING;
-                case FingerPosition.RightLittleRolled:
-                    return ScannableObject.ROLL_RIGHT_PINKY;
-                case FingerPosition.LeftThumbRolled:
-                    return ScannableObject.ROLL_LEFT_THUMB;
-                case FingerPosition.LeftIndexRolled:
-                    return ScannableObject.ROLL_LEFT_INDEX;
-                case FingerPosition.LeftMiddleRolled:
-                    return ScannableObject.ROLL_LEFT_MIDDLE;
-                case FingerPosition.LeftRingRolled:
-                    return ScannableObject.ROLL_LEFT_RING;
-                case FingerPosition.LeftLittleRolled:
-                    return ScannableObject.ROLL_LEFT_PINKY;
-                case FingerPosition.RightThumbFlat:
-                    return ScannableObject.FLAT_RIGHT_THUMB_FLAT;
-                case FingerPosition.LeftThumbFlat:
-                    return ScannableObject.FLAT_LEFT_THUMB_FLAT;
-                case FingerPosition.RightFourFingers:
-                    return ScannableObject.FLAT_FOUR_HAND_RIGHT_HAND;
-                case FingerPosition.LeftFourFingers:
-                    return ScannableObject.FOUR_FINGERS;
-                case FingerPosition.BothThumbs:
-                    return ScannableObject.TWO_THUMB;
-                case FingerPosition.SingleFingerFlat:
-                    return ScannableObject.FLAT_LEFT_RIGHT_INDEX_FLAT;
+                case FingerPosition.RightThumb:
+                    return ScannableObject.RollRightThumb;
+                case FingerPosition.RightIndex:
+                    return ScannableObject.RollRightIndex;
+                case FingerPosition.RightMiddle:
+                    return ScannableObject.RollRightMiddle;
+                case FingerPosition.RightRing:
+                    return ScannableObject.RollRightRing;
+                case FingerPosition.RightLittle:
+                    return ScannableObject.RollRightLittle;
+                case FingerPosition.LeftThumb:
+                    return ScannableObject.RollLeftThumb;
+                case FingerPosition.LeftIndex:
+                    return ScannableObject.RollLeftIndex;
+                case FingerPosition.LeftMiddle:
+                    return ScannableObject.RollLeftMiddle;
+                case FingerPosition.LeftRing:
+                    return ScannableObject.RollLeftRing;
+                case FingerPosition.LeftLittle:
+                    return ScannableObject.RollLeftLittle;
+                case FingerPosition.PlainRightThumb:
+                    return ScannableObject.FlatRightThumb;
+                case FingerPosition.PlainLeftThumb:
+                    return ScannableObject.FlatLeftThumb;
+                case FingerPosition.PlainRightFour:
+                    return ScannableObject.Slap4Right;
+                case FingerPosition.PlainLeftFour:
+                    return ScannableObject.Slap4Left;
+                case FingerPosition.PlainBothThumbs:
+                    return ScannableObject.Slap2Thumbs;
                 default:
                     throw new InvalidEnumArgumentException();
             }
@@ -396,43 +394,47 @@ namespace CyvaTro.Fingerprint.Greenbit
         {
             switch (scannableObject)
             {
-                case ScannableObject.ROLL_RIGHT_THUMB:
-                case ScannableObject.ROLL_RIGHT_INDEX:
-                case ScannableObject.ROLL_RIGHT_MIDDLE:
-                case ScannableObject.ROLL_RIGHT_RING:
-                case ScannableObject.ROLL_RIGHT_PINKY:
-                case ScannableObject.ROLL_LEFT_THUMB:
-                case ScannableObject.ROLL_LEFT_INDEX:
-                case ScannableObject.ROLL_LEFT_MIDDLE:
-                case ScannableObject.ROLL_LEFT_RING:
-                case ScannableObject.ROLL_LEFT_PINKY:
-                    return ImageTypes.ISO_KDSP;
-                case ScannableObject.FLAT_RIGHT_THUMB_FLAT:
-                case ScannableObject.FLAT_LEFT_RIGHT_INDEX_FLAT:
-                case ScannableObject.FLAT_LEFT_RIGHT_MIDDLE_RING_FLAT:
-                case ScannableObject.FLAT_RIGHT_RING:
-                case ScannableObject.FLAT_RIGHT_PINKY:
-                case ScannableObject.FLAT_LEFT_THUMB_FLAT:
-                case ScannableObject.FLAT_LEFT_THUMB_AND_INDEX:
-                case ScannableObject.FLAT_LEFT_RING_AND_MIDDLE_FINGER:
-                case ScannableObject.FLAT_LEFT_RING:
-                case ScannableObject.FLAT_LEFT_LITTLE:
-                    return ImageTypes.ISO_KDFP;
-                case ScannableObject.FOUR_FINGERS:
-                    return ImageTypes.IDENTY;
-                case ScannableObject.FLAT_FOUR_HAND_RIGHT_HAND:
-                    return ImageTypes.IDENTY_RIGHT;
-                case ScannableObject.TWO_THUMB:
-                case ScannableObject.FLAT_TWO_INDEX_ROLL:
-                    return ImageTypes.IFVV;
-                case ScannableObject.FLAT_LOWER_HALF_PALM:
-                    return ImageTypes.PD;
-                case ScannableObject.FLAT_UPPER_HALF_PALM:
-                    return ImageTypes.PU;
-                case ScannableObject.OPEN_PALM_RIGHT:
-                    return ImageTypes.DEN05P;
-                case ScannableObject.OPEN_PALM_LEFT:
-                    return ImageTypes.DEN04P;
+                case ScannableObject.RollRightThumb:
+                case ScannableObject.RollRightIndex:
+                case ScannableObject.RollRightMiddle:
+                case ScannableObject.RollRightRing:
+                case ScannableObject.RollRightLittle:
+                case ScannableObject.RollLeftThumb:
+                case ScannableObject.RollLeftIndex:
+                case ScannableObject.RollLeftMiddle:
+                case ScannableObject.RollLeftRing:
+                case ScannableObject.RollLeftLittle:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_SINGLE_FINGER;
+                case ScannableObject.FlatRightThumb:
+                case ScannableObject.FlatRightIndex:
+                case ScannableObject.FlatRightMiddle:
+                case ScannableObject.FlatRightRing:
+                case ScannableObject.FlatRightLittle:
+                case ScannableObject.FlatLeftThumb:
+                case ScannableObject.FlatLeftIndex:
+                case ScannableObject.FlatLeftMiddle:
+                case ScannableObject.FlatLeftRing:
+                case ScannableObject.FlatLeftLittle:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_SINGLE_FINGER_FLAT;
+                case ScannableObject.Slap4Left:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_LEFT_HAND_4;
+                case ScannableObject.Slap4Right:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_RIGHT_HAND_4;
+                case ScannableObject.Slap2Thumbs:
+                case ScannableObject.Slap2Indexes:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_THUMBS_2;
+                case ScannableObject.LowerHalfPalmLeft:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_LEFT_HAND_HALF_PALM;
+                case ScannableObject.LowerHalfPalmRight:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_RIGHT_HAND_HALF_PALM;
+                case ScannableObject.UpperHalfPalmLeft:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_LEFT_HAND_HALF_PALM_UPPER;
+                case ScannableObject.UpperHalfPalmRight:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_RIGHT_HAND_HALF_PALM_UPPER;
+                case ScannableObject.WriterPalmRight:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_RIGHT_HAND_WRITER_PALM;
+                case ScannableObject.WriterPalmLeft:
+                    return ImageTypes.NW_GBFINIMG_INPUT_IMAGE_TYPE_LEFT_HAND_WRITER_PALM;
                 default:
                     return 0;
             }

@@ -4,6 +4,7 @@ namespace Fenlaza.ISegLib.Enums
     {
         None = 0,
         NoisyBackground = 1,
-        NNAlgorithm = 2
+        NNAlgorithm = 2,
+        ImageRotationAllow = 4
     }
 }

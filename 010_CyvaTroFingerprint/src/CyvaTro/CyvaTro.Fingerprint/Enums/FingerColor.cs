@@ -5,6 +5,9 @@ namespace CyvaTro.Fingerprint.Enums
         None,
         Green,
         Yellow,
-        Red
+        Red,
+        Unknown,
+        Amber,
+        Blue
     }
 }

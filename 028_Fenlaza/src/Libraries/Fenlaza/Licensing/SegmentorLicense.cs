@@ -4,6 +4,7 @@ using CyvaTro.Abstract;
 using CyvaTro.Libraries.Fenlaza.Abstract;
 using CyvaTro.Models;
 using System.ComponentModel.Composition;
+using System.IO;
 
 namespace CyvaTro.Libraries.Fenlaza.Licensing;
 
@@ -52,7 +53,7 @@ internal class SegmentorLicense : IInitialization
 	/// </summary>
 	public async Task ExecuteAsync()
 	{
-		var license = await GetOrCreateLicense(_administrationSettings.Location, ISegLib.GetHwid(ISegLibHwidMethod.Primary));
+		var license = await GetOrCreateLicense(_administrationSettings.Location, ISegLib.GetHwid(ISegLibHwidMethod.AUTO));
 		if (license != null)
 		{
 			File.WriteAllBytes(FileName, license);

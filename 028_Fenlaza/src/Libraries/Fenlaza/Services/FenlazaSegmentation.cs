@@ -122,11 +122,11 @@ public class FenlazaSegmentation : ISegmentor, IDisposable
 		}
 
 		// left hand: 2048 right hand: 1024
-		if (_segmentationResult.SegmentationFeedback.Any(x => x == SegmentationInfoDefines.RIGHT_HAND))
+		if (_segmentationResult.SegmentationFeedback.Any(x => x == SegmentationInfoDefines.SegmentationInfoRightHand))
 		{
 			return Side.Right;
 		}
-		if (_segmentationResult.SegmentationFeedback.Any(x => x == SegmentationInfoDefines.LEFT_HAND))
+		if (_segmentationResult.SegmentationFeedback.Any(x => x == SegmentationInfoDefines.SegmentationInfoLeftHand))
 		{
 			return Side.Left;
 		}

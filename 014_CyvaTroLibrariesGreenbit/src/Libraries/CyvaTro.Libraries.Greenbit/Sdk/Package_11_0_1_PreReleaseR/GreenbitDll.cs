@@ -359,7 +359,7 @@ public static class GreenbitDll
     /// <param name="error">The result code returned by the native call.</param>
     public static void CheckForError(ErrorCodes error)
     {
-        if (error != ErrorCodes.Ok)
+        if (error != ErrorCodes.Success)
         {
             throw new InvalidOperationException(error.ToString());
         }
