@@ -552,6 +552,12 @@ namespace CyvaTro.Libraries.Suprema.Sdk
 
         public void SetFingerLed(FingerPosition fingerPosition, FingerColor color)
         {
+            if (color is FingerColor.None or FingerColor.Unknown)
+            {
+                // Off: RealScan has no colour value for it here; the mode LEDs are switched off by the caller.
+                return;
+            }
+
             var iled = color switch
             {
                 FingerColor.Green => 0,
@@ -703,12 +709,11 @@ namespace CyvaTro.Libraries.Suprema.Sdk
                 FingerPosition.LeftMiddle => SupremaFinger.LeftMiddle,
                 FingerPosition.LeftRing => SupremaFinger.LeftRing,
                 FingerPosition.LeftLittle => SupremaFinger.LeftLittle,
-                FingerPosition.TwoThumbsTogetherRight => SupremaFinger.LeftThumb,
-                FingerPosition.LeftFourFingers => SupremaFinger.LeftFour,
-                FingerPosition.RightFourFingers => SupremaFinger.RightFour,
-                FingerPosition.RightThumb2 => SupremaFinger.RightThumb,
-                FingerPosition.TwoThumbs => SupremaFinger.TwoThumb,
-                FingerPosition.RightFlat => SupremaFinger.RightIndex,
+                FingerPosition.PlainLeftThumb => SupremaFinger.LeftThumb,
+                FingerPosition.PlainLeftFour => SupremaFinger.LeftFour,
+                FingerPosition.PlainRightFour => SupremaFinger.RightFour,
+                FingerPosition.PlainRightThumb => SupremaFinger.RightThumb,
+                FingerPosition.PlainBothThumbs => SupremaFinger.TwoThumb,
                 FingerPosition.AllFingers => SupremaFinger.AllFingers,
                 _ => throw new InvalidEnumArgumentException()
             };

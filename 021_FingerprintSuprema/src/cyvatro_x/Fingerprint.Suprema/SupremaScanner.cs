@@ -9,7 +9,7 @@ using CyvaTro.Fingerprint.Enums;
 using CyvaTro.Fingerprint.Models;
 using CyvaTro.Libraries.Suprema.Enums;
 using CyvaTro.Libraries.Suprema.Sdk;
-using CyvaTro.Libraries.Suprema.Sdk.RsSdk;
+using RsSdk;
 using CyvaTro.Libraries.Suprema.Services;
 using CyvaTro.Models;
 using CyvaTro.UI.Helpers;
@@ -42,15 +42,12 @@ namespace CyvaTro.Fingerprint.Suprema
         private SupremaSdk Suprema { get; } = new();
         private CaptureMode CaptureMode => FingerPosition switch
         {
-            Efts.Enums.FingerPosition.LeftFourFingerSlap => CaptureMode.LeftSlap,
-            Efts.Enums.FingerPosition.RightFourFingerSlap => CaptureMode.RightSlap,
-            Efts.Enums.FingerPosition.LeftAndRightThumb
-                or Efts.Enums.FingerPosition.LeftAndRightThumbSimultaneous => CaptureMode.SlapThumb,
-            Efts.Enums.FingerPosition.TwoHandSlap => CaptureMode.SlapSimultaneous,
-            >= Efts.Enums.FingerPosition.AllTen
-                and <= Efts.Enums.FingerPosition.PalmHeel => CaptureMode.Multi,
-            Efts.Enums.FingerPosition.FaceCapture => CaptureMode.SlapThumb,
-            _ => CaptureMode.Single,
+            Efts.Enums.FingerPosition.PlainLeftFour => CaptureMode.FlatLeftFourFingers,
+            Efts.Enums.FingerPosition.PlainRightFour => CaptureMode.FlatRightFourFingers,
+            Efts.Enums.FingerPosition.PlainBothThumbs => CaptureMode.FlatTwoFingers,
+            >= Efts.Enums.FingerPosition.UnknownPalm
+                and <= Efts.Enums.FingerPosition.LeftHypothenar => FingerPosition.ToString().StartsWith("Right") ? CaptureMode.FlatRightPalm : CaptureMode.FlatLeftPalm,
+            _ => FingerPosition.IsRolled() ? CaptureMode.RollFinger : CaptureMode.FlatSingleFinger,
         };
 
         private bool _retrySameFinger;
@@ -211,7 +208,7 @@ namespace CyvaTro.Fingerprint.Suprema
             Suprema.InitDevice();
             Suprema.AutomaticCalibrate = true;
             Suprema.AdvancedContrastEnhancement = false;
-            Suprema.SetPreProcessing(PreProcessing.Normal);
+            Suprema.SetPreProcessing(PreProcessing.Balanced);
             Suprema.NoiseReduction = false;
             Suprema.ContrastEnhancement = false;
             SupremaSdk.SetSegRotateOption(false);
@@ -219,8 +216,7 @@ namespace CyvaTro.Fingerprint.Suprema
             // All controls on scanner are available.
             try
             {
-                Suprema.SetActiveKey(KeypadKeys.Keypad | KeypadKeys.LF1 | KeypadKeys.F3 | KeypadKeys.Hotkey1
-                    | KeypadKeys.Hotkey2 | KeypadKeys.UpDown | KeypadKeys.LeftRight);
+                Suprema.SetActiveKey(KeypadKeys.All);
             }
             catch { }
             Suprema.KeypadCallback = new RSKeypadCallback(KeypadCallback);
@@ -240,7 +236,7 @@ namespace CyvaTro.Fingerprint.Suprema
 
                 if (FingerPosition.IsRolled())
                 {
-                    Suprema.SetRollFingerOption(RollDirection.BothDirections, RollProfile.Normal);
+                    Suprema.SetRollFingerOption(RollDirection.Automatic, RollProfile.Normal);
                 }
 
                 Lights.Show(FingerPosition, FingerColor.Yellow, false);
@@ -249,8 +245,8 @@ namespace CyvaTro.Fingerprint.Suprema
 
                 var autoCapture = FingerPosition switch
                 {
-                    Efts.Enums.FingerPosition.RightFourFingerSlap
-                    or Efts.Enums.FingerPosition.LeftFourFingerSlap
+                    Efts.Enums.FingerPosition.PlainRightFour
+                    or Efts.Enums.FingerPosition.PlainLeftFour
                         => _administrationSettings.AutoCaptureSlaps,
                     _ => true,
                 };
@@ -264,7 +260,7 @@ namespace CyvaTro.Fingerprint.Suprema
                 {
                     error = Suprema.StartCapture(autoCapture, 0);
                 }
-                while (error != SupremaError.SupNoErr && !CheckForError((int)error));
+                while (error != SupremaError.SUCCESS && !CheckForError((int)error));
             }
             catch (Exception e)
             {

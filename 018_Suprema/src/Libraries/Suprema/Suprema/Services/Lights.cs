@@ -15,7 +15,7 @@ public class Lights(SupremaSdk suprema) : ILights
         _fingerPosition = fingerPosition;
 
         // Default state - all off
-        suprema.SetFingerLed(FingerPosition.None, FingerColor.Unknown);
+        suprema.SetFingerLed(FingerPosition.Unknown, FingerColor.Unknown);
         suprema.SetModeLed(LedMode.All, false);
 
         if (fingerColor != FingerColor.Unknown && _fingerPosition != FingerPosition.Unknown)
@@ -25,13 +25,13 @@ public class Lights(SupremaSdk suprema) : ILights
         }
     }
 
-    public void Clear() => Show(FingerPosition.None, FingerColor.Unknown);
+    public void Clear() => Show(FingerPosition.Unknown, FingerColor.Unknown);
 
     private LedMode LedMode => _fingerPosition switch
     {
-        FingerPosition.RightFourFingers => LedMode.RightFourSLap,
-        FingerPosition.LeftFourFingers => LedMode.LeftFourSlap,
-        FingerPosition.LeftThumb or FingerPosition.RightThumb or FingerPosition.BothThumbs => LedMode.TwoThumb,
+        FingerPosition.PlainRightFour => LedMode.RightFourSLap,
+        FingerPosition.PlainLeftFour => LedMode.LeftFourSlap,
+        FingerPosition.LeftThumb or FingerPosition.RightThumb or FingerPosition.PlainBothThumbs => LedMode.TwoThumb,
         _ => LedMode.Roll
     };
 }

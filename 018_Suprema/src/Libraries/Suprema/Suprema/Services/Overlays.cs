@@ -5,7 +5,7 @@ using CyvaTro.Efts.Properties;
 using CyvaTro.Fingerprint.Abstract;
 using CyvaTro.Fingerprint.Models;
 using CyvaTro.Libraries.Suprema.Sdk;
-using CyvaTro.Libraries.Suprema.Sdk.RsSdk;
+using RsSdk;
 
 namespace CyvaTro.Libraries.Suprema.Services;
 
@@ -119,7 +119,7 @@ public class Overlays(SupremaSdk suprema) : IOverlays
             case FingerPosition.RightThumb:
                 suprema.ShowOverlay(_thumbOverlay, true);
                 break;
-            case FingerPosition.BothThumbs:
+            case FingerPosition.PlainBothThumbs:
                 suprema.ShowOverlay(_bothThumbsOverlay, true);
                 suprema.ShowOverlay(_leftThumbTextOverlay, true);
                 suprema.ShowOverlay(_rightThumbTextOverlay, true);
