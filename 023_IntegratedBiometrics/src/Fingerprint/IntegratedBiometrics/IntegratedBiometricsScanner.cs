@@ -168,8 +168,8 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
                 }
                 switch (FingerPosition)
                 {
-                    case FingerPosition.RightFourFingers:
-                    case FingerPosition.LeftFourFingers:
+                    case FingerPosition.PlainRightFour:
+                    case FingerPosition.PlainLeftFour:
                         var digits = Annotations.GetExpectedDigits(FingerPosition);
                         switch (digits)
                         {
@@ -184,11 +184,11 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
                             default:
                                 return CyvaTro.Libraries.IntegratedBiometrics.Enums.ImageType.None;
                         }
-                    case FingerPosition.BothThumbs:
-                    case FingerPosition.RightIndexMiddle:
-                    case FingerPosition.RightRingLittle:
-                    case FingerPosition.LeftIndexMiddle:
-                    case FingerPosition.LeftRingLittle:
+                    case FingerPosition.PlainBothThumbs:
+                    case FingerPosition.PlainRightIndexMiddle:
+                    case FingerPosition.PlainRightRingLittle:
+                    case FingerPosition.PlainLeftIndexMiddle:
+                    case FingerPosition.PlainLeftRingLittle:
                         switch (Annotations.GetExpectedDigits(FingerPosition))
                         {
                             case 1:
@@ -213,7 +213,7 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
             {
                 return;
             }
-            Lights.Show(FingerPosition.NotSet, FingerColor.None, false);
+            Lights.Show(FingerPosition.Unknown, FingerColor.None, false);
             ScannerSdk.CancelCapture();
         }
 
@@ -272,35 +272,35 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
             Marshal.Copy(pQualityArray, qualityArray, 0, qualityArrayCount);
             switch (FingerPosition)
             {
-                case FingerPosition.RightFourFingers:
+                case FingerPosition.PlainRightFour:
                     OnImageQuality(FingerPosition.RightIndex, (NfiqQualityScore)qualityArray[0]);
                     OnImageQuality(FingerPosition.RightMiddle, (NfiqQualityScore)qualityArray[1]);
                     OnImageQuality(FingerPosition.RightRing, (NfiqQualityScore)qualityArray[2]);
                     OnImageQuality(FingerPosition.RightLittle, (NfiqQualityScore)qualityArray[3]);
                     break;
-                case FingerPosition.RightIndexMiddle:
+                case FingerPosition.PlainRightIndexMiddle:
                     OnImageQuality(FingerPosition.RightIndex, LeftQuality(qualityArray));
                     OnImageQuality(FingerPosition.RightMiddle, RightQuality(qualityArray));
                     break;
-                case FingerPosition.RightRingLittle:
+                case FingerPosition.PlainRightRingLittle:
                     OnImageQuality(FingerPosition.RightRing, LeftQuality(qualityArray));
                     OnImageQuality(FingerPosition.RightLittle, RightQuality(qualityArray));
                     break;
-                case FingerPosition.LeftFourFingers:
+                case FingerPosition.PlainLeftFour:
                     OnImageQuality(FingerPosition.LeftIndex, (NfiqQualityScore)qualityArray[3]);
                     OnImageQuality(FingerPosition.LeftMiddle, (NfiqQualityScore)qualityArray[2]);
                     OnImageQuality(FingerPosition.LeftRing, (NfiqQualityScore)qualityArray[1]);
                     OnImageQuality(FingerPosition.LeftLittle, (NfiqQualityScore)qualityArray[0]);
                     break;
-                case FingerPosition.LeftIndexMiddle:
+                case FingerPosition.PlainLeftIndexMiddle:
                     OnImageQuality(FingerPosition.LeftIndex, LeftQuality(qualityArray));
                     OnImageQuality(FingerPosition.LeftMiddle, RightQuality(qualityArray));
                     break;
-                case FingerPosition.LeftRingLittle:
+                case FingerPosition.PlainLeftRingLittle:
                     OnImageQuality(FingerPosition.LeftRing, LeftQuality(qualityArray));
                     OnImageQuality(FingerPosition.LeftLittle, RightQuality(qualityArray));
                     break;
-                case FingerPosition.BothThumbs:
+                case FingerPosition.PlainBothThumbs:
                     OnImageQuality(FingerPosition.PlainLeftThumb, LeftQuality(qualityArray));
                     OnImageQuality(FingerPosition.PlainRightThumb, RightQuality(qualityArray));
                     break;
@@ -379,10 +379,10 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
             IsScanning = false;
             switch (FingerPosition)
             {
-                case FingerPosition.RightIndexMiddle:
-                case FingerPosition.RightRingLittle:
-                case FingerPosition.LeftIndexMiddle:
-                case FingerPosition.LeftRingLittle:
+                case FingerPosition.PlainRightIndexMiddle:
+                case FingerPosition.PlainRightRingLittle:
+                case FingerPosition.PlainLeftIndexMiddle:
+                case FingerPosition.PlainLeftRingLittle:
                     RestartTimer(false);
                     return;
                 default:

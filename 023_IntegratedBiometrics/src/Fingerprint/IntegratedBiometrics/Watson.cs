@@ -32,26 +32,26 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
         {
             switch (FingerPosition)
             {
-                case CyvaTro.Efts.Enums.FingerPosition.RightIndexMiddle:
-                    if (!Annotations.Exists(CyvaTro.Efts.Enums.FingerPosition.RightRingLittle))
+                case CyvaTro.Efts.Enums.FingerPosition.PlainRightIndexMiddle:
+                    if (!Annotations.Exists(CyvaTro.Efts.Enums.FingerPosition.PlainRightRingLittle))
                     {
                         _twoFingerImage = image;
                         _twoFingerImageData = CopyImage(image.Buffer, imageSize);
                         return;
                     }
-                    FingerPosition = CyvaTro.Efts.Enums.FingerPosition.RightRingLittle;
+                    FingerPosition = CyvaTro.Efts.Enums.FingerPosition.PlainRightRingLittle;
                     break;
-                case CyvaTro.Efts.Enums.FingerPosition.LeftIndexMiddle:
-                    if (!Annotations.Exists(CyvaTro.Efts.Enums.FingerPosition.LeftRingLittle))
+                case CyvaTro.Efts.Enums.FingerPosition.PlainLeftIndexMiddle:
+                    if (!Annotations.Exists(CyvaTro.Efts.Enums.FingerPosition.PlainLeftRingLittle))
                     {
                         _twoFingerImage = image;
                         _twoFingerImageData = CopyImage(image.Buffer, imageSize);
                         return;
                     }
-                    FingerPosition = CyvaTro.Efts.Enums.FingerPosition.LeftRingLittle;
+                    FingerPosition = CyvaTro.Efts.Enums.FingerPosition.PlainLeftRingLittle;
                     break;
-                case CyvaTro.Efts.Enums.FingerPosition.RightRingLittle:
-                case CyvaTro.Efts.Enums.FingerPosition.LeftRingLittle:
+                case CyvaTro.Efts.Enums.FingerPosition.PlainRightRingLittle:
+                case CyvaTro.Efts.Enums.FingerPosition.PlainLeftRingLittle:
                     break;
                 default:
                     return;
@@ -73,13 +73,13 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
                 }
             }
             _twoFingerImageData = null;
-            if (FingerPosition == CyvaTro.Efts.Enums.FingerPosition.RightRingLittle)
+            if (FingerPosition == CyvaTro.Efts.Enums.FingerPosition.PlainRightRingLittle)
             {
-                FingerPosition = CyvaTro.Efts.Enums.FingerPosition.RightFourFingers;
+                FingerPosition = CyvaTro.Efts.Enums.FingerPosition.PlainRightFour;
             }
-            if (FingerPosition == CyvaTro.Efts.Enums.FingerPosition.LeftRingLittle)
+            if (FingerPosition == CyvaTro.Efts.Enums.FingerPosition.PlainLeftRingLittle)
             {
-                FingerPosition = CyvaTro.Efts.Enums.FingerPosition.LeftFourFingers;
+                FingerPosition = CyvaTro.Efts.Enums.FingerPosition.PlainLeftFour;
             }
         }
     }
