@@ -113,7 +113,7 @@ namespace CyvaTro.Libraries.SelvoNia
             parameters.SegmentationSpecifiedHand = options.SpecifiedHand;
             parameters.SegmentationLeftFinger = options.TwoFingerLeft;
             parameters.SegmentationRightFinger = options.TwoFingerRight;
-            parameters.MissingFingers = new NativeMissingFingers();
+            parameters.MissingFingers = new LiveScanExternals.NativeMissingFingers();
             parameters.MissingFingers.Size = Marshal.SizeOf(parameters.MissingFingers.Size);
             foreach (FingerType missingFinger in options.MissingFingers)
             {

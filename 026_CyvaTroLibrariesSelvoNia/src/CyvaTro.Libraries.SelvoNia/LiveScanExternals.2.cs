@@ -347,7 +347,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerButtonDown(handle, callback) : NativeMethods.i3RemoveEventHandlerButtonDown(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -370,7 +370,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerButtonUp(handle, callback) : NativeMethods.i3RemoveEventHandlerButtonUp(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -393,7 +393,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerCaptureBegin(handle, callback) : NativeMethods.i3RemoveEventHandlerCaptureBegin(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -416,7 +416,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerCaptureEnd(handle, callback) : NativeMethods.i3RemoveEventHandlerCaptureEnd(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -439,7 +439,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerClearPlaten(handle, callback) : NativeMethods.i3RemoveEventHandlerClearPlaten(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -462,7 +462,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerDeviceAdded(callback) : NativeMethods.i3RemoveEventHandlerDeviceAdded(callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -483,7 +483,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerDeviceInformationChange(handle, callback) : NativeMethods.i3RemoveEventHandlerDeviceInformationChange(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -511,7 +511,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerHidTriggerConnectedChange(callback) : NativeMethods.i3RemoveEventHandlerHidTriggerConnectedChange(callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -532,7 +532,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerFrameAvailable(handle, callback) : NativeMethods.i3RemoveEventHandlerFrameAvailable(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -555,7 +555,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerReconnected(handle, callback) : NativeMethods.i3RemoveEventHandlerReconnected(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -578,7 +578,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerReconnectionFailed(handle, callback) : NativeMethods.i3RemoveEventHandlerReconnectionFailed(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -601,7 +601,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerRollBegin(handle, callback) : NativeMethods.i3RemoveEventHandlerRollBegin(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -624,7 +624,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerRollRestart(handle, callback) : NativeMethods.i3RemoveEventHandlerRollRestart(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -647,7 +647,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerStatusChange(handle, callback) : NativeMethods.i3RemoveEventHandlerStatusChange(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -670,7 +670,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerTrigger(handle, callback) : NativeMethods.i3RemoveEventHandlerTrigger(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:
@@ -693,7 +693,7 @@ internal static partial class LiveScanExternals
         ResultCode uncheckedStatus = (is64Bit ? NativeMethods64.i3RemoveEventHandlerWarmedUpStateChange(handle, callback) : NativeMethods.i3RemoveEventHandlerWarmedUpStateChange(handle, callback));
         switch (uncheckedStatus)
         {
-            case ResultCode.NoError:
+            case ResultCode.Success:
             case ResultCode.NullParameter:
             case ResultCode.NeedWarmup:
             case ResultCode.NotLicensed:

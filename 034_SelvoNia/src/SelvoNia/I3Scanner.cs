@@ -53,7 +53,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
             return false;
 
         _device!.Options.KeepLightOn = false;
-        return IsInitialized = _device.Open(false);
+        return IsInitialized = _device.Open(false, false);
     }
 
     public override bool Initialize()
@@ -70,7 +70,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
         _device!.RegisterCallbacks();
 
         _device!.Options.KeepLightOn = false;
-        return IsInitialized = _device.Open(true);
+        return IsInitialized = _device.Open(true, false);
     }
 
     #endregion
@@ -78,17 +78,17 @@ public class I3Scanner : FingercyvaTronerWindowHost
     private PrintType PositionToType()
     {
         if(FingerPosition.IsRolled())
-            return PrintType.Roll;
+            return PrintType.FbiRoll;
 
         if(FingerPosition.IsFourFingerFlat())
-            return CaptureProfile == CaptureProfile.SlapFourAndFlat ? PrintType.FourFlatFinger : PrintType.CheckFinger;
+            return CaptureProfile == CaptureProfile.Type14Slaps ? PrintType.Fbi4Slap : PrintType.Fbi1Slap;
 
         if(FingerPosition.IsFlatThumb())
-            return PrintType.FlatThumb;
+            return PrintType.Fbi1Slap;
 
-        return FingerPosition is FingerPosition.Rolled
-            ? PrintType.CheckFinger
-            : PrintType.Roll;
+        return FingerPosition is FingerPosition.PlainBothThumbs
+            ? PrintType.Type14Slap
+            : PrintType.FbiRoll;
     }
 
     #endregion
@@ -128,7 +128,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
         base.Dispose();
     }
 
-    public override bool IsConnected => _device != null && _device?.Status != DeviceStatus.DEVICE_OFF;
+    public override bool IsConnected => _device != null && _device?.Status != DeviceStatus.Disconnected;
 
     public override string Make => _device?.Identification?.Make;
     public override string Model => _device?.Identification?.Model;
@@ -147,7 +147,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
 
     public override void StartCapture()
     {
-        _device!.AcquireAsync(PositionToType());
+        _device!.AcquireAsync(PositionToType(), false);
     }
 
     #endregion
@@ -257,27 +257,24 @@ public class I3Scanner : FingercyvaTronerWindowHost
 
         switch(e.RestartType)
         {
-            case RollRestartType.BACK_WARD_MOTION:
+            case RollRestartType.BackwardsMovement:
                 message = "Backwards movement was detected before enough data was captured.";
                 break;
-            case RollRestartType.FINGER_TWISTED:
-                message = "The finger was twisted.";
-                break;
-            case RollRestartType.PRESSURE_SHIFT:
+            case RollRestartType.UnevenPressure:
                 message = "The roll was done with uneven pressure.";
                 break;
-            case RollRestartType.SPEED_SHIFT:
+            case RollRestartType.Jumped:
                 message = "The finger jumped.";
                 break;
-            case RollRestartType.STAND_AT_EDGE:
+            case RollRestartType.Position:
                 message = _device.Options.RollOneWay
                     ? "There is not enough space left to roll.  Please restart the roll from an edge of the capture area."
                     : "There is not enough space left to roll.  Please restart the roll with the finger centered horizontally on the platen.";
                 break;
-            case RollRestartType.TWIST_SMEAR:
+            case RollRestartType.SmearOrTwist:
                 message = "The finger was smeared or twisted.";
                 break;
-            case RollRestartType.UNEVEN_SPEED:
+            case RollRestartType.TooFast:
                 message = "The roll was done too quickly.";
                 break;
             default:

@@ -18,7 +18,7 @@ namespace CyvaTro.Libraries.SelvoNia
 
         #region GetLastErrorText
 
-        public static string GetLastErrorText(bool currentThreadOnly)
+        public static string GetLastErrorText(bool currentThreadOnly = false)
         {
             string text = null;
 

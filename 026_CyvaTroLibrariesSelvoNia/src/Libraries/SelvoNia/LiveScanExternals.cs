@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
-using CyvaTro.Fingerprint.LiveScanDevice;
 using CyvaTro.Libraries.SelvoNia.Properties;
 
 namespace CyvaTro.Libraries.SelvoNia;
@@ -58,7 +57,7 @@ internal static partial class LiveScanExternals
 			case ResultCode.NeedWarmup:
 			case ResultCode.NotLicensed:
 			case ResultCode.NullParameter:
-			case ResultCode.Unsupported:
+			case ResultCode.NotImplemented:
 			default:
 				return;
 		}
@@ -102,7 +101,7 @@ internal static partial class LiveScanExternals
 			case ResultCode.NeedWarmup:
 			case ResultCode.NotLicensed:
 			case ResultCode.NullParameter:
-			case ResultCode.Unsupported:
+			case ResultCode.NotImplemented:
 			default:
 				return !cancel;
 		}
@@ -193,7 +192,7 @@ internal static partial class LiveScanExternals
 				case ResultCode.NotLicensed:
 				case ResultCode.NeedWarmup:
 				case ResultCode.NullParameter:
-				case ResultCode.Unsupported:
+				case ResultCode.NotImplemented:
 				default:
 					Marshal.PtrToStructure(pointer, result);
 					break;
@@ -310,7 +309,7 @@ internal static partial class LiveScanExternals
 				case ResultCode.NotLicensed:
 				case ResultCode.NeedWarmup:
 				case ResultCode.NullParameter:
-				case ResultCode.Unsupported:
+				case ResultCode.NotImplemented:
 				default:
 					Marshal.PtrToStructure(pointer, result);
 					break;
@@ -490,7 +489,7 @@ internal static partial class LiveScanExternals
 				case ResultCode.NotLicensed:
 				case ResultCode.NullParameter:
 				case ResultCode.NeedWarmup:
-				case ResultCode.Unsupported:
+				case ResultCode.NotImplemented:
 				default:
 					Marshal.PtrToStructure(pointer, capabilities);
 					break;
@@ -763,7 +762,7 @@ internal static partial class LiveScanExternals
 				case ResultCode.NotLicensed:
 				case ResultCode.NullParameter:
 				case ResultCode.NeedWarmup:
-				case ResultCode.Unsupported:
+				case ResultCode.NotImplemented:
 				default:
 					Marshal.PtrToStructure(pointer, size);
 					break;
@@ -815,7 +814,7 @@ internal static partial class LiveScanExternals
 				case ResultCode.NotLicensed:
 				case ResultCode.NullParameter:
 				case ResultCode.NeedWarmup:
-				case ResultCode.Unsupported:
+				case ResultCode.NotImplemented:
 				default:
 					Marshal.PtrToStructure(pointer, size);
 					break;
@@ -852,7 +851,7 @@ internal static partial class LiveScanExternals
 			case ResultCode.LibraryNotFound:
 			case ResultCode.NotLicensed:
 			case ResultCode.NeedWarmup:
-			case ResultCode.Unsupported:
+			case ResultCode.NotImplemented:
 			default:
 				return status;
 		}
@@ -900,7 +899,7 @@ internal static partial class LiveScanExternals
 				case ResultCode.NotLicensed:
 				case ResultCode.NullParameter:
 				case ResultCode.NeedWarmup:
-				case ResultCode.Unsupported:
+				case ResultCode.NotImplemented:
 				default:
 					Marshal.PtrToStructure(pointer, data);
 					lightOnHour = data.LightOnHour;
