@@ -13,7 +13,7 @@ namespace CyvaTro.ImageProcessing.Services;
 
 public static class BlackWhitePrintService
 {
-    public static Bitmap Dither(Image<Gray, byte> image, DitheringSettings ditheringSettings)
+    public static Bitmap Dither(this Image<Gray, byte> image, DitheringSettings ditheringSettings)
     {
         Image<Gray, byte> result = image.Resize(ditheringSettings);
 

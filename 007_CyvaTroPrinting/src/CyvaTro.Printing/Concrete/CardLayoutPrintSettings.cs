@@ -1,4 +1,3 @@
-using CyvaTro.Presentation.Layout;
 using CyvaTro.Printing.Enums;
 
 namespace CyvaTro.Printing.Concrete;

@@ -1,8 +1,8 @@
+using System.ComponentModel.Composition;
 using CyvaTro.Models;
 using CyvaTro.Printing.Enums;
 using CyvaTro.Printing.Models;
 using CyvaTro.ImageProcessing.Models;
-using CyvaTro.Presentation.Layout;
 
 namespace CyvaTro.Printing.Concrete;
 

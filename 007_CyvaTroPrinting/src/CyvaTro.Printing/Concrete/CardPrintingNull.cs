@@ -1,3 +1,5 @@
+using System.ComponentModel.Composition;
+using System.Drawing;
 using CyvaTro.Efts;
 using CyvaTro.Printing.Abstract;
 
@@ -16,7 +18,7 @@ public class CardPrintingNull : ICardPrintService
     }
 
     public Task<Bitmap?> GenerateAsync(EftsFile efts) {
-        return null;
+        return Task.FromResult<Bitmap?>(null);
     }
 
     public PrintingOptions PrintingOptions { get; set; }

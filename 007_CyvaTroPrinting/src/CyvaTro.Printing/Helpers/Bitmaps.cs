@@ -18,7 +18,7 @@ namespace CyvaTro.Printing.Helpers
 	public static class Bitmaps
 	{
 		#region Source to Bitmap
-		public static Bitmap BitmapSourceToBitmap(BitmapSource bitmapSource)
+		public static Bitmap BitmapSourceToBitmap(this BitmapSource bitmapSource)
 		{
 			using (var outStream = new MemoryStream())
 			{
@@ -34,7 +34,7 @@ namespace CyvaTro.Printing.Helpers
 		#endregion
 		
 		#region Image to BitmapSource
-		public static BitmapSource ImageToBitmapSource(Image<Gray, byte> image, float dpi)
+		public static BitmapSource ImageToBitmapSource(this Image<Gray, byte> image, float dpi)
 		{
 			using (Bitmap bitmap = image.AsBitmap())
 			{
@@ -48,7 +48,7 @@ namespace CyvaTro.Printing.Helpers
 		/// <summary>
 		/// Converts from bitmap to a BitmapSource
 		/// </summary>
-		public static BitmapSource BitmapToBitmapSource(Bitmap bitmap)
+		public static BitmapSource BitmapToBitmapSource(this Bitmap bitmap)
 		{
 			BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, bitmap.PixelFormat);
 			

@@ -31,5 +31,7 @@ namespace CyvaTro.Printing.Layouts
         public bool IsTransactionTypeSpecific => false;
 
         public List<string> TypeOfTransactions => null;
+
+        public CyvaTro.Efts.Enums.CaptureProfile[]? CaptureProfiles => null;
     }
 }

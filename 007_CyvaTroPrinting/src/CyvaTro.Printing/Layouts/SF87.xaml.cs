@@ -37,6 +37,8 @@ namespace CyvaTro.Printing.Layouts
 
         public List<string> TypeOfTransactions => null;
 
+        public CyvaTro.Efts.Enums.CaptureProfile[]? CaptureProfiles => null;
+
 		[Import]
 		public CardPrintSettings CardPrintSettings
 		{ 
@@ -49,7 +51,7 @@ namespace CyvaTro.Printing.Layouts
 		
 		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			PropertyChanged(this, new PropertyChangedEventArgs(nameof(PrintDate)));
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(PrintDate)));
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Printing;
 using System.Windows.Controls;
-using CyvaTro.Common.Extensions;
 using CyvaTro.Models;
 using CyvaTro.Printing.Abstract;
 using CyvaTro.Printing.Concrete;

@@ -11,7 +11,6 @@ using CyvaTro.Printing.Concrete;
 using CyvaTro.Printing.Enums;
 using CyvaTro.Printing.Models;
 using CyvaTro.UI.ViewModel;
-using CyvaTro.UI.Models;
 using System;
 
 namespace CyvaTro.Printing.ViewModels

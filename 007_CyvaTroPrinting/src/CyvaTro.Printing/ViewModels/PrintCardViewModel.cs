@@ -328,6 +328,7 @@ namespace CyvaTro.Printing.ViewModels
                 {
                     Printer = _cardPrintSettings.DefaultPrinter,
                     FrontCardLayout = FrontCardLayout,
+                    BackCardLayout = BackCardLayout,
                     PrintTest = TestPrint,
                     Copies = Copies,
                     MarginLeft = MarginLeft,

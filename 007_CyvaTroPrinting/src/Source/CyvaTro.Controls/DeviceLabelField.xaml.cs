@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Controls;
+
 namespace CyvaTro.Printing.Controls;
 /// <summary>
 /// Interaction logic for DeviceLabelField.xaml

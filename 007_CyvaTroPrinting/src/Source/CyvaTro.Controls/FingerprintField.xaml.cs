@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
 using CyvaTro.Efts.Classes;
 using CyvaTro.Efts.Enums;
 

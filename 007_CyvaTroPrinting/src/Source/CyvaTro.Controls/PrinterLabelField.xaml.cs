@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using CyvaTro.Efts.Model;
 
 namespace CyvaTro.Printing.Controls;

@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using CyvaTro.Efts.Enums;
 
 namespace CyvaTro.Printing.Controls;

@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using CyvaTro.Efts;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
@@ -9,13 +11,13 @@ namespace CyvaTro.Printing.Controls;
 /// </summary>
 public partial class TextField : UserControl
 {
-    public RecordType RecordType { get; set; } = RecordType.Type2;
+    public RecordType RecordType { get; set; } = RecordType.Demographics;
 
     public TextField() {
         InitializeComponent();
     }
 
-    public ColumnValidation? GetColumnValidation(EftsFile efts, RecordType recordType = RecordType.Type2) {
+    public ColumnValidation? GetColumnValidation(EftsFile efts, RecordType recordType = RecordType.Demographics) {
         ColumnValidation? columnValidation = null;
         if (!string.IsNullOrWhiteSpace(Mnemonic)) {
             if (efts.Validation.RecordTypeValidations[recordType].FieldValidations.TryGetValue(Mnemonic, out FieldValidation? fieldValidation)) {

@@ -23,7 +23,7 @@ namespace CyvaTro.Printing.CardPrinting.TextValues
             string text = base.GetText(textField, efts);
             if (string.IsNullOrEmpty(text)) return text;
 
-            var columnValidation = textField.GetColumnValidation(efts, RecordType.Type2DemographicRecord);
+            var columnValidation = textField.GetColumnValidation(efts, RecordType.Demographics);
             if (columnValidation?.CharType == "D")
             {
                 var inputFormat = columnValidation.DateFormat;

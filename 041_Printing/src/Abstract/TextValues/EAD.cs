@@ -30,13 +30,13 @@ namespace CyvaTro.Printing.CardPrinting.TextValues
             string text;
             switch (CardPrintSettings.EmployerPrintOption)
             {
-                case EmployerPrintOptions.Empty:
+                case EmployerPrintOptions.DoNotPrintEmployer:
                     text = string.Empty;
                     break;
-                case EmployerPrintOptions.ECA:
+                case EmployerPrintOptions.PrintFromEnrollment:
                     text = base.GetText(textField, efts);
                     break;
-                case EmployerPrintOptions.Company:
+                case EmployerPrintOptions.PrintFromSettings:
                     text = _companySettings.FullNameAndAddress;
                     break;
                 default:

@@ -39,5 +39,6 @@ namespace CyvaTro.Demographics.Ohio.Layouts
         public bool ScanVisible { get { return true; } }
         public bool IsTransactionTypeSpecific { get { return false; } }
         public List<string> TypeOfTransactions { get { return null; } }
+        public CyvaTro.Efts.Enums.CaptureProfile[]? CaptureProfiles { get { return null; } }
     }
 }

@@ -27,6 +27,7 @@ namespace CyvaTro.Printing.Layouts
 		public bool ScanVisible => true;
 		public bool IsTransactionTypeSpecific => false;
 		public List<string> TypeOfTransactions => null;
+		public CyvaTro.Efts.Enums.CaptureProfile[]? CaptureProfiles => null;
 
 		public string? RES
 		{

@@ -30,6 +30,7 @@ namespace CyvaTro.Printing.Layouts
 		public bool ScanVisible => true;
 		public bool IsTransactionTypeSpecific => false;
 		public List<string> TypeOfTransactions => null;
+		public CyvaTro.Efts.Enums.CaptureProfile[]? CaptureProfiles => null;
 
 		[Import]
 		public CardPrintSettings? CardPrintSettings

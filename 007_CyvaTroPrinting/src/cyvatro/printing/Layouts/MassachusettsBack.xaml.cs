@@ -46,6 +46,7 @@ namespace CyvaTro.Printing.Layouts
 
 		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
+			this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("PrintDate"));
 		}
 	}
 }

@@ -24,5 +24,6 @@ namespace CyvaTro.Printing.Layouts
 		public bool PrintVisible { get; set; }
 		public bool IsTransactionTypeSpecific => false;
 		public List<string> TypeOfTransactions => null;
+		public CyvaTro.Efts.Enums.CaptureProfile[]? CaptureProfiles => null;
 	}
 }

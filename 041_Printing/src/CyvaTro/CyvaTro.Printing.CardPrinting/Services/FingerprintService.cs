@@ -59,7 +59,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
 
                 if (fingerprintSegments.Length == 0)
                 {
-                    fingerprintSegments = new[] { new FingerprintSegment { Position = fingerPosition, Quality = NfiqQualityScore.GOOD, Rectangle = new Rectangle(0, 0, image.Size.Width, image.Size.Height) } };
+                    fingerprintSegments = new[] { new FingerprintSegment { Position = fingerPosition, Quality = NfiqQualityScore.Good, Rectangle = new Rectangle(0, 0, image.Size.Width, image.Size.Height) } };
                 }
 
                 using (var modifiedImage = image.GetSubRect(RegionOfInterest.Determine(fingerprintSegments, image.Size, targetSize)))
@@ -110,7 +110,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
                     return image.Clone();
                 }
 
-                if (fingerPosition == FingerPosition.RightSlap)
+                if (fingerPosition == FingerPosition.PlainRightFour)
                 {
                     slapRotation *= -1;
                 }

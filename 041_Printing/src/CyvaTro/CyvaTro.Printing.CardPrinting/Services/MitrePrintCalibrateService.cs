@@ -126,7 +126,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
             {
                 ex = ex.GetBaseException();
                 _eventWriter.Write(ex);
-                _messageBox.ShowError("Printing Error", ex.Message);
+                _messageBox.ShowError(ex.Message, "Printing Error");
             }
         }
 

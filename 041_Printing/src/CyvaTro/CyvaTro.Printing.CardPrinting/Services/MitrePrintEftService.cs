@@ -38,7 +38,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 {
                     var cardPrintService = _cardPrintingFactory.Create();
                     printingOptions.DrawSettings = true;
-                    printingOptions.DrawSettingsPlacement = DrawSettingsPlacement.UnderneathImage;
+                    printingOptions.DrawSettingsPlacement = DrawSettingsPlacement.BelowImage;
                     printingOptions.MitreLabels = true;
                     cardPrintService.PrintingOptions = printingOptions;
                     await cardPrintService.PrintAsync(eft);
@@ -56,7 +56,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
         {
             byte[] unprocessedImage;
 
-            if (mitrePrintOptions == MitrePrintOptions.WU)
+            if (mitrePrintOptions == MitrePrintOptions.Wu)
             {
                 unprocessedImage = Resources.wu; 
             }

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CyvaTro.Efts;
 using CyvaTro.Printing.Concrete;
+using CyvaTro.Printing.Controls;
 
 namespace CyvaTro.Printing.CardPrinting.PrintFeatures;
 

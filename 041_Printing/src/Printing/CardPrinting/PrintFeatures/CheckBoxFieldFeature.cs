@@ -19,7 +19,7 @@ internal class CheckBoxFieldFeature : Abstract.PrintFeature
         var mnemonicValue = efts[checkBoxField.Mnemonic, 0, checkBoxField.Column];
         var checkMary = string.Empty;
 
-        if(checkBoxField.Value.Contains("|"))
+        if(checkBoxField.Value?.Contains("|") == true)
         {
             var values = checkBoxField.Value.Split('|');
 

@@ -2,7 +2,7 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using CyvaTro.Efts;
-using CyvaTro.Extensions;
+using CyvaTro.Printing.Helpers;
 using CyvaTro.Printing.Concrete;
 using CyvaTro.Printing.Controls;
 
@@ -37,7 +37,7 @@ internal class SignatureFeature : Abstract.PrintFeature
 
         if(signature == null) return;
 
-        var image = new Image { Source = signature.GetBitmapSource() };
+        var image = new Image { Source = signature.BitmapToBitmapSource() };
         signatureField.Content = image;
     }
 }

@@ -101,9 +101,9 @@ public class PrintService : IPrintService
 
         var textContent = string.Join(Environment.NewLine, textObjects);
 
-        var fontSize = printingOptions.DrawSettingsPlacement == DrawSettingsPlacement.LeftSide ? 10 : 14;
+        var fontSize = printingOptions.DrawSettingsPlacement == DrawSettingsPlacement.FbiLeaveBlank ? 10 : 14;
 
-        if(printingOptions.DrawSettingsPlacement == DrawSettingsPlacement.LeftSide)
+        if(printingOptions.DrawSettingsPlacement == DrawSettingsPlacement.FbiLeaveBlank)
         {
             var offsetX = _cardPrintSettings.PrintOffsetX;
             var offsetY = _cardPrintSettings.PrintOffsetY;

@@ -24,7 +24,6 @@ public static class RegionOfInterest
 
         if(region.X < 0)
         {
-            region.Width += -region.X;
             region.X = 0;
         }
 
@@ -41,7 +40,6 @@ public static class RegionOfInterest
 
         if(region.Y < 0)
         {
-            region.Height += -region.Y;
             region.Y = 0;
         }
 

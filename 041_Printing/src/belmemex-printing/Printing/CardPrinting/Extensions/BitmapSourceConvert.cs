@@ -36,7 +36,7 @@ namespace CyvaTro.Printing.CardPrinting.Extensions
         $"Convertion from BitmapSource of format {source.Format} is not supported.");
     }
 
-    public static Image<Gray, byte> ToGrayImage(BitmapSource source)
+    public static Image<Gray, byte> ToGrayImage(this BitmapSource source)
     {
       var mat = ToMat(source);
       return mat.ToImage<Gray, byte>(true);
