@@ -1,13 +1,16 @@
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.Runtime.CompilerServices;
 using CyvaTro.Efts;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Models;
 using CyvaTro.Printing.Abstract;
 using CyvaTro.Printing.Concrete;
+using CyvaTro.Printing.Enums;
 using CyvaTro.Printing.Factory;
 using CyvaTro.Printing.Models;
 using CyvaTro.Printing.Services;
+using CyvaTro.Printing.ViewModels;
 using Xunit;
 
 namespace CyvaTro.Tests.Printing;
@@ -102,5 +105,36 @@ public class CardPrintingFactoryTests
     public async Task NullPrinter_GeneratesNothing()
     {
         Assert.Null(await new CardPrintingNull().GenerateAsync(null!));
+    }
+}
+
+[Export(typeof(ICardLayout))] public class FakeCalibrateTarget : FakeLayout { public override string CardName => "Calibrate Test Target"; }
+
+// The MITRE print dialog's choice decides what MitrePrint prints and on which card.
+public class MitrePrintChoiceTests
+{
+    private static MitrePrintDialogViewModel ViewModel(params ICardLayout[] layouts) =>
+        new((CardPrintSettings)RuntimeHelpers.GetUninitializedObject(typeof(CardPrintSettings)), layouts, null!); // see SettingsOverrideTests
+
+    [Fact]
+    public void TheAloiAndWuFilesPrintOnTheFd258Card_TheTargetsOnTheirOwnLayouts()
+    {
+        var viewModel = ViewModel(new FakeSf87(), new FakeFd258(), new FakeCalibrateTarget());
+
+        Assert.Equal(["Aloi", "Wu", "Calibrate Test Target"], viewModel.CardTypes.Keys);
+
+        viewModel.SelectedCardTypeKey = "Wu";
+        Assert.Equal(MitrePrintOptions.Wu, viewModel.MitrePrintOptions);
+        Assert.IsType<FakeFd258>(viewModel.PrintingOptions.FrontCardLayout);
+
+        viewModel.SelectedCardTypeKey = "Calibrate Test Target";
+        Assert.Equal(MitrePrintOptions.Calibrate, viewModel.MitrePrintOptions);
+        Assert.IsType<FakeCalibrateTarget>(viewModel.PrintingOptions.FrontCardLayout);
+    }
+
+    [Fact]
+    public void WithoutTheFd258Layout_TheChoiceFails()
+    {
+        Assert.Throws<KeyNotFoundException>(() => ViewModel(new FakeSf87()).CardTypes);
     }
 }
