@@ -50,7 +50,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 };
                 var levels = 255;
                 // Put a row of labels at the top
-                for (var i = 675.0; i > 50; i -= 100)
+                for (var i = 75.0; i < 700; i += 100)
                 {
                     var topLabel = new Label { Content = levels };
                     topLabel.SetValue(Canvas.LeftProperty, i);
