@@ -138,3 +138,23 @@ public class MitrePrintChoiceTests
         Assert.Throws<KeyNotFoundException>(() => ViewModel(new FakeSf87()).CardTypes);
     }
 }
+
+[Export(typeof(IPrintSettingsOverride)), ExportMetadata("TOT", "FAUF"), ExportMetadata("IsNullObject", false)]
+public class FakeFaufOverride : IPrintSettingsOverride
+{
+    public void OverrideSettings(PrintCardViewModel viewModel) { }
+}
+
+public class PrintSettingsOverrideFactoryTests
+{
+    [Fact]
+    public void Create_TakesTheOverrideOfTheTot_ElseTheNullOverride()
+    {
+        var factory = new CompositionContainer(new TypeCatalog(typeof(PrintSettingsOverrideNull), typeof(FakeFaufOverride), typeof(PrintSettingsOverrideFactory)))
+            .GetExportedValue<IPrintSettingsOverrideFactory>();
+
+        Assert.IsType<FakeFaufOverride>(factory.Create("FAUF"));
+        Assert.IsType<PrintSettingsOverrideNull>(factory.Create("MAP"));
+        Assert.IsType<PrintSettingsOverrideNull>(factory.Create());
+    }
+}
