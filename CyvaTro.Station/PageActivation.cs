@@ -95,10 +95,16 @@ public class PageActivation : ObservableObject, IPageActivation
         IsHome = true;
     }
 
-    /// <summary>Shows the navigation items of the started enrollment's mode and goes to its initial page.</summary>
+    /// <summary>
+    /// Shows the navigation items of the started enrollment's mode (then the exported ones its type adds)
+    /// and goes to its initial page.
+    /// </summary>
     public void StartEnrollmentMode(EnrollmentMode enrollmentMode)
     {
-        NavigationItems = enrollmentMode.NavigationItems.Where(x => x.IsVisible(_currentUser.IsOnline)).ToArray();
+        NavigationItems = enrollmentMode.NavigationItems
+            .Concat(enrollmentMode.EnrollmentType.AdditionalNavigationItems)
+            .Where(x => x.IsVisible(_currentUser.IsOnline))
+            .ToArray();
         _history.Clear();
         Show(enrollmentMode.InitialPage);
     }
