@@ -47,6 +47,10 @@ public class PageActivation : ObservableObject, IPageActivation
         WeakReferenceMessenger.Default.Register<ShowPageMessage>(this, (_, message) => Show(message.PageName));
     }
 
+    /// <summary>The busy overlay over the window (shown while the pages work, e.g. closing an enrollment).</summary>
+    [Import]
+    public IBusyViewModel Busy { get; set; }
+
     [Import("Start Enrollment")]
     public Lazy<ICommand> StartEnrollmentCommand { get; set; }
 
