@@ -49,7 +49,7 @@ public static class JsonDefaultExtensions
             var enumConverters = AppDomain.CurrentDomain.GetAssemblies()
                 .SelectMany(GetSafeExportedTypes)
                 .Where(x => Attribute.IsDefined(x, typeof(EnumStringSerializeAttribute)))
-                .Select(t => (JsonConverter)Activator.CreateInstance(typeof(EnumStringConverter<>).MakeGenericType(t))!)
+                .Select(t => (System.Text.Json.Serialization.JsonConverter)Activator.CreateInstance(typeof(EnumStringConverter<>).MakeGenericType(t))!)
                 .ToArray();
 
             foreach (var converter in enumConverters)

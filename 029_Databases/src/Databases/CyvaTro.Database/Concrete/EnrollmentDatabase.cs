@@ -21,12 +21,14 @@ public class EnrollmentDatabase : DbContext
 	public EnrollmentDatabase(IFileLocations fileLocations)
 	{
 		_fileLocations = fileLocations;
+		TransferOldDatabase();
 		Database.EnsureCreated();
 	}
 
 	public EnrollmentDatabase()
 	{
 		_fileLocations = new FileLocations("CyvaTro", null);
+		TransferOldDatabase();
 		Database.EnsureCreated();
 	}
 
