@@ -83,7 +83,7 @@ class ScanQrCode : ICommand
             enrollmentType.ImportCustomFields["CRI"] = data["CRI"].ToString();
             enrollmentType.ImportCustomFields["TOT"] = data["TOT"].ToString();
             if (data["IsCardScan"] != null)
-                enrollmentType.ImportCustomFields["CaptureType"] = (bool) data["IsCardScan"] ? CaptureType.CardScan.ToDisplayName() : CaptureType.QuickEntry.ToDisplayName();
+                enrollmentType.ImportCustomFields["CaptureType"] = (bool) data["IsCardScan"] ? CaptureType.CardScan.ToDisplayName() : CaptureType.LiveScan.ToDisplayName();
             _preEnrollDataStore.AdminPreEnrollData = data;
             
             await DispatcherHelper.UIDispatcher.InvokeAsync(() =>

@@ -89,8 +89,8 @@ public partial class LabelControl : INotifyPropertyChanged
             }
             else
             {
-                var field = ViewModel?.EftsFile?.Validation?[Field, Column]!;
-                return string.IsNullOrEmpty(field?.Name) ? GetDesignTimeLabel() : field?.Name;
+                var @field = ViewModel?.EftsFile?.Validation?[Field, Column]!;
+                return string.IsNullOrEmpty(@field?.Name) ? GetDesignTimeLabel() : @field?.Name;
             }
         }
     }

@@ -1,3 +1,4 @@
+using Validation = System.Windows.Controls.Validation;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;

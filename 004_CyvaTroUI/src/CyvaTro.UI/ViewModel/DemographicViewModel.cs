@@ -17,10 +17,12 @@ using CyvaTro.Efts;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Model;
 using CyvaTro.Efts.Serialization;
+using CyvaTro.Extensions;
 using CyvaTro.Models;
 using CyvaTro.Presentation.Abstract;
 using CyvaTro.UI.Abstract;
 using CyvaTro.UI.Services;
+using Validation = CyvaTro.DriversLicense.AAMVA.Enums.Validation;
 
 namespace CyvaTro.UI.ViewModel
 {
@@ -162,8 +164,7 @@ namespace CyvaTro.UI.ViewModel
             {
                 switch (childValidation.RecordType)
                 {
-                    case RecordType.Childs:
-                    case RecordType.Addendum:
+                    case RecordType.Demographics:
                         foreach (var fieldValidation in childValidation.FieldValidations)
                         {
                             foreach (var columnValidation in fieldValidation.Value.Columns)

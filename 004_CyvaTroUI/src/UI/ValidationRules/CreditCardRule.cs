@@ -33,7 +33,7 @@ namespace CyvaTro.UI.ValidationRules
                             return new ValidationResult(true, null);
                         return new ValidationResult(false, "A MasterCard must be 16 digits long");
 
-                    case CreditCardType.American_Express:
+                    case CreditCardType.AmericanExpress:
                         if (creditCardNumber.Length == 15)
                             return new ValidationResult(true, null);
                         return new ValidationResult(false, "An American Express card must be 15 digits long");

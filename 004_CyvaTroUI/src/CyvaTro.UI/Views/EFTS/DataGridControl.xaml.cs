@@ -1,3 +1,4 @@
+using Validation = System.Windows.Controls.Validation;
 using CyvaTro.Contracts;
 using CyvaTro.Efts;
 using CyvaTro.Efts.Serialization;

@@ -1,3 +1,4 @@
+using Validation = System.Windows.Controls.Validation;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -322,7 +323,7 @@ public partial class MultiOccurrenceControl : ListBox
 
     private void Input_LostFocus(object sender, RoutedEventArgs e)
     {
-        CellLostFocus?.Invoke(sender, EventArgs.Empty);
+        CellLostFocus?.Invoke(sender, System.EventArgs.Empty);
     }
 
     private bool IsValid(DependencyObject obj)

@@ -174,7 +174,7 @@ namespace CyvaTro.UI.Views.EFTS
         /// State Countries Dependency Property
         /// </summary>
         public static readonly DependencyProperty StateCountriesProperty = DependencyProperty.Register("StateCountries", typeof(StateCountry), typeof(AddressControl),
-                new PropertyMetadata(StateCountry.United_States, OnStateCountriesChanged));
+                new PropertyMetadata(StateCountry.State, OnStateCountriesChanged));
 
         public StateCountry StateCountries
         {
@@ -339,13 +339,13 @@ namespace CyvaTro.UI.Views.EFTS
             {
                 switch (this.StateCountries)
                 {
-                    case StateCountry.Iraq:
+                    case StateCountry.CountryOfCitizenship:
                         return CitizenshipTable.List;
-                    case StateCountry.United_States:
+                    case StateCountry.State:
                         return StateTable.List;
-                    case StateCountry.Australia:
+                    case StateCountry.StateProvinces:
                         return StateProvinceTable.List;
-                    case StateCountry.United_Kingdom:
+                    case StateCountry.StateCountriesIndian:
                         return PlaceOfBirthTable.List;
                     default:
                         return StateCountryTable.List;

@@ -1,3 +1,4 @@
+using Validation = System.Windows.Controls.Validation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -62,7 +63,7 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
         }
 
         var typeRecord = ViewModel.EftsFile.Demographics[0];
-        var field = ViewModel[Field] ?? typeRecord.AddField(_fieldValidation.RecordNumber!.Value);
+        var field = ViewModel.EftsFile[Field] ?? typeRecord.AddField(_fieldValidation.RecordNumber!.Value);
 
         if (field.Count == 0 || !field[field.Count-1].IsNull())
         {            

@@ -197,15 +197,15 @@ public class SchedulingEnrollmentType : EnrollmentType, IImportableEnrollment
         switch (appointmentTypeFingerprints.RecordType)
         {
             case 4:
-                return CaptureProfile.FBI_8_10Slap_RollAndPlainImages;
+                return CaptureProfile.Type04;
             case 14:
                 switch (appointmentTypeFingerprints.FingerprintType)
                 {
-                    case CyvaTro.Contracts.Enums.FingerprintType.Roll:
-                        return CaptureProfile.FBI_RollPrints_10prints_burns;
-                    case CyvaTro.Contracts.Enums.FingerprintType.Plain:
+                    case CyvaTro.Contracts.Enums.FingerprintType.Rolled:
+                        return CaptureProfile.Type14;
+                    case CyvaTro.Contracts.Enums.FingerprintType.Flat:
                     default:
-                        return CaptureProfile.FBI_FullSet_8prints_burns;
+                        return CaptureProfile.Type14Slaps;
                 }
             default:
                 throw new NotImplementedException("Variation of Fingerprint object is not implemented");
@@ -219,7 +219,7 @@ public class SchedulingEnrollmentType : EnrollmentType, IImportableEnrollment
             case "LiveScan":
                 return new CaptureDevice[] { default(CaptureDevice) };
             case "CardScan":
-                return new CaptureDevice[] { CaptureDevice.External, CaptureDevice.CardScanner };
+                return new CaptureDevice[] { CaptureDevice.ImageScan, CaptureDevice.CardScan };
             case "Ink":
                 throw new ApplicationException("Enrollment is not required, the applicant chose Ink as their capture type");
             default:

@@ -1,0 +1,7 @@
+namespace CyvaTro.DriversLicense.Abstract
+{
+    public interface IDriversLicenseFactory
+    {
+        IDriversLicenseReader DriversLicenseReader { get; }
+    }
+}
