@@ -8,13 +8,16 @@ using CyvaTro.Efts.Extension;
 using CyvaTro.Efts.Typed;
 using CyvaTro.Fingerprint.Segmentation.Abstract;
 using CyvaTro.Libraries.Fenlaza.Licensing;
+using System.ComponentModel.Composition;
 using System.Drawing;
+using System.IO;
 
 namespace CyvaTro.Libraries.Fenlaza.Services;
 
 /// <summary>
 /// Segments four/two/single finger slaps using the Fenlaza SDK
 /// </summary>
+[PartNotDiscoverable] // exported through its subclass (012), which has the importing constructor
 public class FenlazaSegmentation : ISegmentor, IDisposable
 {
 	private readonly IFileLocations _fileLocations;
