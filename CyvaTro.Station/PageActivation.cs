@@ -51,10 +51,9 @@ public class PageActivation : ObservableObject, IPageActivation
     [Import]
     public IBusyViewModel Busy { get; set; }
 
-    [Import("Start Enrollment")]
-    public Lazy<ICommand> StartEnrollmentCommand { get; set; }
-
-    public ICommand StartEnrollment => StartEnrollmentCommand.Value;
+    /// <summary>Runs the "Start Enrollment" command export with the enrollment type chosen on the home.</summary>
+    public ICommand StartEnrollment { get; } = new RelayCommand<EnrollmentType>(enrollmentType =>
+        MEF.Container.GetExportedValue<ICommand>("Start Enrollment").Execute(enrollmentType));
 
     public UserControl Page { get => _page; private set => SetProperty(ref _page, value); }
 
@@ -75,8 +74,14 @@ public class PageActivation : ObservableObject, IPageActivation
 
     public UserControl Show(string pageName, object parameter = null)
     {
-        _history.Push((pageName, parameter));
-        return Display(pageName, parameter);
+        var page = Display(pageName, parameter);
+
+        if (page is not null)
+        {
+            _history.Push((pageName, parameter));
+        }
+
+        return page;
     }
 
     /// <summary>Shows the login page of the exported <see cref="ILoginPage"/> (a real one before the default).</summary>
