@@ -39,13 +39,23 @@ public partial class App : Application
         MainWindow = new MainWindow(pageActivation);
         MainWindow.Show();
 
+        // A failed initialization is reported and the station goes on to the login page.
         foreach (var initialization in MEF.Container.GetExportedValues<IInitialization>().Where(x => x.CanExecute))
         {
-            await initialization.ExecuteAsync();
+            string error = null;
 
-            if (!initialization.OperationSuccessful)
+            try
             {
-                MEF.Container.GetExportedValue<IMessageBox>().ShowWarning($"{initialization.GetType().Name} did not succeed.", "Initialization");
+                await initialization.ExecuteAsync();
+            }
+            catch (Exception exception)
+            {
+                error = exception.Message;
+            }
+
+            if (error is not null || !initialization.OperationSuccessful)
+            {
+                MEF.Container.GetExportedValue<IMessageBox>().ShowWarning(error ?? $"{initialization.GetType().Name} did not succeed.", "Initialization");
             }
         }
 
