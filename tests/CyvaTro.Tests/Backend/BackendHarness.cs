@@ -60,7 +60,9 @@ public sealed class BackendHarness : IAsyncLifetime
     /// <summary>
     /// The parts named (types of the CyvaTro library, public or not) composed with the settings pointing at the stand-in.
     /// </summary>
-    public CompositionContainer Compose(bool encryptEfts, params string[] typeNames)
+    public CompositionContainer Compose(bool encryptEfts, params string[] typeNames) => Compose(Folder, encryptEfts, typeNames);
+
+    public CompositionContainer Compose(string folder, bool encryptEfts, params string[] typeNames)
     {
         var assembly = typeof(UrlSettings).Assembly;
         var catalog = new TypeCatalog(typeNames.Select(name => assembly.GetType(name, true)));
@@ -69,7 +71,7 @@ public sealed class BackendHarness : IAsyncLifetime
         var batch = new CompositionBatch();
         batch.AddExportedValue(urls);
         batch.AddExportedValue(new AdministrationSettings { Location = Location, EncryptEfts = encryptEfts });
-        batch.AddExportedValue<IFileLocations>(new TestFileLocations(Folder));
+        batch.AddExportedValue<IFileLocations>(new TestFileLocations(folder));
         batch.AddExportedValue<IMessageBox>(new TestMessageBox());
         container.Compose(batch);
         return container;

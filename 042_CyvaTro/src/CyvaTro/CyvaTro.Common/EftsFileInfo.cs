@@ -85,7 +85,6 @@ public class EftsFileInfo : IEftsFileInfo
         }
 
         EftsFile = eftsFile;
-        SetFileName();
         return Task.CompletedTask;
     }
 
