@@ -114,7 +114,7 @@ public class PhotoCaptureViewModel : ViewModelBase, IViewModelPage, IDisposable
         }
         else
         {
-            DispatcherHelper.RunAsync(() => { Photograph = bitmap.GetBitmapSource(); });
+            DispatcherHelper.RunAsync(() => { Photograph = Printing.Helpers.Bitmaps.BitmapToBitmapSource(bitmap); });
         }
     }
 

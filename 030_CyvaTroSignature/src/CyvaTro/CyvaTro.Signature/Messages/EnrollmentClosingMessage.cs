@@ -1,0 +1,6 @@
+namespace CyvaTro.Messages
+{
+    public class EnrollmentClosingMessage
+    {
+    }
+}
