@@ -3,7 +3,8 @@
 // The licence routes always refuse, and every payment/charge status answers unpaid.
 // Start: dotnet run --project stubs/Backend -- --urls http://127.0.0.1:5080
 // Base addresses (settings file "Url"): Api = http://127.0.0.1:5080, Apim = http://127.0.0.1:5080 (paths enrollment, efts,
-// mycard), ChannelingApi = http://127.0.0.1:5080/channeling, Appointment = http://127.0.0.1:5080/appointment.
+// mycard), ChannelingApi = http://127.0.0.1:5080/channeling, Appointment = http://127.0.0.1:5080/appointment,
+// background removal (RemoveBackgroundSettings "Url") = http://127.0.0.1:5080 (RemoveBackground.cs).
 // Seeding: PUT /stub/{collection}/{key} with a JSON body (users, stationSettings, prices, applicants, appointments,
 // preenrollments, surveyReasons, apostille, capabilities); PUT /stub/validationFiles/{type}/{file} with the file's bytes;
 // GET /stub/{collection} lists what was sent (charges, clientCharges, printCards, surveyResults, codes, ...).
@@ -42,6 +43,7 @@ namespace CyvaTro.Backend.Stub
             MapEnrollment(app.MapGroup("/enrollment"));
             app.MapPost("/efts", UploadScheduling);
             MapChanneling(app.MapGroup("/channeling"));
+            app.MapPost("/v1.0/removebg", RemoveBackground.Handle);
         }
 
         private void MapSeeding(RouteGroupBuilder stub)
