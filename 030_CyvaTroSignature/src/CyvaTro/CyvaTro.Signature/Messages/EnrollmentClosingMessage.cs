@@ -1,6 +1,0 @@
-namespace CyvaTro.Messages
-{
-    public class EnrollmentClosingMessage
-    {
-    }
-}
