@@ -75,24 +75,24 @@ public class CardPrintingPageViewModel : PageViewModel
 	{
 		bool? result = AppNavigationService.ShowModal(
 			message: "Did your cards print successfully?",
-			buttonTypes: new List<ModalButtonTypes>()
+			buttons: new List<ModalButtonTypes>()
 			{
 				ModalButtonTypes.Yes,
 				(_retryCount < _maxRetryCount) ? ModalButtonTypes.Retry : ModalButtonTypes.Fail
 			});
 
 		if (result == true) {
-			await ApiPortalService.AddAppointmentEventAsync(AppStore.RegistrationCode, AppointmentStatus.Card_Printing_Success);
+			await ApiPortalService.AddAppointmentEventAsync(AppStore.RegistrationCode, AppointmentStatus.PrintingSuccessful);
 			await ApiPortalService.UpdateShippingAsync(AppStore.RegistrationCode, null);
 			AppNavigationService.Navigate(nameof(RatingsPageViewModel));
 		}
 		else if (_retryCount < _maxRetryCount) {
-			await ApiPortalService.AddAppointmentEventAsync(AppStore.RegistrationCode, AppointmentStatus.Card_Printing_Error);
+			await ApiPortalService.AddAppointmentEventAsync(AppStore.RegistrationCode, AppointmentStatus.PrintingRetried);
 			_retryCount++;
 			await PrintCardAsync();
 		}
 		else {
-			await ApiPortalService.AddAppointmentEventAsync(AppStore.RegistrationCode, AppointmentStatus.Card_Printing_Fail);
+			await ApiPortalService.AddAppointmentEventAsync(AppStore.RegistrationCode, AppointmentStatus.PrintingFailed);
 			AppNavigationService.Navigate(nameof(PrintingFailedPageViewModel));
 		}
 	}

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using CyvaTro.Abstract.Data;
 using CyvaTro.Lite.Abstract.Stores;
 using CyvaTro.Lite.Enums;
 using CyvaTro.Lite.Services;

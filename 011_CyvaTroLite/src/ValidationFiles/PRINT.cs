@@ -2,6 +2,7 @@ using CyvaTro.Efts.Validation;
 using CyvaTro.Efts.Validation.Extensions;
 using CyvaTro.Efts.Validation.RecordTypes.Type01;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using LEN = CyvaTro.Efts.Validation.RecordTypes.Type02.LEN;
 
 namespace CyvaTro.Lite.ValidationFiles;
 
@@ -15,7 +16,7 @@ public class PRINT : Efts.Serialization.Validation
         RecordTypeValidations = new()
         {
             this.AddTransaction(),
-            new Efts.Serialization.RecordTypeValidation(Efts.Enums.RecordType.Type02) {
+            new Efts.Serialization.RecordTypeValidation(Efts.Enums.RecordType.Demographics) {
                 FieldValidations = new Efts.Serialization.FieldValidationDictionary {
                     { nameof(LEN), new LEN() },
                     { nameof(IDC), new IDC() },

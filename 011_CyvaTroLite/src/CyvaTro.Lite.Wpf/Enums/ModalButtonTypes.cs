@@ -23,4 +23,7 @@ public enum ModalButtonTypes
 
     /// <summary>Dismiss the modal as negative (No).</summary>
     No,
+
+    /// <summary>Report the action as failed.</summary>
+    Fail,
 }

@@ -1,3 +1,4 @@
+using Polly;
 using Flurl;
 using Flurl.Http;
 using CyvaTro.Contracts.Enums;

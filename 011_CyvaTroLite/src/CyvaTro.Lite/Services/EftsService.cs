@@ -43,18 +43,18 @@ public class EftsService : IEftsService
 
             if (signature == null) return;
 
-            if (signature.Format == Efts.Enums.SignatureCompression.Wsq)
+            if (signature.Format == Efts.Enums.SignatureCompression.VectorData)
             {
-                _eftsFileInfo.EftsFile.Signatures.Set(Efts.Enums.SignatureType.RepresentativeSignature,
-                    Efts.Enums.SignatureCompression.Wsq,
+                _eftsFileInfo.EftsFile.Signatures.Set(Efts.Enums.SignatureType.Official,
+                    Efts.Enums.SignatureCompression.VectorData,
                     signature.Data);
             }
-            else if (signature.Format == Efts.Enums.SignatureCompression.Raw)
+            else if (signature.Format == Efts.Enums.SignatureCompression.Uncompressed)
             {
                 Bitmap bitmap = EftsFile.SignatureConverter.ConvertFromRawToBmp(signature.Data, new Size(signature.Width, signature.Height));
 
-                _eftsFileInfo.EftsFile.Signatures.Set(Efts.Enums.SignatureType.RepresentativeSignature,
-                    Efts.Enums.SignatureCompression.Raw,
+                _eftsFileInfo.EftsFile.Signatures.Set(Efts.Enums.SignatureType.Official,
+                    Efts.Enums.SignatureCompression.Uncompressed,
                     bitmap);
             }
         }

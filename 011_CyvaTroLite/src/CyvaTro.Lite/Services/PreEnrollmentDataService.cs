@@ -24,7 +24,7 @@ namespace CyvaTro.Lite.Services
         public static PreEnrollmentDataSummary GetDefaultSlap()
         {
             var data = new PreEnrollmentDataSummary();
-            data.CaptureProfile = CaptureProfile.FourFlats;
+            data.CaptureProfile = CaptureProfile.Type14Slaps;
             data.RequestedServices = new[] { DeviceServices.Fingerprint, DeviceServices.Photograph };
             data.TOT = "SLAP";
             data.Name = new Name() { FullName = "Applicant, Test", First = "Test", Last = "Applicant" };
@@ -35,7 +35,7 @@ namespace CyvaTro.Lite.Services
         public static PreEnrollmentDataSummary GetDefaultRoll()
         {
             var data = new PreEnrollmentDataSummary();
-            data.CaptureProfile = CaptureProfile.TenRolled;
+            data.CaptureProfile = CaptureProfile.Type04;
             data.RequestedServices = new[] { DeviceServices.Fingerprint, DeviceServices.Photograph };
             data.TOT = "ROLL";
             data.Name = new Name() { FullName = "Applicant, Test", First = "Test", Last = "Applicant" };
@@ -46,7 +46,7 @@ namespace CyvaTro.Lite.Services
         public static PreEnrollmentDataSummary GetDefaultPrint()
         {
             var data = new PreEnrollmentDataSummary();
-            data.CaptureProfile = CaptureProfile.TenRolled;
+            data.CaptureProfile = CaptureProfile.Type04;
             data.RequestedServices = new[] { DeviceServices.Fingerprint, DeviceServices.Photograph };
             data.TOT = "PRINT";
             data.Name = new Name() { FullName = "Applicant, Test", First = "Test", Last = "Applicant" };
@@ -57,7 +57,7 @@ namespace CyvaTro.Lite.Services
         public static PreEnrollmentDataSummary GetDefaultTest()
         {
             var data = new PreEnrollmentDataSummary();
-            data.CaptureProfile = CaptureProfile.TenRolled;
+            data.CaptureProfile = CaptureProfile.Type04;
             data.RequestedServices = new[] { DeviceServices.Fingerprint, DeviceServices.Photograph };
             data.TOT = "TEST";
             data.Name = new Name() { FullName = "Applicant, Test", First = "Test", Last = "Applicant" };

@@ -22,10 +22,10 @@ namespace CyvaTro.Lite.Converters
                 FingerPosition.LeftMiddle => FingerNames.LeftMiddle,
                 FingerPosition.LeftRing => FingerNames.LeftRing,
                 FingerPosition.LeftLittle => FingerNames.LeftLittle,
-                FingerPosition.UnknownThumb => FingerNames.RightThumb,
-                FingerPosition.UnknownThumb2 => FingerNames.LeftThumb,
-                FingerPosition.LeftFour => FingerNames.PlainLeftFour,
-                FingerPosition.RightFour => FingerNames.PlainRightFour,
+                FingerPosition.PlainRightThumb => FingerNames.RightThumb,
+                FingerPosition.PlainLeftThumb => FingerNames.LeftThumb,
+                FingerPosition.PlainLeftFour => FingerNames.PlainLeftFour,
+                FingerPosition.PlainRightFour => FingerNames.PlainRightFour,
                 _ => value.ToString(),
             } : string.Empty;
 

@@ -15,12 +15,12 @@ namespace CyvaTro.Lite.Converters
             _ = bool.TryParse(parameter as string, out var convertToColour);
             var brush = quality switch
             {
-                NfiqQualityScore.Could_not_be_determined => Application.Current.TryFindResource("Secondary_400") as SolidColorBrush,
-                NfiqQualityScore.Excellent_1_Best => Application.Current.TryFindResource("NfiqExcellentBrush") as SolidColorBrush,
-                NfiqQualityScore.Good_2 => Application.Current.TryFindResource("NfiqGoodBrush") as SolidColorBrush,
-                NfiqQualityScore.Average_3 => Application.Current.TryFindResource("NfiqAverageBrush") as SolidColorBrush,
-                NfiqQualityScore.Fair_4 => Application.Current.TryFindResource("NfiqFairBrush") as SolidColorBrush,
-                NfiqQualityScore.Poor_5_Worst => Application.Current.TryFindResource("NfiqPoorBrush") as SolidColorBrush,
+                NfiqQualityScore.Unknown => Application.Current.TryFindResource("Secondary_400") as SolidColorBrush,
+                NfiqQualityScore.Excellent => Application.Current.TryFindResource("NfiqExcellentBrush") as SolidColorBrush,
+                NfiqQualityScore.Good => Application.Current.TryFindResource("NfiqGoodBrush") as SolidColorBrush,
+                NfiqQualityScore.Average => Application.Current.TryFindResource("NfiqAverageBrush") as SolidColorBrush,
+                NfiqQualityScore.Fair => Application.Current.TryFindResource("NfiqFairBrush") as SolidColorBrush,
+                NfiqQualityScore.Poor => Application.Current.TryFindResource("NfiqPoorBrush") as SolidColorBrush,
                 _ => Application.Current.TryFindResource("Secondary_400") as SolidColorBrush,
             };
             return convertToColour

@@ -1,4 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Messaging;
+using CyvaTro.UI.Messages;
 
 namespace CyvaTro.UI.Model.Controls
 {
@@ -16,7 +18,10 @@ namespace CyvaTro.UI.Model.Controls
         public bool IsChecked
         {
             get => _isChecked;
-            set => SetProperty(ref _isChecked, value);
+            set
+            {
+                if (SetProperty(ref _isChecked, value)) WeakReferenceMessenger.Default.Send(new CheckListUpdatedMessage());
+            }
         }
     }
 }

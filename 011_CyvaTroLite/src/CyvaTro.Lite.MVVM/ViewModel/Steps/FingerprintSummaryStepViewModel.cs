@@ -93,11 +93,11 @@ public class FingerprintSummaryStepViewModel : ControlViewModel<FingerprintSumma
 
     public void UpdateProfile()
     {
-        this.IsPlainLeftFourVisible = CaptureProfile.IsIncluded(FingerPosition.Plain_Left_Four);
-        this.IsLeftRollsVisible = CaptureProfile.IsIncluded(FingerPosition.Left_Index_Rolled);
-        this.IsRightRollsVisible = CaptureProfile.IsIncluded(FingerPosition.Right_Index_Rolled);
-        this.IsSingleThumbsVisible = CaptureProfile.IsIncluded(FingerPosition.Plain_Right_Thumb);
-        this.IsBothThumbsVisible = CaptureProfile.IsIncluded(FingerPosition.Both_Thumbs);
+        this.IsPlainLeftFourVisible = CaptureProfile.IsIncluded(FingerPosition.PlainLeftFour);
+        this.IsLeftRollsVisible = CaptureProfile.IsIncluded(FingerPosition.LeftIndex);
+        this.IsRightRollsVisible = CaptureProfile.IsIncluded(FingerPosition.RightIndex);
+        this.IsSingleThumbsVisible = CaptureProfile.IsIncluded(FingerPosition.PlainRightThumb);
+        this.IsBothThumbsVisible = CaptureProfile.IsIncluded(FingerPosition.PlainBothThumbs);
         this.IsSlapsOnly = !this.IsLeftRollsVisible && !this.IsRightRollsVisible;
     }
 

@@ -9,18 +9,16 @@ using CyvaTro.Lite.Abstract.Stores;
 using CyvaTro.Lite.Concrete.Attributes;
 using CyvaTro.Lite.Concrete.Events;
 using CyvaTro.Lite.Helpers;
-using CyvaTro.Lite.MVVM.Enums;
 using CyvaTro.Lite.ViewModel.Core;
 using CyvaTro.Photograph.Abstract;
 using CyvaTro.Photograph.Concrete;
 using CyvaTro.Photograph.Enums;
+using Rotation = CyvaTro.Photograph.Enums.Rotation;
 using CyvaTro.Photograph.Face.Abstract;
 using CyvaTro.Photograph.Models;
 using CyvaTro.UI.Services;
 using System;
 using System.Windows.Threading;
-using CyvaTro.Photograph.Face.Concrete;
-using CyvaTro.UI.Tools.XamlImage;
 using Brush = System.Windows.Media.Brush;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
@@ -181,11 +179,11 @@ public class PhotographStepViewModel : ControlViewModel<PhotographControlParams,
 
         var bitmap = e.Bitmap;
 
-        if (_cameraSettings.PhotoRotation == Rotation.Rotate90)
+        if (_cameraSettings.PhotoRotation == Rotation.Clockwise)
         {
             bitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate90FlipNone);
         }
-        else if (_cameraSettings.PhotoRotation == Rotation.Rotate270)
+        else if (_cameraSettings.PhotoRotation == Rotation.CounterClockwise)
         {
             bitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate270FlipNone);
         }

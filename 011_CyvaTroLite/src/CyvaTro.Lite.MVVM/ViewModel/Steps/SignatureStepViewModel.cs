@@ -12,7 +12,6 @@ using CyvaTro.Lite.Abstract.Stores;
 using CyvaTro.Lite.Concrete.Attributes;
 using CyvaTro.Lite.Concrete.Events;
 using CyvaTro.Lite.Helpers;
-using CyvaTro.Lite.MVVM.Enums;
 using CyvaTro.Lite.ViewModel.Core;
 using CyvaTro.Signature.Abstract;
 using CyvaTro.Signature.Messages;
@@ -44,12 +43,12 @@ public class SignatureStepViewModel : ControlViewModel<SignatureControlParams, S
 
     public byte[] SigPadBytes
     {
-        get => _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures[SignatureType.SigPad];
+        get => _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures[SignatureType.Subject];
         set
         {
             var imageString = value;
-            _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.SigPad,
-                SignatureCompression.Wsq500,
+            _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.Subject,
+                SignatureCompression.VectorData,
                 imageString);
             State.HasStrokes = value.Length != 0;
             OnPropertyChanged(nameof(SigPadBytes));
@@ -59,11 +58,11 @@ public class SignatureStepViewModel : ControlViewModel<SignatureControlParams, S
     public Bitmap SubjectBitmap
     {
         get => _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures
-            .GetBitmap(SignatureType.SigPad);
+            .GetBitmap(SignatureType.Subject);
         set
         {
-            _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.SigPad,
-                SignatureCompression.None, value);
+            _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.Subject,
+                SignatureCompression.Uncompressed, value);
             State.HasStrokes = value?.Size.Width > 0 && value?.Size.Height > 0;
             OnPropertyChanged(nameof(SubjectBitmap));
         }
@@ -215,7 +214,7 @@ public class SignatureStepViewModel : ControlViewModel<SignatureControlParams, S
     private void InkCanvas_StrokeCollected(object sender, InkCanvasStrokeCollectedEventArgs e)
     {
         var imageBytes = CreateSignatureData();
-        _appStore.ServiceStore.EftsFileInfo.EftsFile.Signatures.Set(SignatureType, SignatureCompression.Wsq500, imageBytes);
+        _appStore.ServiceStore.EftsFileInfo.EftsFile.Signatures.Set(SignatureType, SignatureCompression.VectorData, imageBytes);
 
         State.HasStrokes = InkCanvas.Strokes.Count > 0;
     }

@@ -109,13 +109,13 @@ namespace CyvaTro.Lite.ViewModel.Pages
         private void LoadVerificationList()
         {
             PrimaryItems.Clear();
-            AppStore.ServiceStore.EftsFileInfo.EftsFile.Validation.GetFirstColumn<Validation.RecordTypes.Type02.CyvaTro.DOC1>().Values.AllowableValueCollection.ForEach(x =>
+            AppStore.ServiceStore.EftsFileInfo.EftsFile.Validation.GetFirstColumn<Efts.Validation.RecordTypes.Type02.CyvaTro.DOC1>().Values.AllowableValueCollection.ForEach(x =>
             {
                 PrimaryItems.Add(new CheckListItem {Name = x.Key});
             });
 
             SecondaryItems.Clear();
-            AppStore.ServiceStore.EftsFileInfo.EftsFile.Validation.GetFirstColumn<Validation.RecordTypes.Type02.CyvaTro.DOC2>().Values.AllowableValueCollection.ForEach(x =>
+            AppStore.ServiceStore.EftsFileInfo.EftsFile.Validation.GetFirstColumn<Efts.Validation.RecordTypes.Type02.CyvaTro.DOC2>().Values.AllowableValueCollection.ForEach(x =>
             {
                 SecondaryItems.Add(new CheckListItem {Name = x.Key});
             });
@@ -123,8 +123,8 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
         private void SaveVerificationList()
         {
-            PrimaryItems.Where(x => x.IsChecked).Select(x => x.Name).ToList().ForEach(AppStore.ServiceStore.EftsFileInfo.EftsFile[RecordType.Type02, PrimaryDocFieldName].Add);
-            SecondaryItems.Where(x => x.IsChecked).Select(x => x.Name).ToList().ForEach(AppStore.ServiceStore.EftsFileInfo.EftsFile[RecordType.Type02, SecondaryDocFieldName].Add);
+            PrimaryItems.Where(x => x.IsChecked).Select(x => x.Name).ToList().ForEach(AppStore.ServiceStore.EftsFileInfo.EftsFile[RecordType.Demographics, PrimaryDocFieldName].Add);
+            SecondaryItems.Where(x => x.IsChecked).Select(x => x.Name).ToList().ForEach(AppStore.ServiceStore.EftsFileInfo.EftsFile[RecordType.Demographics, SecondaryDocFieldName].Add);
         }
 
         public override void Dispose()

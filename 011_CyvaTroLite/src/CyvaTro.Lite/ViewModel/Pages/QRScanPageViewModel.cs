@@ -11,9 +11,8 @@ using CyvaTro.Lite.ViewModel.Modals;
 using CyvaTro.Lite.Services;
 using CyvaTro.Photograph.Abstract;
 using CyvaTro.Photograph.Enums;
+using Rotation = CyvaTro.Photograph.Enums.Rotation;
 using CyvaTro.Photograph.Models;
-using CyvaTro.PreEnrollment.Configuration;
-using CyvaTro.PreEnrollment.Service;
 using CyvaTro.UI.Services;
 using ZXing.Windows.Compatibility;
 
@@ -88,8 +87,8 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
             var bitmap = e.Bitmap;
 
-            if (_cameraSettings.DocumentRotation == Rotation.R90) bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            else if (_cameraSettings.DocumentRotation == Rotation.R270) bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            if (_cameraSettings.DocumentRotation == Rotation.Clockwise) bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            else if (_cameraSettings.DocumentRotation == Rotation.CounterClockwise) bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
 
             FindQRCode(e.Bitmap);
 

@@ -5,8 +5,6 @@ using CyvaTro.Contracts.Models.Appointment;
 using CyvaTro.Lite.Abstract.Core;
 using CyvaTro.Lite.Abstract.Services;
 using CyvaTro.Lite.Abstract.Stores;
-using CyvaTro.Lite.Concrete.Messages;
-using CyvaTro.Lite.Concrete.Results;
 using CyvaTro.Lite.Enums;
 using CyvaTro.Lite.Helpers;
 using CyvaTro.Lite.Models.Messages;

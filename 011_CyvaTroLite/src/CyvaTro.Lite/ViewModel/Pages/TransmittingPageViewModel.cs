@@ -11,6 +11,7 @@ using System.ComponentModel.Composition;
 using System.Threading;
 using System.Threading.Tasks;
 using CyvaTro.Lite.Models.Modals;
+using CyvaTro.Lite.ViewModel.Modals;
 
 namespace CyvaTro.Lite.ViewModel.Pages
 {

@@ -1,5 +1,5 @@
 using CyvaTro.Efts.Enums;
-using CyvaTro.Efts.EftsFile;
+using static CyvaTro.Efts.EftsFile;
 using CyvaTro.Lite.Abstract.Services;
 using CyvaTro.Lite.Abstract.Stores;
 using CyvaTro.Lite.Enums;
@@ -76,13 +76,13 @@ namespace CyvaTro.Lite.ViewModel.Pages
         {
             get
             {
-                return _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures[SignatureType.CaptureSignature];
+                return _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures[SignatureType.Official];
             }
             set
             {
-                _format = SignatureCompression.CYVATRO;
+                _format = SignatureCompression.VectorData;
 
-                _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.CaptureSignature, _format, value);
+                _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.Official, _format, value);
                 this.HasStrokes = value.Length > 0;
 
                 OnPropertyChanged(nameof(SigPadBytes));
@@ -91,11 +91,11 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
         public Bitmap OfficialBitmap
         {
-            get { return _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures.GetBitmap(SignatureType.CaptureSignature); }
+            get { return _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures.GetBitmap(SignatureType.Official); }
             set
             {
-                _format = SignatureCompression.BMP;
-                _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.CaptureSignature, _format, value);
+                _format = SignatureCompression.Uncompressed;
+                _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.Official, _format, value);
                 this.HasStrokes = value?.Size.Width > 0 && value?.Size.Height > 0;
 
                 OnPropertyChanged(nameof(OfficialBitmap));
@@ -195,11 +195,11 @@ namespace CyvaTro.Lite.ViewModel.Pages
                             AppNavigationService.ShowModal("No signature saved. Please try again.");
                             return;
                         }
-                        else if (_format == SignatureCompression.CYVATRO)
+                        else if (_format == SignatureCompression.VectorData)
                         {
                             bytes = this.SigPadBytes;
                         }
-                        else if (_format == SignatureCompression.BMP)
+                        else if (_format == SignatureCompression.Uncompressed)
                         {
                             bytes = SignatureConverter.ConvertFromBmpToOneBitRaw(OfficialBitmap);
                             width = OfficialBitmap.Width;
@@ -246,7 +246,7 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
         private byte[] CreateSignatureData()
         {
-            _format = SignatureCompression.CYVATRO;
+            _format = SignatureCompression.VectorData;
 
             if (this.InkCanvas.Strokes.Count == 0) { return Array.Empty<byte>(); }
             double inkMinX = this.InkCanvas.Strokes.Min(a => a.StylusPoints.Min(b => b.X));

@@ -1,6 +1,4 @@
 using CyvaTro.Lite.Attributes;
-using CyvaTro.Lite.Services.Core.Data;
-using CyvaTro.Lite.UI.Shared.Helpers;
 using CyvaTro.Lite.ViewModel.Core;
 using CyvaTro.Lite.ViewModel.Steps;
 using CyvaTro.Lite.Views.Steps.Controls;

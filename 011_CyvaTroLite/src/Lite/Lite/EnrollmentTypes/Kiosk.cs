@@ -18,13 +18,13 @@ namespace CyvaTro.Lite.EnrollmentTypes
 
         protected class StandardEnrollmentMode : CyvaTro.Concrete.EnrollmentMode
         {
-            public override CyvaTro.Efts.Enums.CaptureProfile[] CaptureProfiles { get; set; } = { CyvaTro.Efts.Enums.CaptureProfile.Compressed500 };
+            public override CyvaTro.Efts.Enums.CaptureProfile[] CaptureProfiles { get; set; } = { CyvaTro.Efts.Enums.CaptureProfile.Type04 };
 
             public StandardEnrollmentMode(CyvaTro.Concrete.EnrollmentType enrollmentType) : base(enrollmentType) { }
 
             public override CyvaTro.Abstract.ITcnGenerator TcnGenerator => new CyvaTro.Presentation.Services.TCN.TcnGenerator(EnrollmentType.AdministrationSettings?.Location);
             public override CyvaTro.Efts.Enums.CaptureDevice[] CaptureDevices => new CyvaTro.Efts.Enums.CaptureDevice[] {
-                CyvaTro.Efts.Enums.CaptureDevice.U4500
+                CyvaTro.Efts.Enums.CaptureDevice.LiveScan
             };
 
             public override bool IsVisible => true;

@@ -85,34 +85,34 @@ public class AnnotationControlViewModel : ObservableObject, IPartImportsSatisfie
 	private void SetFingerImageAnnotation(FingerPosition fingerPosition, string annotation)
 	{
 		switch (fingerPosition) {
-			case FingerPosition.Rt:
+			case FingerPosition.RightThumb:
 				RightThumbAnnotation = annotation;
 				break;
-			case FingerPosition.Ri:
+			case FingerPosition.RightIndex:
 				RightIndexAnnotation = annotation;
 				break;
-			case FingerPosition.Rm:
+			case FingerPosition.RightMiddle:
 				RightMiddleAnnotation = annotation;
 				break;
-			case FingerPosition.Rr:
+			case FingerPosition.RightRing:
 				RightRingAnnotation = annotation;
 				break;
-			case FingerPosition.Rl:
+			case FingerPosition.RightLittle:
 				RightLittleAnnotation = annotation;
 				break;
-			case FingerPosition.Lt:
+			case FingerPosition.LeftThumb:
 				LeftThumbAnnotation = annotation;
 				break;
-			case FingerPosition.Li:
+			case FingerPosition.LeftIndex:
 				LeftIndexAnnotation = annotation;
 				break;
-			case FingerPosition.Lm:
+			case FingerPosition.LeftMiddle:
 				LeftMiddleAnnotation = annotation;
 				break;
-			case FingerPosition.Lr:
+			case FingerPosition.LeftRing:
 				LeftRingAnnotation = annotation;
 				break;
-			case FingerPosition.Ll:
+			case FingerPosition.LeftLittle:
 				LeftLittleAnnotation = annotation;
 				break;
 			default:

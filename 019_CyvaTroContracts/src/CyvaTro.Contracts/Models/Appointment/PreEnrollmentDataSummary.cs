@@ -9,11 +9,11 @@ namespace CyvaTro.Contracts.Models.Appointment;
 public class PreEnrollmentDataSummary
 {
     // Personal:
-    public required Name Name { get; set; }
+    public Name Name { get; set; }
     public string? ApplicantId { get; set; }
 
     // Services:
-    public required string? AppointmentTypeId { get; set; }
+    public string? AppointmentTypeId { get; set; }
     [JsonConverter(typeof(JsonStringEnumConverter))]
     public CaptureProfile CaptureProfile { get; set; } = CaptureProfile.None;
     public DeviceServices[]? RequestedServices { get; set; }

@@ -1,5 +1,4 @@
 using CyvaTro.Lite.Abstract.Core;
-using CyvaTro.Lite.Common.Contracts.Interfaces.Core;
 using CyvaTro.Lite.Models;
 using CyvaTro.Lite.ViewModel.Core;
 using CyvaTro.Lite.ViewModel.Steps.Controls;

@@ -41,26 +41,26 @@ public class RatingsPageViewModel : PageViewModel
 
     private readonly AppointmentSurveyReason[] _testReasons =
     [
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q1, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 1, Reason = "Bad" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 2, Reason = "Bad 2" },
-        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Q2, Rating = 2, Reason = "Bad 2" }
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.Software, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 1, Reason = "Bad" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 2, Reason = "Bad 2" },
+        new AppointmentSurveyReason { Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = 2, Reason = "Bad 2" }
     ];
 
     public RatingsPageViewModel()
@@ -91,12 +91,12 @@ public class RatingsPageViewModel : PageViewModel
         Q2Rating = 0;
 
         Q1RatingReasons = _appStore.SurveyReasons?
-            .Where(x => x.Category == Contracts.Enums.SurveyCategory.Q1)
+            .Where(x => x.Category == Contracts.Enums.SurveyCategory.Software)
             .GroupBy(x => x.Rating)
             .ToDictionary(g => g.Key, g => g.Select(x => new CheckListItem { Name = x.Reason }).OrderBy(x => x.Name).ToArray()) ??
             [];
         Q2RatingReasons = _appStore.SurveyReasons?
-            .Where(x => x.Category == Contracts.Enums.SurveyCategory.Q2)
+            .Where(x => x.Category == Contracts.Enums.SurveyCategory.CustomerService)
             .GroupBy(x => x.Rating)
             .ToDictionary(g => g.Key, g => g.Select(x => new CheckListItem { Name = x.Reason }).OrderBy(x => x.Name).ToArray()) ??
             [];
@@ -195,12 +195,12 @@ public class RatingsPageViewModel : PageViewModel
                     [
                         new AppointmentRating
                         {
-                            Category = Contracts.Enums.SurveyCategory.Q1, Rating = Q1Rating,
+                            Category = Contracts.Enums.SurveyCategory.Software, Rating = Q1Rating,
                             Reason = string.Join(',', Q1Reasons.Where(x => x.IsChecked).Select(x => x.Name))
                         },
                         new AppointmentRating
                         {
-                            Category = Contracts.Enums.SurveyCategory.Q2, Rating = Q2Rating,
+                            Category = Contracts.Enums.SurveyCategory.CustomerService, Rating = Q2Rating,
                             Reason = string.Join(',', Q2Reasons.Where(x => x.IsChecked).Select(x => x.Name))
                         }
                     ]

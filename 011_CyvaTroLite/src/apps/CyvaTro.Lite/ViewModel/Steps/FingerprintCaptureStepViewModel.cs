@@ -159,7 +159,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 			AppStore.ServiceStore!.EftsFileInfo!.EftsFile.Validation.SetOfficer(CurrentUser.UserName);
 			AppStore.ServiceStore!.EftsFileInfo!.EftsFile.Validation.SetMakeModelSerialNumber(
 				_scanner.MakeModelSerialNo);
-			AppStore.ServiceStore!.EftsFileInfo!.EftsFile.Validation.SetCaptureDevice(CaptureDevice.LiveScanPlain);
+			AppStore.ServiceStore!.EftsFileInfo!.EftsFile.Validation.SetCaptureDevice(CaptureDevice.LiveScan);
 			_scanner.CaptureProfile = AppStore.ServiceStore!.EftsFileInfo.CaptureProfile!.Value;
 			_scanner.Annotations = Annotations;
 			_scanner.InitializeWindow();
@@ -333,7 +333,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 		
 		var fingerprints = AppStore.ServiceStore.EftsFileInfo.EftsFile.Fingerprints;
 		for (var position = FingerPosition.RightThumb;
-		     position <= FingerPosition.BothThumbsFlat;
+		     position <= FingerPosition.PlainBothThumbs;
 		     position++)
 			if (fingerprints.Exists(position))
 			{
@@ -559,7 +559,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 		var message = new StringBuilder();
 		foreach (var segment in segments)
 		{
-			if (segment.Quality == NfiqQualityScore.Unusable)
+			if (segment.Quality == NfiqQualityScore.Poor)
 			{
 				if (message.Length == 0) message.Append("The quality of the ");
 				else message.Append(", ");
@@ -582,11 +582,11 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 
 		switch (fingerPosition)
 		{
-			case FingerPosition.LeftHandFlat:
+			case FingerPosition.PlainLeftFour:
 				AppNavigationService.ShowModal($"Incorrect hand detected." +
 				                               "Please scan the finger(s) specified.");
 				break;
-			case FingerPosition.RightHandFlat:
+			case FingerPosition.PlainRightFour:
 				AppNavigationService.ShowModal($"Incorrect hand detected." +
 				                               "Please scan the finger(s) specified.");
 				break;
@@ -602,14 +602,14 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 			return true;
 		if (found > expected)
 			return AppNavigationService.ShowModal($"Too many fingers.\nExpected {expected}, but {found} were found",
-				new()
+				new List<ModalButtonTypes>()
 				{
 					ModalButtonTypes.Retry,
 					ModalButtonTypes.Accept
 				}).GetValueOrDefault();
 
 		return AppNavigationService.ShowModal($"Not enough fingers.\nExpected {expected}, but {found} were found",
-			new()
+			new List<ModalButtonTypes>()
 			{
 				ModalButtonTypes.Retry,
 				ModalButtonTypes.Accept
@@ -621,18 +621,18 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 		var angle = _angleCheck.CheckAngle(fingerPosition);
 		switch (fingerPosition)
 		{
-			case FingerPosition.RightHandFlat:
+			case FingerPosition.PlainRightFour:
 				if (angle > 40)
 					return AppNavigationService.ShowModal("Angle Too Far. " + Resources.AngleTooHigh
-						, new()
+						, new List<ModalButtonTypes>()
 						{
 							ModalButtonTypes.Retry, ModalButtonTypes.Accept
 						}).GetValueOrDefault();
 				break;
-			case FingerPosition.LeftHandFlat:
+			case FingerPosition.PlainLeftFour:
 				if (angle < -40)
 					return AppNavigationService.ShowModal("Angle Too Far. " + Resources.AngleTooHigh
-						, new()
+						, new List<ModalButtonTypes>()
 						{
 							ModalButtonTypes.Retry, ModalButtonTypes.Accept
 						}).GetValueOrDefault();
@@ -648,7 +648,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 			return true;
 		return AppNavigationService
 			.ShowModal("Sequence Check Issue. " + Resources.SequenceCheckFailed
-				, new()
+				, new List<ModalButtonTypes>()
 				{
 					ModalButtonTypes.Retry, ModalButtonTypes.Accept
 				}).GetValueOrDefault();
@@ -659,7 +659,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 			return true;
 		return AppNavigationService
 			.ShowModal($"Finger does not match {FingerName.GetFingerName(fingerPosition)}.\n" + Resources.SequenceMatchVsRolls
-				, new()
+				, new List<ModalButtonTypes>()
 				{
 					ModalButtonTypes.Retry, ModalButtonTypes.Accept
 				}).GetValueOrDefault();
@@ -734,7 +734,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 			}
 
 			if (AppNavigationService.ShowModal("Error moving to next finger.\n " + e.Message,
-				    new(){ModalButtonTypes.Retry, ModalButtonTypes.Cancel})
+				    new List<ModalButtonTypes>(){ModalButtonTypes.Retry, ModalButtonTypes.Cancel})
 				.GetValueOrDefault(true))
 			{
 				_retries = 0;
