@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel.Composition;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -8,6 +9,8 @@ using System.Xml.Serialization;
 using CommunityToolkit.Mvvm.Input;
 using Flurl;
 using CyvaTro.Abstract;
+using CyvaTro.Contracts.Models.Channeling;
+using CyvaTro.Presentation.Abstract.DataAccess.Channeling;
 
 namespace CyvaTro.UI.ViewModel
 {
@@ -16,13 +19,15 @@ namespace CyvaTro.UI.ViewModel
     {
         private readonly IBusyViewModel     _busyViewModel;
         private readonly IMessageBox        _messageBox;
+        private readonly IEnrollmentDataAccess _enrollmentDataAccess;
 
         public ObservableCollection<Result> Collection { get; set; } =
             new ObservableCollection<Result>();
 
         [ImportingConstructor]
-        public ResultViewModel(IMessageBox messageBox, IBusyViewModel busyViewModel)
+        public ResultViewModel(IMessageBox messageBox, IBusyViewModel busyViewModel, IEnrollmentDataAccess enrollmentDataAccess)
         {
+            _enrollmentDataAccess = enrollmentDataAccess;
             _messageBox = messageBox;
             _busyViewModel = busyViewModel;
         }
@@ -47,12 +52,25 @@ namespace CyvaTro.UI.ViewModel
             try
             {
                 Collection.Clear();
-                TOT = "ACKT Response";
-                Collection.Add(new Result { Key = "Type of Transaction", Value = "ACKT" });
-                Collection.Add(new Result { Key = "Date of Transaction", Value = "20210510" });
-                Collection.Add(new Result { Key = "Priority", Value = "4" });
-                Collection.Add(new Result { Key = "Transaction Control Number", Value = "001317939239" });
-                Collection.Add(new Result { Key = "Document Control Number", Value = "12113000680400018004" });
+                var enrollments = await _enrollmentDataAccess.GetEnrollments(new EnrollmentPagination { Index = 0, Count = 1, Search = tcn });
+                var enrollment = enrollments?.Entities?.FirstOrDefault();
+                var submissions = enrollment is null ? null : await _enrollmentDataAccess.GetSubmissionsAsync(enrollment.EnrollmentId);
+                var submission = submissions?.FirstOrDefault(x => x.TCN == tcn);
+                if (submission is null)
+                {
+                    _messageBox.ShowWarning($"No submission was found for the TCN {tcn}", "Problem getting results");
+                    return;
+                }
+
+                ReferenceId = enrollment.ReferenceId;
+                TOT = $"{submission.TOT} Response";
+                Collection.Add(new Result { Key = "Type of Transaction", Value = submission.TOT });
+                Collection.Add(new Result { Key = "Date of Transaction", Value = submission.DateTime.ToString("yyyyMMdd") });
+                Collection.Add(new Result { Key = "Transaction Control Number", Value = submission.TCN });
+                Collection.Add(new Result { Key = "Transaction Control Reference", Value = submission.TCR });
+                Collection.Add(new Result { Key = "Originating Agency", Value = submission.ORI });
+                Collection.Add(new Result { Key = "Destination Agency", Value = submission.DAI });
+                Collection.Add(new Result { Key = "Originating Agency Case Number", Value = submission.OCA });
             }
             catch (Exception e)
             {
@@ -63,7 +81,6 @@ namespace CyvaTro.UI.ViewModel
             {
                 _busyViewModel.Visible = false;
             }
-            await Task.CompletedTask;
         }
 
         public class Result

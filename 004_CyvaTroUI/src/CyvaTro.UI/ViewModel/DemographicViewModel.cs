@@ -346,6 +346,13 @@ namespace CyvaTro.UI.ViewModel
             }
             set
             {
+                // The value shown is "MMM d": write it back in the file's form, keeping the year already there.
+                if (DateTime.TryParseExact(value, "MMM d", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) &&
+                    DateTime.TryParseExact(EftsFile["DOB", 0, 0], "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dob))
+                {
+                    value = dob.AddMonths(date.Month - dob.Month).AddDays(date.Day - dob.Day).ToString("yyyyMMdd");
+                }
+
                 EftsFile["DOB", 0, 0] = value;
             }
         }

@@ -21,16 +21,15 @@ namespace CyvaTro.UI.Views.Dialogs
             var container = MEF.Container;
             if (container is not null)
                 container.SatisfyImportsOnce(this);
+        }
 
+        public async void OnImportsSatisfied()
+        {
             ViewModel.CloseAction = (dialogResult) =>
             {
                 DialogResult = dialogResult;
                 Close();
             };
-        }
-
-        public async void OnImportsSatisfied()
-        {
             await ViewModel.InitializeAsync(_enrollmentType);
         }
     }

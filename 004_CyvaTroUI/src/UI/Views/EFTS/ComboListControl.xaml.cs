@@ -19,7 +19,7 @@ public partial class ComboListControl : ComboBox
         DependencyProperty.Register(nameof(Column), typeof(string), typeof(ComboListControl), new PropertyMetadata(null));
 
     public static readonly DependencyProperty TableProperty =
-        DependencyProperty.Register(nameof(TableProperty), typeof(string), typeof(ComboListControl));
+        DependencyProperty.Register(nameof(Table), typeof(string), typeof(ComboListControl));
 
     public ComboListControl()
     {

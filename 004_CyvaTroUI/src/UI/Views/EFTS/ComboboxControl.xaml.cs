@@ -26,10 +26,10 @@ public partial class ComboBoxControl : ComboBox, IDisposable
         DependencyProperty.Register(nameof(Row), typeof(int), typeof(ComboBoxControl), new PropertyMetadata(0));
 
     public static readonly DependencyProperty TableProperty =
-        DependencyProperty.Register(nameof(TableProperty), typeof(string), typeof(ComboBoxControl));
+        DependencyProperty.Register(nameof(Table), typeof(string), typeof(ComboBoxControl));
 
     public static readonly DependencyProperty EntityProperty =
-        DependencyProperty.Register(nameof(EntityProperty), typeof(string), typeof(ComboBoxControl));
+        DependencyProperty.Register(nameof(Entity), typeof(string), typeof(ComboBoxControl));
 
     private CyvaTro.Efts.Serialization.ColumnValidation _columnValidation;
 

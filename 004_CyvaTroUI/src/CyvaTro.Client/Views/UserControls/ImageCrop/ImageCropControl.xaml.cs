@@ -542,7 +542,7 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
 
         public static readonly DependencyProperty AlignmentProperty =
             DependencyProperty.Register("Alignment", typeof(ContentAlignment),
-                typeof(ResizeThumb), new(ContentAlignment.MiddleCenter));
+                typeof(ResizeGrip), new(ContentAlignment.MiddleCenter));
 
 
 
