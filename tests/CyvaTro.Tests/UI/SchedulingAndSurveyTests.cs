@@ -1,7 +1,10 @@
 using CyvaTro.Abstract;
 using CyvaTro.Contracts.Enums;
 using CyvaTro.Contracts.Models.Appointment;
+using CyvaTro.Demographics.Scheduling.Validation.TransactionTypes;
 using CyvaTro.Efts;
+using CyvaTro.Efts.Validation.RecordTypes.Type01.Scheduling;
+using CyvaTro.Efts.Validation.RecordTypes.Type02.Scheduling;
 using CyvaTro.Models;
 using CyvaTro.PreEnrollment.Services;
 using CyvaTro.Presentation.Abstract.DataAccess;
@@ -36,6 +39,29 @@ public class SchedulingAndSurveyTests
 
         Assert.Equal("The user is currently offline and cannot upload files", Assert.Single(errors));
         http.ShouldNotHaveMadeACall();
+    }
+
+    [Fact]
+    public void SubmitModel_CarriesTheAppointment_AndSendsTheFileWithoutAppointmentAndContactFields()
+    {
+        var efts = new EftsFile { Validation = new NFUF() };
+        efts.Close();
+        efts.Transactions.AddRecord();
+        efts.Demographics.AddRecord();
+        efts.SetField<AppointmentId>("SC4242");
+        efts.SetField<Email>("jane@example.com");
+        efts.SetField<Phone>("9165551234");
+        efts["NAM", 0, 0] = "DOE,JANE";
+
+        var model = SubmitService().CreateSubmitModel(efts, "tech1", "ST01", isMerge: false);
+
+        Assert.Equal(("SC4242", "tech1", "ST01", false), (model.AppointmentId, model.Technician, model.StationId, model.IsMerge));
+        var sent = System.Text.Encoding.ASCII.GetString(model.EftsFile!);
+        Assert.Contains("DOE,JANE", sent);
+        Assert.DoesNotContain("SC4242", sent);
+        Assert.DoesNotContain("jane@example.com", sent);
+        Assert.DoesNotContain("9165551234", sent);
+        Assert.Equal("jane@example.com", efts.GetFieldTable<Email>()!.Value); // the file itself keeps them (its typed GetField now reads the clone: Clone shares the Validation)
     }
 
     [Fact]
