@@ -3,11 +3,12 @@ using CyvaTro.DriversLicense.AAMVA;
 using CyvaTro.DriversLicense.AAMVA.Enums;
 using CyvaTro.Presentation.Services;
 using CyvaTro.Tests.Efts;
+using CyvaTro.UI.ViewModel;
 using Xunit;
 
 namespace CyvaTro.Tests.UI;
 
-public class DriversLicenseTests
+public class DemographicTests
 {
     private const string Header = "@\n\x1e\rANSI 636014080002DL00410278ZC03190024";
 
@@ -61,5 +62,18 @@ public class DriversLicenseTests
         Assert.Equal(("DOE", "JOHN"), (card.LastName, card.FirstName));
         Assert.Null(card.DateOfBirth);
         Assert.Equal(0, card.Height.TotalInches);
+    }
+
+    [Fact]
+    public void DemographicDob_ShownAsMonthDay_IsWrittenBackInTheFileForm()
+    {
+        var efts = FauFile.Create();
+        efts["DOB", 0, 0] = "19800101";
+        var vm = new DemographicViewModel { EftsFileInfo = Fake<IEftsFileInfo>.Create(("EftsFile", efts)).Object };
+
+        Assert.Equal("Jan 1", vm.DOB);
+        vm.DOB = "Jul 4";
+
+        Assert.Equal("19800704", efts["DOB", 0, 0]);
     }
 }
