@@ -58,12 +58,12 @@ public class ScanningErrorViewModel : ViewModelBase
 
     private void Scanner_StopButtonPressed(object sender, EventArgs e)
     {
-        AcceptCommand.Execute(null);
+        CloseCommand.Execute(null);
     }
 
     private void Scanner_PlayButtonPressed(object sender, EventArgs e)
     {
-        CloseCommand.Execute(null);
+        AcceptCommand.Execute(null);
     }
 
     protected override void OnDeactivated()

@@ -61,6 +61,7 @@ public class ProcessFingerprint : IProcessFingerprintService
     {
         _segmentor = _segmentorFactory.Create();
         _sequenceCheck = _sequenceCheckFactory.Create();
+        _sequenceCheck.IsBothThumbs = _eftsFileInfo.CaptureProfile?.IsIncluded(FingerPosition.PlainBothThumbs) == true;
         _angleCheck = _angleCheckFactory.Create();
         _handCheck = _handCheckFactory.Create();
         _qualityCheck = _qualityFactory.Create();

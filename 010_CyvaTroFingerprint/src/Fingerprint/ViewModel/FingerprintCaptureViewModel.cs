@@ -113,19 +113,19 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         {
             try
             {
-                _scanner = FingercyvaTronerFactory.Create(useSingleScanner: true) as FingercyvaTronerWindowHost;
+                _scanner = FingercyvaTronerFactory.Create(true) as FingercyvaTronerWindowHost;
 
                 await LicenseCheck.CheckScannerAsync(_scanner!.SerialNo);
             }
             catch (InvalidOperationException exception)
             {
                 EventWriter.Write(exception);
-                DialogError.Show(owner: null, title: "Scanning Error Occurred", "Please reconnect the scanner and relaunch the software");
+                DialogError.Show(null, "Scanning Error Occurred", "Please reconnect the scanner and relaunch the software");
             }
         }
         else
         {
-            _scanner = FingercyvaTronerFactory.Create(useSingleScanner: true) as FingercyvaTronerWindowHost;
+            _scanner = FingercyvaTronerFactory.Create(true) as FingercyvaTronerWindowHost;
         }
     }
 
@@ -184,19 +184,19 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         catch (System.Security.Cryptography.CryptographicException exception)
         {
             EventWriter.Write(exception);
-            DialogError.Show(owner: null, title: @"Invalid License File", exception.Message);
+            DialogError.Show(null, @"Invalid License File", exception.Message);
             ExitCapture();
         }
         catch (InvalidOperationException exception)
         {
             EventWriter.Write(exception);
-            DialogError.Show(owner: null, title: @"Scanner could not be started", exception.Message);
+            DialogError.Show(null, @"Scanner could not be started", exception.Message);
             ExitCapture();
         }
         catch (Exception exception)
         {
             EventWriter.Write(exception);
-            DialogError.Show(owner: null, title: @"Scanner could not be started", exception.Message);
+            DialogError.Show(null, @"Scanner could not be started", exception.Message);
             ExitCapture();
         }
         finally
@@ -250,6 +250,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
     {
         _sequenceCheck = SequenceCheckFactory.Create();
         _sequenceCheck.SetLiveScanMode();
+        _sequenceCheck.IsBothThumbs = CaptureProfile?.IsIncluded(FingerPosition.PlainBothThumbs) == true;
         var annotations = EftsFileInfo.EftsFile.Annotations;
         for (var position = FingerPosition.RightThumb; position <= FingerPosition.LeftLittle; position++)
         {
@@ -314,7 +315,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
     {
         get
         {
-            if (!Enum.TryParse(EftsFileInfo.EftsFile["PreferredFinger"], out FingerPosition preferredFinger))
+            if (!Enum.TryParse(EftsFileInfo.EftsFile["PreferredFinger"]?.ToString(), out FingerPosition preferredFinger))
                 return null;
             return preferredFinger;
         }
@@ -673,7 +674,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
 
     private bool CheckSlapsVsRolls(FingerPosition fingerPosition)
     {
-        return _sequenceCheck.CheckSlapsVsRolls(fingerPosition) || DialogAcceptRetry.Show(_scanner, "Finger does not match " + fingerPosition.GetFingerName() + " ", Resources.SequenceMatchVsRolls, fingerPosition);
+        return _sequenceCheck.CheckSlapsVsRolls(fingerPosition) || DialogAcceptRetry.Show(_scanner, "Finger does not match " + FingerName.GetFingerName(fingerPosition) + " ", Resources.SequenceMatchVsRolls, fingerPosition);
     }
 
     private void ScannerOnImageQuality(object? sender, ImageQualityEventArgs imageQualityEventArgs)

@@ -35,7 +35,7 @@ namespace CyvaTro.Fingerprint.Views.UserControls
         // Using a DependencyProperty as the backing store for FingerPosition.  This enables animation, styling, binding, etc...
         public static readonly DependencyProperty FingerPositionProperty =
             DependencyProperty.Register("FingerPosition", typeof(FingerPosition), typeof(FingerprintControl),
-                new PropertyMetadata(UnknownFinger, FingerPositionChanged));
+                new PropertyMetadata(Unknown, FingerPositionChanged));
 
         public FingerPosition FingerPosition
         {

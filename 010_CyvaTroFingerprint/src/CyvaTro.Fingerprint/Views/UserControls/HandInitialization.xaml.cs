@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using CyvaTro.Fingerprint.ViewModel;
-using CyvaTro.Fingerprint.ViewModel.Options;
 
 namespace CyvaTro.Fingerprint.Views.UserControls;
 

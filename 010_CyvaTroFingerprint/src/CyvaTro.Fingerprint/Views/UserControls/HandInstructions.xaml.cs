@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Fingerprint.ViewModel;
-using CyvaTro.Fingerprint.ViewModel.Options;
 
 namespace CyvaTro.Fingerprint.Views.UserControls;
 

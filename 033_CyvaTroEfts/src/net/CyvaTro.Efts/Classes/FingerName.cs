@@ -4,7 +4,7 @@ namespace CyvaTro.Efts.Classes
 {
     public static class FingerName
     {
-        public static string GetFingerName(FingerPosition? fingerPosition)
+        public static string GetFingerName(this FingerPosition? fingerPosition)
         {
             if (fingerPosition != null)
             {
