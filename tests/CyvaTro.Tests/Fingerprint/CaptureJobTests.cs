@@ -24,6 +24,7 @@ using CyvaTro.Fingerprint.Properties;
 using CyvaTro.Fingerprint.Segmentation.Abstract;
 using CyvaTro.Fingerprint.Segmentation.Factories;
 using CyvaTro.Fingerprint.Services;
+using CyvaTro.Fingerprint.ViewModel;
 using CyvaTro.Models;
 using CyvaTro.Tests.Backend;
 using CyvaTro.Tests.UI;
@@ -166,6 +167,27 @@ public class CaptureJobTests
         Assert.Empty(process.ProcessNonLiveScan(FingerPosition.RightThumb, thumb, size, 500, false));
         Assert.Single(process.ProcessNonLiveScan(FingerPosition.RightIndex, thumb, size, 500, false));
         Assert.Empty(process.ProcessNonLiveScan(FingerPosition.RightIndex, Ridges(size, 1.6, 13), size, 500, false));
+    }
+
+    [Fact]
+    public void Annotations_EachClickStepsToTheNextCodeThenClears()
+    {
+        var container = Compose(Info(CaptureProfile.Type14), [typeof(AnnotationsViewModel)],
+            (typeof(IMessageBox), Fake<IMessageBox>.Create().Object), (typeof(AdministrationSettings), new AdministrationSettings()));
+        var annotations = container.GetExportedValue<AnnotationsViewModel>();
+        var codes = annotations.AnnotationDetails.Select(x => x.Value).ToArray();
+        Assert.NotEmpty(codes);
+
+        foreach (var code in codes)
+        {
+            annotations.FingerClicked(FingerPosition.RightIndex);
+            Assert.Equal(code, annotations.RightIndexAnnotation);
+            Assert.NotEqual(ColorGradients.Clear, annotations.RightIndexColor);
+        }
+        annotations.FingerClicked(FingerPosition.RightIndex);
+        Assert.Null(annotations.RightIndexAnnotation);
+        Assert.Equal(ColorGradients.Clear, annotations.RightIndexColor);
+        Assert.Null(annotations.LeftIndexAnnotation);
     }
 
     // The licence service refuses every file it cannot trust; a throwaway key signs the files here to reach the later checks.
