@@ -9,6 +9,7 @@ using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Extension;
 using CyvaTro.Fingerprint.Abstract;
 using CyvaTro.Fingerprint.Messages;
+using CyvaTro.UI.ViewModel;
 
 namespace CyvaTro.Fingerprint.ViewModel.Options;
 

@@ -22,9 +22,7 @@ using CyvaTro.Printing.Concrete;
 using CyvaTro.UI.Messages;
 using CyvaTro.UI.Model;
 using CyvaTro.UI.ViewModel;
-using Range = Emgu.CV.Ocl.Range;
 using System.Collections.ObjectModel;
-using CyvaTro.Fingerprint.Extensions;
 using CyvaTro.UI.Helpers;
 using System.Drawing;
 using Bitmap = System.Drawing.Bitmap;
@@ -422,7 +420,7 @@ namespace CyvaTro.Fingerprint.ViewModel
                 canvasContext.PushTransform(new TranslateTransform(-rotationPoint.X, -rotationPoint.Y));
                 canvasContext.PushTransform(new RotateTransform(-bounds.Rotation, rotationPoint.X, rotationPoint.Y));
 
-                var translate = VectorHelpers.RotateVector(bounds.Width / 2, bounds.Height / 2, bounds.Rotation);
+                var translate = VisualHelpers.RotateVector(bounds.Width / 2, bounds.Height / 2, bounds.Rotation);
 
                 canvasContext.PushTransform(new TranslateTransform(translate.X, translate.Y));
 
