@@ -13,6 +13,7 @@ using CyvaTro.Helpers;
 using CyvaTro.Printing.Abstract;
 using CyvaTro.Printing.Controls;
 using CyvaTro.UI.Model;
+using CyvaTro.UI.Helpers;
 using CyvaTro.UI.Services;
 
 namespace CyvaTro.Fingerprint.Services
