@@ -1,3 +1,4 @@
+using CyvaTro.Printing.Helpers;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CyvaTro.Abstract;
@@ -457,7 +458,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
         {
             if (e.Image != null)
             {
-                _scanner.HostImage.Source = e.Image.GetBitmapSource();
+                _scanner.HostImage.Source = e.Image.BitmapToBitmapSource();
             }
             else if (e.RawImageData != null)
             {

@@ -6,7 +6,7 @@ namespace CyvaTro.Efts.Classes;
 
 public static class Bitmaps
 {
-    public static Bitmap GetGrayscaleBitmapFromRawData(byte[] pixels, Size size)
+    public static Bitmap GetGrayscaleBitmapFromRawData(this byte[] pixels, Size size)
     {
         if (pixels is null || pixels.Length == 0)
             return null!;

@@ -1,3 +1,4 @@
+using CyvaTro.Printing.Helpers;
 using System;
 using System.Drawing;
 using System.IO;
@@ -45,7 +46,7 @@ public static class BitmapImages
     public static BitmapSource GetBitmapSourceFromRaw(this byte[] rawData, Size size)
     {
         Bitmap bitmap = rawData.GetGrayscaleBitmapFromRawData(size);
-        return bitmap.GetBitmapSource();
+        return bitmap.BitmapToBitmapSource();
     }
 
     // http://stackoverflow.com/questions/2932500/c-sharp-convert-byte-array-to-bitmapimage

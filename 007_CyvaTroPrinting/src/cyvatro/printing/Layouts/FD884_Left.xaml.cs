@@ -26,6 +26,6 @@ namespace CyvaTro.Printing.Layouts
 		public bool ScanVisible => true;
 		public bool IsTransactionTypeSpecific => false;
 		public List<string> TypeOfTransactions => null;
-		public CaptureProfile[] CaptureProfiles => new CaptureProfile[] { CaptureProfile.Scanner };
+		public CaptureProfile[] CaptureProfiles => new CaptureProfile[] { CaptureProfile.Type14 };
 	}
 }

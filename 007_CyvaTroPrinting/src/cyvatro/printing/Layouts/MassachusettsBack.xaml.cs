@@ -31,7 +31,7 @@ namespace CyvaTro.Printing.Layouts
 		public bool ScanVisible => true;
 		public bool IsTransactionTypeSpecific => false;
 		public List<string> TypeOfTransactions => null;
-		public CaptureProfile[] CaptureProfiles => new CaptureProfile[] { CaptureProfile.FujitsuFI8190 };
+		public CaptureProfile[] CaptureProfiles => new CaptureProfile[] { CaptureProfile.Type14 };
 
 		[Import]
 		public CardPrintSettings? CardPrintSettings

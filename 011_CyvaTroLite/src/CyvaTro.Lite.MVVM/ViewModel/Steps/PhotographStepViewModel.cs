@@ -1,3 +1,4 @@
+using CyvaTro.Printing.Helpers;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Input;
@@ -196,7 +197,7 @@ public class PhotographStepViewModel : ControlViewModel<PhotographControlParams,
 
         DispatcherHelper.RunAsync(() =>
         {
-            ImageSource = bitmap.GetBitmapSource();
+            ImageSource = bitmap.BitmapToBitmapSource();
         });
     }
 
@@ -210,7 +211,7 @@ public class PhotographStepViewModel : ControlViewModel<PhotographControlParams,
 
         DispatcherHelper.RunAsync(() =>
         {
-            ImageSource = cropped.GetBitmapSource();
+            ImageSource = cropped.BitmapToBitmapSource();
         });
 
         ShowReset = true;

@@ -1,3 +1,4 @@
+using CyvaTro.Printing.Helpers;
 using System;
 using System.ComponentModel.Composition;
 using System.Drawing;
@@ -92,7 +93,7 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
             FindQRCode(e.Bitmap);
 
-            DispatcherHelper.RunAsync(() => { ImageSource = bitmap.GetBitmapSource(); });
+            DispatcherHelper.RunAsync(() => { ImageSource = bitmap.BitmapToBitmapSource(); });
         }
 
         private void FindQRCode(Bitmap bitmap)
