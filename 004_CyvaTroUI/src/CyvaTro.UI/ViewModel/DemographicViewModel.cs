@@ -20,6 +20,7 @@ using CyvaTro.Efts.Serialization;
 using CyvaTro.Extensions;
 using CyvaTro.Models;
 using CyvaTro.Presentation.Abstract;
+using CyvaTro.Presentation.Infrastructure;
 using CyvaTro.UI.Abstract;
 using CyvaTro.UI.Services;
 using Validation = CyvaTro.DriversLicense.AAMVA.Enums.Validation;
