@@ -1,8 +1,13 @@
 using CyvaTro.Contracts.Enums;
+using CyvaTro.Contracts.Models;
 using CyvaTro.Efts.Enums;
+using CyvaTro.Lite.Concrete.Events;
 using CyvaTro.Lite.EnrollmentTypes;
+using CyvaTro.Lite.Helpers;
+using CyvaTro.Lite.Models;
 using CyvaTro.Lite.Services;
 using CyvaTro.Lite.ValidationFiles;
+using CyvaTro.Lite.ViewModel.Core;
 using Xunit;
 
 namespace CyvaTro.Tests.Kiosk;
@@ -51,5 +56,36 @@ public class KioskTests
         Assert.Contains(validation.RecordTypeValidations, x => x.RecordType == RecordType.Transaction);
         var demographics = Assert.Single(validation.RecordTypeValidations, x => x.RecordType == RecordType.Demographics);
         Assert.IsType<CyvaTro.Efts.Validation.RecordTypes.Type02.LEN>(demographics.FieldValidations["LEN"]);
+    }
+}
+
+public class KioskWorkflowTests
+{
+    // The step controls are WPF view models (they don't load here), so the workflow is joined over bare steps.
+    [Fact]
+    public void Workflow_StartsOnTheFirstStep_AndPassesStepUpdatesAndNavigationOn()
+    {
+        var steps = new[] { new StepViewModel { Name = "Annotation" }, new StepViewModel { Name = "Disclaimer" } };
+        var workflow = new Workflow<FingerprintResult>(steps);
+        var updated = new List<object>();
+        var navigations = new List<bool>();
+        workflow.WorkflowUpdated += (sender, _) => updated.Add(sender);
+        workflow.RequestNavigate += (_, e) => navigations.Add(e.IsForward);
+
+        Assert.Equal(new[] { true, false }, steps.Select(x => x.IsActive && x.Visited));
+
+        steps[1].OnControlUpdated(null, EventArgs.Empty);
+        steps[0].OnRequestNavigate(null, new ServiceNavigationEventArgs(true));
+        Assert.Equal(new object[] { steps[1] }, updated);
+        Assert.Equal(new[] { true }, navigations);
+    }
+
+    // The paths as Resources.BiometricConsentStep_DisclaimerPath and DisclaimerStepViewModel name them.
+    [Fact]
+    public void ConsentAndDisclaimerTexts_ShipWithTheProgram_AtThePathsTheStepsName()
+    {
+        Assert.Contains("{0}", FileHelpers.ReadMarkdownFile("UI/Assets/END_USER_LICENSE_AGREEMENT.txt"));
+        Assert.Contains("Privacy Rights Notice", FileHelpers.ReadMarkdownFile("/Assets/Disclaimers/Disclaimer"));
+        Assert.Contains("Departmental Order", FileHelpers.ReadMarkdownFile("/Assets/Disclaimers/DisclaimerDO"));
     }
 }

@@ -6,10 +6,14 @@ namespace CyvaTro.Lite.Helpers;
 
 public static class FileHelpers
 {
-    /// <summary>Reads a text or markdown file; a relative path is taken from the program's folder.</summary>
+    /// <summary>
+    /// Reads a text or markdown file; the path is taken from the program's folder ("/Assets/X" too), and ".md" is
+    /// added to a name without extension.
+    /// </summary>
     public static string ReadMarkdownFile(string path)
     {
-        return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, path));
+        path = path.TrimStart('/', '\\');
+        return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, Path.HasExtension(path) ? path : path + ".md"));
     }
 
     /// <summary>
