@@ -203,7 +203,7 @@ namespace CyvaTro.Backend.Stub
             {
                 var submit = await ReadJson(request);
                 Store.Add("kioskSubmissions", submit);
-                var errors = submit?["efts"] is null ? new[] { "The submission has no EFTS file" } : Array.Empty<string>();
+                var errors = submit?["eftsFile"] is null ? new[] { "The submission has no EFTS file" } : Array.Empty<string>();
                 return Results.Json(errors);
             });
             enrollment.MapPost("/kiosk/{appointmentId}/event", async (string appointmentId, HttpRequest request) =>
