@@ -207,12 +207,12 @@ public class PhotographStepViewModel : ControlViewModel<PhotographControlParams,
 
         var cropped = _cropFace.Find(bitmap);
 
-        SavePhoto();
-
         DispatcherHelper.RunAsync(() =>
         {
             ImageSource = cropped.BitmapToBitmapSource();
         });
+
+        SavePhoto();
 
         ShowReset = true;
     }

@@ -11,7 +11,7 @@ namespace CyvaTro.Lite.Views.Steps
     /// <summary>
     /// Interaction logic for PhotographStep.xaml
     /// </summary>
-    [StepViewModel(typeof(PhotographStepViewModel))]
+    [StepViewModelAttribute(typeof(PhotographStepViewModel))]
     public partial class PhotographStep : BaseStep
     {
         public PhotographStep()
