@@ -48,6 +48,32 @@ namespace CyvaTro.UI.Helpers
         }
 
         /// <summary>
+        /// Every descendant of type <typeparamref name="T"/> in the logical tree.
+        /// </summary>
+        public static IEnumerable<T> FindLogicalChildren<T>(this DependencyObject parent) where T : DependencyObject
+        {
+            if (parent is null)
+            {
+                yield break;
+            }
+            foreach (var child in LogicalTreeHelper.GetChildren(parent))
+            {
+                if (child is not DependencyObject dependencyObject)
+                {
+                    continue;
+                }
+                if (dependencyObject is T found)
+                {
+                    yield return found;
+                }
+                foreach (var descendant in FindLogicalChildren<T>(dependencyObject))
+                {
+                    yield return descendant;
+                }
+            }
+        }
+
+        /// <summary>
         /// The centre of an element in its parent's coordinates.
         /// </summary>
         public static Point GetCenter(this FrameworkElement element)
