@@ -1,5 +1,6 @@
 using System.ComponentModel.Composition.Hosting;
 using CyvaTro.Efts.Enums;
+using CyvaTro.Fingerprint.Abstract;
 using CyvaTro.Fingerprint.CaptureProfiles;
 using CyvaTro.Fingerprint.Checks.Abstract;
 using CyvaTro.Fingerprint.Checks.Factories;
@@ -7,6 +8,8 @@ using CyvaTro.Fingerprint.Checks.Sequence;
 using CyvaTro.Fingerprint.Checks.Sequence.SourceAFIS.Services;
 using CyvaTro.Fingerprint.Checks.Services;
 using CyvaTro.Fingerprint.DisplayProfiles;
+using CyvaTro.Fingerprint.Factory;
+using CyvaTro.Fingerprint.Flatbed;
 using Xunit;
 
 namespace CyvaTro.Tests.Fingerprint;
@@ -63,5 +66,13 @@ public class ProfileAndCheckFactoryTests
         using var container = Compose(typeof(SequenceCheckFactory), typeof(SequenceCheckNull), typeof(SourceAfisSequenceCheck));
 
         Assert.IsType<SourceAfisSequenceCheck>(container.GetExportedValue<ISequenceCheckFactory>().Create());
+    }
+
+    [Fact]
+    public void FlatbedScannerFactory_HandsOutTheFlatbedScanner()
+    {
+        using var container = Compose(typeof(FlatbedScannerFactory), typeof(FlatbedScanner));
+
+        Assert.IsType<FlatbedScanner>(container.GetExportedValue<IFlatbedScannerFactory>().Create());
     }
 }
