@@ -122,3 +122,17 @@ public class SettingsOverrideTests
         Assert.True(layout.HasOverrides(settings));
     }
 }
+
+public class MitreTestEftTests
+{
+    // MitrePrintEftService prints these; a missing resource ends the MITRE print with "target was not found".
+    [Fact]
+    public void MitreTestEfts_ShipWithThePrinting_AsTransactionsOfTheirTarget()
+    {
+        var aloi = new CyvaTro.Efts.EftsFile(CyvaTro.Printing.Properties.Resources.aloi);
+        var wu = new CyvaTro.Efts.EftsFile(CyvaTro.Printing.Properties.Resources.wu);
+
+        Assert.Equal(("FAUF", "MITREALOI"), (aloi.Transaction.TOT, aloi.Transaction.TCN));
+        Assert.Equal(("FAUF", "MITREWU"), (wu.Transaction.TOT, wu.Transaction.TCN));
+    }
+}
