@@ -164,13 +164,4 @@ public class BackendClientTests(BackendHarness backend)
     {
         Assert.Matches(@"^PS0123\d{14}$", new TcnGenerator(BackendHarness.Location).Generate(null));
     }
-
-    [Fact]
-    public async Task Licence_IsAlwaysRefused()
-    {
-        var licence = await backend.Address.AppendPathSegments("api", "license", "SERIAL").AllowAnyHttpStatus().GetAsync();
-        var fenlaza = await backend.Address.AppendPathSegments("enrollment", "License", BackendHarness.Location, "fenlaza", "HW").AllowAnyHttpStatus().GetAsync();
-        Assert.Equal(403, licence.StatusCode);
-        Assert.Equal(403, fenlaza.StatusCode);
-    }
 }

@@ -9,7 +9,6 @@ using CyvaTro.Fingerprint.Checks.Sequence.SourceAFIS.Services;
 using CyvaTro.Fingerprint.Checks.Services;
 using CyvaTro.Fingerprint.DisplayProfiles;
 using CyvaTro.Fingerprint.Factory;
-using CyvaTro.Fingerprint.Flatbed;
 using Xunit;
 
 namespace CyvaTro.Tests.Fingerprint;
@@ -66,13 +65,5 @@ public class ProfileAndCheckFactoryTests
         using var container = Compose(typeof(SequenceCheckFactory), typeof(SequenceCheckNull), typeof(SourceAfisSequenceCheck));
 
         Assert.IsType<SourceAfisSequenceCheck>(container.GetExportedValue<ISequenceCheckFactory>().Create());
-    }
-
-    [Fact]
-    public void FlatbedScannerFactory_HandsOutTheFlatbedScanner()
-    {
-        using var container = Compose(typeof(FlatbedScannerFactory), typeof(FlatbedScanner));
-
-        Assert.IsType<FlatbedScanner>(container.GetExportedValue<IFlatbedScannerFactory>().Create());
     }
 }

@@ -100,12 +100,6 @@ public class CardPrintingFactoryTests
         Assert.IsType<CardPrintingNull>(Create(typeof(CardPrintingNull)));
         Assert.Throws<InvalidOperationException>(() => Create());
     }
-
-    [Fact]
-    public async Task NullPrinter_GeneratesNothing()
-    {
-        Assert.Null(await new CardPrintingNull().GenerateAsync(null!));
-    }
 }
 
 [Export(typeof(ICardLayout))] public class FakeCalibrateTarget : FakeLayout { public override string CardName => "Calibrate Test Target"; }

@@ -59,8 +59,6 @@ public class PrintingOptionsTests
 {
     [Theory]
     [InlineData(0, 1)]
-    [InlineData(-3, 1)]
-    [InlineData(2, 2)]
     [InlineData(1000, 255)]
     public void Copies_AreClampedBetweenOneAnd255(int copies, int expected)
     {

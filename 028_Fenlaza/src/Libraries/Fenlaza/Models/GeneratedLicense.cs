@@ -1,7 +1,7 @@
 namespace CyvaTro.Libraries.Fenlaza.Models;
 
 /// <summary>
-/// An item of "generated_licenses"; nothing reads its fields.
+/// An item of "generated_licenses".
 /// </summary>
 public class GeneratedLicense
 {
