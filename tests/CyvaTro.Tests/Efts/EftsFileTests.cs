@@ -2,6 +2,7 @@ using CyvaTro.Efts;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Services;
 using CyvaTro.Efts.Validation.RecordTypes.Type02;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace CyvaTro.Tests.Efts;
@@ -26,6 +27,25 @@ public class EftsFileTests
         Assert.Equal("DOE,JOHN", read[RecordType.Demographics, 18, 0, 0]);
         Assert.Equal("19800101", read[RecordType.Demographics, 22, 0, 0]);
         Assert.Equal(2, read.RecordCount);
+    }
+
+    [Fact]
+    public void Serialize_ListsEachWrittenRecordInTheRecordList()
+    {
+        var efts = FauFile.Create();
+        var blank = CyvaTro.NBIS.WSQ.FromRawToWsq(new byte[100 * 100], 100, 100, 500);
+        foreach (var position in new[] { FingerPosition.PlainBothThumbs, FingerPosition.PlainRightFour, FingerPosition.PlainLeftFour })
+            efts.Fingerprints14.SetFingerprintWsq(position, blank, new System.Drawing.Size(100, 100));
+
+        var text = System.Text.Encoding.Latin1.GetString(efts.Serialize());
+
+        // CNT (1.003): "1<US>count<RS>type<US>idc<RS>...", then each record's IDC field (n.002) in the order written
+        var cnt = Regex.Match(text, "\u001d1\\.0*3:([^\x1d\x1c]*)").Groups[1].Value.Split('\x1e').Skip(1)
+            .Select(entry => entry.Split('\x1f')).Select(pair => (int.Parse(pair[0]), int.Parse(pair[1])));
+        var written = Regex.Matches(text, "[\x1c\x1d](\\d+)\\.002:(\\d+)")
+            .Select(m => (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)));
+        Assert.Equal(new[] { (2, 0), (14, 1), (14, 2), (14, 3) }, written);
+        Assert.Equal(written, cnt);
     }
 
     [Fact]

@@ -601,6 +601,7 @@ namespace CyvaTro.Efts
 		}
 		public byte[] Serialize()
 		{
+			UpdateCNT();
 			var result = new List<byte>();
 
 			foreach (var keyValuePair in this.OrderBy(x => x.Key))
@@ -631,6 +632,7 @@ namespace CyvaTro.Efts
 
 		public byte[] SerializeDemographic()
 		{
+			UpdateCNT();
 			var result = new List<byte>();
 
 			foreach (var keyValuePair in this.OrderBy(x => x.Key))
@@ -649,6 +651,7 @@ namespace CyvaTro.Efts
 
 		public byte[] SerializeWithoutFingerprints()
 		{
+			UpdateCNT();
 			var result = new List<byte>();
 
 			foreach (var keyValuePair in this.OrderBy(x => x.Key))
