@@ -1,9 +1,8 @@
 using System.ComponentModel.Composition;
 
 using CyvaTro.Abstract;
-using CyvaTro.Concrete;
 
-namespace CyvaTro.Station;
+namespace CyvaTro.Concrete;
 
 /// <summary>
 /// Hands the station registered for the scanner (got by the licence check) to every exported enrollment type.
