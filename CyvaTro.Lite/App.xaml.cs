@@ -78,6 +78,7 @@ public partial class App : Application
             ModalWindowViewModel.ModalDataTemplateCollection[(Type)template.DataType] = template;
         }
 
+        mainWindow.ViewModel.AppStore.Clear();
         AppNavigationService.Reset("UserLoginPageViewModel");
     }
 
