@@ -3,8 +3,10 @@ using CyvaTro.Contracts.Models;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Lite.Concrete.Events;
 using CyvaTro.Lite.EnrollmentTypes;
+using CyvaTro.Lite.Enums;
 using CyvaTro.Lite.Helpers;
 using CyvaTro.Lite.Models;
+using CyvaTro.Lite.Models.Modals;
 using CyvaTro.Lite.Services;
 using CyvaTro.Lite.ValidationFiles;
 using CyvaTro.Lite.ViewModel.Core;
@@ -46,6 +48,20 @@ public class KioskTests
         Assert.True(mode.CanCapture(CaptureDevice.LiveScan));
         Assert.False(mode.CanCapture(CaptureDevice.CardScan));
         Assert.IsType<PRINT>(kiosk.TotValidation);
+    }
+
+    [Fact]
+    public void ModalButton_AnswersAsItsType_UnlessGivenAValue()
+    {
+        var answers = Enum.GetValues<ModalButtonTypes>().ToDictionary(x => x, x => new ModalButton(x).Value);
+
+        Assert.Equal(new Dictionary<ModalButtonTypes, bool?>
+        {
+            [ModalButtonTypes.Accept] = true, [ModalButtonTypes.Ok] = true, [ModalButtonTypes.Yes] = true,
+            [ModalButtonTypes.Cancel] = false, [ModalButtonTypes.No] = false, [ModalButtonTypes.Fail] = false,
+            [ModalButtonTypes.Retry] = null, [ModalButtonTypes.Close] = null
+        }, answers);
+        Assert.True(new ModalButton(ModalButtonTypes.Retry, true).Value);
     }
 
     [Fact]

@@ -7,7 +7,12 @@ public class ModalButton(ModalButtonTypes type, bool? value = null)
 {
     public ModalButtonTypes Type { get; } = type;
 
-    public bool? Value { get; } = value;
+    public bool? Value { get; } = value ?? type switch
+    {
+        ModalButtonTypes.Accept or ModalButtonTypes.Ok or ModalButtonTypes.Yes => true,
+        ModalButtonTypes.Cancel or ModalButtonTypes.No or ModalButtonTypes.Fail => false,
+        _ => null
+    };
 
     public string Text => Type.ToString();
 }
