@@ -5,8 +5,8 @@
 // Base addresses (settings file "Url"): Api = http://127.0.0.1:5080, Apim = http://127.0.0.1:5080 (paths enrollment, efts,
 // mycard), ChannelingApi = http://127.0.0.1:5080/channeling, Appointment = http://127.0.0.1:5080/appointment,
 // background removal (RemoveBackgroundSettings "Url") = http://127.0.0.1:5080 (RemoveBackground.cs).
-// Seeding: PUT /stub/{collection}/{key} with a JSON body (users, stationSettings, prices, applicants, appointments,
-// preenrollments, surveyReasons, apostille, capabilities); PUT /stub/validationFiles/{type}/{file} with the file's bytes;
+// Seeding: PUT /stub/{collection}/{key} with a JSON body (users, technicians, stationSettings, prices, applicants,
+// appointments, preenrollments, surveyReasons, apostille, capabilities); PUT /stub/validationFiles/{type}/{file} with the file's bytes;
 // GET /stub/{collection} lists what was sent (charges, clientCharges, printCards, surveyResults, codes, ...).
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
@@ -118,26 +118,28 @@ namespace CyvaTro.Backend.Stub
             });
             api.MapGet("/applicant/{key}", (string key) => Found(Store.Get("applicants", key)));
 
-            api.MapPost("/technicianlogin/code/email/{email}", (string email) => IssueCode(email));
-            api.MapPost("/technicianlogin/code/{phone}", (string phone) => IssueCode(phone));
+            api.MapPost("/technicianlogin/code/email/{email}", (string email) => IssueCode("email", email));
+            api.MapPost("/technicianlogin/code/{phone}", (string phone) => IssueCode("phone", phone));
             api.MapPost("/technicianlogin/login/{code}", (string code) =>
             {
                 if (Store.Get("codes", code) is not JsonObject issued) return Results.BadRequest("The code is not valid");
                 Store.Remove("codes", code);
                 var userName = issued["user"]!.ToString();
+                Store.Put("logins", code, userName);
                 var token = NewToken(userName);
                 var signature = Store.Get("signatures", userName);
                 return Results.Json(new { userName, token, hasSignature = signature is not null, signatureData = signature?.DeepClone() });
             });
-            api.MapPost("/technicianlogin/register/signature/{token}", async (string token, HttpRequest request) =>
+            api.MapPost("/technicianlogin/register/signature/{code}", async (string code, HttpRequest request) =>
             {
-                if (Store.Get("tokens", token) is not { } user) return Results.Unauthorized();
+                if ((Store.Get("logins", code) ?? Store.Get("tokens", request.Headers.Authorization.ToString().Replace("Bearer ", ""))) is not { } user)
+                    return Results.Unauthorized();
                 Store.Put("signatures", user.ToString(), await ReadJson(request));
                 return Results.Ok();
             });
             api.MapGet("/technicianlogin/signature/{tokenOrUserName}", (string tokenOrUserName) =>
             {
-                if (Store.Get("tokens", tokenOrUserName) is { } user)
+                if ((Store.Get("logins", tokenOrUserName) ?? Store.Get("tokens", tokenOrUserName)) is { } user)
                     return Results.Json(Store.Get("signatures", user.ToString()) is not null);
                 return Found(Store.Get("signatures", tokenOrUserName));
             });
@@ -313,8 +315,13 @@ namespace CyvaTro.Backend.Stub
             return token;
         }
 
-        private IResult IssueCode(string user)
+        /// <summary>
+        /// A code for the seeded technician with this phone or e-mail; anyone else is refused with a 404.
+        /// </summary>
+        private IResult IssueCode(string field, string value)
         {
+            var user = Store.All("technicians").FirstOrDefault(x => string.Equals(x.Value?[field]?.ToString(), value, StringComparison.OrdinalIgnoreCase)).Key;
+            if (user is null) return Results.NotFound($"No technician has the {field} {value}");
             var code = RandomNumberGenerator.GetInt32(100000, 1000000).ToString();
             Store.Put("codes", code, new JsonObject { ["user"] = user, ["issued"] = DateTime.UtcNow });
             return Results.Ok();
