@@ -2,7 +2,7 @@ using CyvaTro.Fingerprint.Abstract;
 using CyvaTro.Fingerprint.Models;
 using System.ComponentModel.Composition;
 
-namespace CyvaTro.Lite.Services;
+namespace CyvaTro.Fingerprint.Services;
 
 [Export(typeof(IMitreTest))]
 public class MitreTestSave : IMitreTest
