@@ -114,7 +114,7 @@ public class SchedulingEnrollmentType : EnrollmentType, IImportableEnrollment
                 return null;
 
             var enrollmentMode = EnrollmentModes.First();
-            PreEnrollment = await _preEnrollmentService.GetAsync(importDialog.ViewModel.AppointmentId, importDialog.ViewModel.MonthDay);
+            _preEnrollDataStore.PreEnrollData = PreEnrollment = await _preEnrollmentService.GetAsync(importDialog.ViewModel.AppointmentId, importDialog.ViewModel.MonthDay);
             if (PreEnrollment == null)
             {
                 _messageBox.ShowWarning("The appointment number or date of birth was incorrect", "Could Not Import Data");
