@@ -385,7 +385,7 @@ namespace CyvaTro.UI.ViewModel
             base.OnDeactivated();
         }
 
-        public virtual void OnPageEnter(object parameter = null) { }
+        public virtual void OnPageEnter(object parameter = null) { Initialize(); }
         public virtual void OnPageLeave() { }
     }
 }
