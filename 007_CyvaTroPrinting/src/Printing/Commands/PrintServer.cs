@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Windows.Input;
 
+using CyvaTro.Abstract;
 using CyvaTro.Printing.Services;
 using CyvaTro.Printing.Views;
 
@@ -14,11 +15,13 @@ namespace CyvaTro.Printing.Commands;
 internal class PrintServer : ICommand
 {
     private readonly PrintServerService _printServerService;
+    private readonly IFileLocations _fileLocations;
 
     [ImportingConstructor]
-    public PrintServer(PrintServerService printServerService)
+    public PrintServer(PrintServerService printServerService, IFileLocations fileLocations)
     {
         _printServerService = printServerService;
+        _fileLocations = fileLocations;
     }
 
     public bool CanExecute(object parameter)
@@ -28,7 +31,7 @@ internal class PrintServer : ICommand
 
     public async void Execute(object parameter)
     {
-        var fileNames = PrintFiles.GetFileNames(parameter);
+        var fileNames = PrintFiles.GetFileNames(parameter, _fileLocations);
         if (fileNames.Length == 0) return;
 
         var dialog = new PrintCardDialogCondensed();
