@@ -39,7 +39,7 @@ public class FingerprintFeature : Abstract.PrintFeature
 
         var annotationType = efts.Annotations.GetAmpAnnotationType(fingerprintField.FingerPosition);
 
-        if(!efts.Fingerprints.Exists(fp) || (annotationType != null && annotationType != AnnotationType.NotPrintable)) return;
+        if(!efts.Fingerprints.Exists(fp) || (annotationType != null && annotationType != AnnotationType.Printable)) return;
 
         var imageSize = new Size
         {
