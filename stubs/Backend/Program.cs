@@ -6,7 +6,7 @@
 // mycard), ChannelingApi = http://127.0.0.1:5080/channeling, Appointment = http://127.0.0.1:5080/appointment,
 // background removal (RemoveBackgroundSettings "Url") = http://127.0.0.1:5080 (RemoveBackground.cs).
 // Seeding: PUT /stub/{collection}/{key} with a JSON body (users, stationSettings, prices, applicants, appointments,
-// preenrollments, surveyReasons, apostille, capabilities); PUT /stub/validationFiles/{type}/{file} with the file's bytes;
+// preenrollments, surveyReasons, apostille, capabilities, lists); PUT /stub/validationFiles/{type}/{file} with the file's bytes;
 // GET /stub/{collection} lists what was sent (charges, clientCharges, printCards, surveyResults, codes, ...).
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
@@ -214,6 +214,7 @@ namespace CyvaTro.Backend.Stub
                 return Results.Ok();
             });
             enrollment.MapGet("/Appointment/SurveyReason/List", () => Results.Json(Store.All("surveyReasons").Values));
+            enrollment.MapGet("/{entity}/List", (string entity) => Results.Json(Store.Get("lists", entity) ?? new JsonObject()));
             enrollment.MapPost("/Appointment/SurveyResult", async (HttpRequest request) => { Store.Add("surveyResults", await ReadJson(request)); return Results.Ok(); });
             enrollment.MapGet("/kiosk/shipping/{appointmentId}", (string appointmentId) => Results.Json(Store.Get("shipping", appointmentId) ?? new JsonArray()));
             enrollment.MapPost("/kiosk/shipping", async (HttpRequest request) => { Store.Add("shippingUpdates", await ReadJson(request)); return Results.Ok(); });

@@ -160,6 +160,18 @@ public class BackendClientTests(BackendHarness backend)
     }
 
     [Fact]
+    public async Task SchedulingEntityList_IsReadFromTheEnrollmentApi()
+    {
+        await backend.Seed("lists", "State", new Dictionary<string, string> { ["CA"] = "California", ["NV"] = "Nevada" });
+        using var container = backend.Compose(false, [.. BackendHarness.Online, "CyvaTro.UI.Services.SchedulingEntityService"]);
+
+        var list = await container.GetExportedValue<CyvaTro.UI.Abstract.ISchedulingEntityService>().GetListAsync("State");
+
+        Assert.Equal("Nevada", list["NV"]);
+        Assert.Equal(2, list.Count);
+    }
+
+    [Fact]
     public void Tcn_IsPsLocationAndTimestamp()
     {
         Assert.Matches(@"^PS0123\d{14}$", new TcnGenerator(BackendHarness.Location).Generate(null));
