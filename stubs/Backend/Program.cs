@@ -1,8 +1,8 @@
 // Stand-in for the product's backend (Api, Apim enrollment/EFTS gateway, channeling API), for running and testing here.
 // It answers the routes the programs call, keeps what it is sent and answers from that; nothing is canned.
 // The licence routes always refuse, and every payment/charge status answers unpaid.
-// Start: dotnet run --project stubs/Backend -- --urls http://127.0.0.1:5080
-// Base addresses (settings file "Url"): Api = http://127.0.0.1:5080, Apim = http://127.0.0.1:5080 (paths enrollment, efts,
+// Start: dotnet run --project stubs/Backend -- --urls http://localhost:5080
+// Base addresses (settings file "Url"): Api = http://127.0.0.1:5080, Apim = http://localhost:5080 (paths enrollment, efts,
 // mycard), ChannelingApi = http://127.0.0.1:5080/channeling, Appointment = http://127.0.0.1:5080/appointment,
 // background removal (RemoveBackgroundSettings "Url") = http://127.0.0.1:5080 (RemoveBackground.cs).
 // Seeding: PUT /stub/{collection}/{key} with a JSON body (users, stationSettings, prices, applicants, appointments,
