@@ -1,12 +1,13 @@
 // Stand-in for the product's backend (Api, Apim enrollment/EFTS gateway, channeling API), for running and testing here.
 // It answers the routes the programs call, keeps what it is sent and answers from that; nothing is canned.
 // The licence routes always refuse, and every payment/charge status answers unpaid.
-// Start: dotnet run --project stubs/Backend -- --urls http://127.0.0.1:5080
-// Base addresses (settings file "Url"): Api = http://127.0.0.1:5080, Apim = http://127.0.0.1:5080 (paths enrollment, efts,
+// Start: dotnet run --project stubs/Backend -- --urls http://localhost:5080
+// Base addresses (settings file "Url"): Api = http://127.0.0.1:5080, Apim = http://localhost:5080 (paths enrollment, efts,
 // mycard), ChannelingApi = http://127.0.0.1:5080/channeling, Appointment = http://127.0.0.1:5080/appointment,
 // background removal (RemoveBackgroundSettings "Url") = http://127.0.0.1:5080 (RemoveBackground.cs).
 // Seeding: PUT /stub/{collection}/{key} with a JSON body (users, technicians, stationSettings, prices, applicants,
-// appointments, preenrollments, surveyReasons, apostille, capabilities); PUT /stub/validationFiles/{type}/{file} with the file's bytes;
+// appointments, preenrollments, surveyReasons, apostille, capabilities, lists); PUT /stub/validationFiles/{type}/{file}
+// with the file's bytes;
 // GET /stub/{collection} lists what was sent (charges, clientCharges, printCards, surveyResults, codes, ...).
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
@@ -216,6 +217,7 @@ namespace CyvaTro.Backend.Stub
                 return Results.Ok();
             });
             enrollment.MapGet("/Appointment/SurveyReason/List", () => Results.Json(Store.All("surveyReasons").Values));
+            enrollment.MapGet("/{entity}/List", (string entity) => Results.Json(Store.Get("lists", entity) ?? new JsonObject()));
             enrollment.MapPost("/Appointment/SurveyResult", async (HttpRequest request) => { Store.Add("surveyResults", await ReadJson(request)); return Results.Ok(); });
             enrollment.MapGet("/kiosk/shipping/{appointmentId}", (string appointmentId) => Results.Json(Store.Get("shipping", appointmentId) ?? new JsonArray()));
             enrollment.MapPost("/kiosk/shipping", async (HttpRequest request) => { Store.Add("shippingUpdates", await ReadJson(request)); return Results.Ok(); });
