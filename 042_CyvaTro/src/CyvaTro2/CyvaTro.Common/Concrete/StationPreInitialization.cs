@@ -2,23 +2,24 @@ using System.ComponentModel.Composition;
 
 using CyvaTro.Abstract;
 
-namespace CyvaTro.Concrete;
-
-/// <summary>
-/// Hands the station registered for the scanner (got by the licence check) to every exported enrollment type.
-/// </summary>
-[Export(typeof(IPreInitialization))]
-[PartCreationPolicy(CreationPolicy.Shared)]
-public class StationPreInitialization : IPreInitialization
+namespace CyvaTro.Concrete
 {
-    [ImportMany]
-    public IEnumerable<Lazy<EnrollmentType>> EnrollmentTypes { get; set; }
-
-    public void InitializeSettings(Models.Station station)
+    /// <summary>
+    /// Hands the station registered for the scanner (got by the licence check) to every exported enrollment type.
+    /// </summary>
+    [Export(typeof(IPreInitialization))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class StationPreInitialization : IPreInitialization
     {
-        foreach (var enrollmentType in EnrollmentTypes)
+        [ImportMany]
+        public IEnumerable<Lazy<EnrollmentType>> EnrollmentTypes { get; set; }
+
+        public void InitializeSettings(Models.Station station)
         {
-            enrollmentType.Value.PreInitializeSettings(station);
+            foreach (var enrollmentType in EnrollmentTypes)
+            {
+                enrollmentType.Value.PreInitializeSettings(station);
+            }
         }
     }
 }
