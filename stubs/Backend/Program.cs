@@ -236,12 +236,15 @@ namespace CyvaTro.Backend.Stub
                 if (efts is null) return Results.Json(new { statusCode = 400, message = error, errors = new[] { error } }, statusCode: 400);
                 var enrollmentId = Guid.NewGuid();
                 var tcn = Tcn(efts);
+                var file = new EftsFile(efts);
                 Store.PutBlob("channelingEfts", enrollmentId.ToString(), efts);
                 Store.Put("channelingEnrollments", enrollmentId.ToString(), new JsonObject
                 {
                     ["enrollmentId"] = enrollmentId, ["referenceId"] = tcn, ["client"] = client,
                     ["dateTime"] = DateTime.UtcNow, ["status"] = (int)EnrollmentStatus.Enrolled,
-                    ["submissions"] = new JsonArray(new JsonObject { ["dateTime"] = DateTime.UtcNow, ["submissionId"] = Guid.NewGuid(), ["enrollmentId"] = enrollmentId, ["tcn"] = tcn })
+                    ["submissions"] = new JsonArray(new JsonObject { ["dateTime"] = DateTime.UtcNow, ["submissionId"] = Guid.NewGuid(), ["enrollmentId"] = enrollmentId, ["tcn"] = tcn,
+                        ["tot"] = file[RecordType.Transaction, 4, 0, 0], ["tcr"] = file[RecordType.Transaction, 10, 0, 0], ["ori"] = file[RecordType.Transaction, 8, 0, 0],
+                        ["dai"] = file[RecordType.Transaction, 7, 0, 0], ["oca"] = file[RecordType.Demographics, 9, 0, 0] })
                 });
                 return Results.Json(new { statusCode = 200, message = enrollmentId.ToString(), errors = Array.Empty<string>() });
             });

@@ -127,8 +127,11 @@ public class BackendClientTests(BackendHarness backend)
     [Fact]
     public async Task Channeling_PagesStatusesAndRefusesASyncBeforeReadyToView()
     {
+        var efts = new CyvaTro.Efts.EftsFile(BackendHarness.Efts("PS0120260101000002"));
+        (efts.Transaction.TCR, efts.Transaction.ORI, efts.Transaction.DAI) = ("PS0120250101000001", "ORI012345", "DAI012345");
+        efts[CyvaTro.Efts.Enums.RecordType.Demographics, 9, 0, 0] = "CASE42";
         var upload = await (backend.Address + "/channeling").AppendPathSegments("api", "v1", "efts", "CLIENT")
-            .PostAsync(new ByteArrayContent(BackendHarness.Efts("PS0120260101000002"))).ReceiveJson<JsonElement>();
+            .PostAsync(new ByteArrayContent(efts.Serialize())).ReceiveJson<JsonElement>();
         var enrollmentId = Guid.Parse(upload.GetProperty("message").GetString());
         using var container = backend.Compose(false, [.. BackendHarness.Online, "CyvaTro.Presentation.DataAccess.Channeling.EnrollmentDataAccess"]);
         await BackendHarness.LogIn(container);
@@ -139,7 +142,9 @@ public class BackendClientTests(BackendHarness backend)
 
         Assert.Equal(enrollmentId, Assert.Single(page.Entities).EnrollmentId);
         Assert.Equal(EnrollmentStatus.Enrolled, statuses["PS0120260101000002"]);
-        Assert.Equal("PS0120260101000002", Assert.Single(await channeling.GetSubmissionsAsync(enrollmentId)).TCN);
+        var submission = Assert.Single(await channeling.GetSubmissionsAsync(enrollmentId));
+        Assert.Equal(("PS0120260101000002", "FAUF", "PS0120250101000001", "ORI012345", "DAI012345", "CASE42"),
+            (submission.TCN, submission.TOT, submission.TCR, submission.ORI, submission.DAI, submission.OCA));
         Assert.Equal("Enrollment not in Ready To View state", await channeling.UpdateCOP(enrollmentId));
     }
 
