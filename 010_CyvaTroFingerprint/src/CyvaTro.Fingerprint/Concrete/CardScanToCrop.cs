@@ -2,9 +2,11 @@ using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Media.Imaging;
+using CommunityToolkit.Mvvm.Messaging;
 using CyvaTro.Abstract;
 using CyvaTro.Efts.Enums;
 using CyvaTro.Fingerprint.Abstract;
+using CyvaTro.Fingerprint.Messages;
 using CyvaTro.Fingerprint.Models;
 using CyvaTro.Fingerprint.Views;
 using CyvaTro.Printing.Abstract;
@@ -22,6 +24,7 @@ internal abstract class CardScanToCrop
 {
     private const string Heading = "Fingerprint Card";
     private const string MitreTestTargetLayout = "FD258";
+    private static readonly object CropPageOpener = new();
 
     [Import] private IPageActivation PageActivation { get; set; }
     [Import] private IEftsFileInfo EftsFileInfo { get; set; }
@@ -113,5 +116,9 @@ internal abstract class CardScanToCrop
         page.ViewModel.Source = source;
         page.ViewModel.CropBounds = new ObservableDictionary<object, Bounds>(bounds);
         page.ViewModel.ActiveFinger = page.ViewModel.CropBounds.Keys.FirstOrDefault();
+
+        // Save on the crop page goes back to the page the card was scanned from, as Cancel does
+        WeakReferenceMessenger.Default.Unregister<FingerprintCropSavedMessage>(CropPageOpener);
+        WeakReferenceMessenger.Default.Register<FingerprintCropSavedMessage>(CropPageOpener, (_, _) => PageActivation.GoBack());
     }
 }
