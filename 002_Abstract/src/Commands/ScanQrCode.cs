@@ -101,7 +101,7 @@ class ScanQrCode : ICommand
 
     private void TryLookupScheduling(string qrCode)
     {
-        var enrollmentType = _enrollmentTypes.First(x => x.TOT == "SCHEDULING");
+        var enrollmentType = _enrollmentTypes.FirstOrDefault(x => x.TOT == "SCHEDULING");
 
         if (enrollmentType is not IImportableEnrollment)
         {
