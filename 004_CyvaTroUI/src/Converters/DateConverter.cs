@@ -27,7 +27,7 @@ namespace CyvaTro.UI.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is not DateTime date ? null : date.ToString(_dateFormat);
+            return value is not DateTime date ? null : date.ToString(_dateFormat, CultureInfo.InvariantCulture);
         }
     }
 }

@@ -104,7 +104,7 @@ namespace CyvaTro.Efts.Typed
             else Set(index, value == true ? "Y" : "N", propertyName);
         }
 
-        public virtual void Set(int index, DateTime? dateTime, [CallerMemberName] string? propertyName = null) => Set(index, dateTime?.ToString("yyyyMMdd"), propertyName);
+        public virtual void Set(int index, DateTime? dateTime, [CallerMemberName] string? propertyName = null) => Set(index, dateTime?.ToString("yyyyMMdd", CultureInfo.InvariantCulture), propertyName);
 
         public virtual void Set(int index, byte[]? data, [CallerMemberName] string? propertyName = null)
         {
