@@ -110,9 +110,19 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
 
             // Transform cropped to uniform scale and offset
             CropDisplayRegions.Clear();
-            _initialRegions = new ObservableDictionary<object, Bounds>(CropRegions);
+            _initialRegions = new ObservableDictionary<object, Bounds>();
             foreach (var pair in CropRegions)
             {
+                _initialRegions.Add(pair.Key, new Bounds(
+                    pair.Value.X,
+                    pair.Value.Y,
+                    pair.Value.Width,
+                    pair.Value.Height,
+                    pair.Value.MaxWidth,
+                    pair.Value.MaxHeight)
+                {
+                    Rotation = pair.Value.Rotation
+                });
                 var centered = pair.Value.X == 0 && pair.Value.Y == 0;
                 var x = centered ? _origin.X + ((_wimg / Scale) - pair.Value.Width) * Scale / 2 : _origin.X + pair.Value.X * Scale;
                 var y = centered ? _origin.Y + ((_himg / Scale) - pair.Value.Height) * Scale / 2 : _origin.Y + pair.Value.Y * Scale;
@@ -396,7 +406,14 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
         }
         private void Reset_Button_Click(object sender, RoutedEventArgs e)
         {
-            CropRegions = _initialRegions;
+            foreach (var pair in _initialRegions)
+            {
+                CropRegions[pair.Key].X = pair.Value.X;
+                CropRegions[pair.Key].Y = pair.Value.Y;
+                CropRegions[pair.Key].Width = pair.Value.Width;
+                CropRegions[pair.Key].Height = pair.Value.Height;
+                CropRegions[pair.Key].Rotation = pair.Value.Rotation;
+            }
             Initialize();
         }
 
