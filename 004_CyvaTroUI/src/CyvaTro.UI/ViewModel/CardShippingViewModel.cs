@@ -55,7 +55,20 @@ public class CardShippingViewModel : ObservableObject
     {
         Message = "Evaluating shipping method...";
 
-        shippingSummaries = await _cardPrintingService.GetShippingMethodsAsync(_preEnrollDataStore.PreEnrollData.AppointmentId);
+        try
+        {
+            shippingSummaries = await _cardPrintingService.GetShippingMethodsAsync(_preEnrollDataStore.PreEnrollData.AppointmentId);
+        }
+        catch (Exception)
+        {
+            shippingSummaries = null;
+        }
+
+        if (shippingSummaries == null)
+        {
+            Message = "Unable to evaluate shipping methods.";
+            return;
+        }
 
         if (shippingSummaries.Length > 0)
         {
