@@ -343,7 +343,7 @@ namespace CyvaTro.UI.ViewModel
                     return null;
                 }
 
-                return date.ToString("MMM d");
+                return date.ToString("MMM d", CultureInfo.InvariantCulture);
             }
             set
             {
@@ -351,7 +351,7 @@ namespace CyvaTro.UI.ViewModel
                 if (DateTime.TryParseExact(value, "MMM d", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) &&
                     DateTime.TryParseExact(EftsFile["DOB", 0, 0], "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dob))
                 {
-                    value = dob.AddMonths(date.Month - dob.Month).AddDays(date.Day - dob.Day).ToString("yyyyMMdd");
+                    value = dob.AddDays(1 - dob.Day).AddMonths(date.Month - dob.Month).AddDays(date.Day - 1).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                 }
 
                 EftsFile["DOB", 0, 0] = value;
