@@ -28,6 +28,8 @@ public partial class DataGridControl : INotifyPropertyChanged
 
     public static readonly DependencyProperty ColumnProperty = DependencyProperty.Register("Column", typeof(string), typeof(DataGridControl), new PropertyMetadata(null));
 
+    private DataGridTextColumn _dataGridColumn;
+
     public DataGridControl()
     {
         InitializeComponent();
@@ -80,7 +82,8 @@ public partial class DataGridControl : INotifyPropertyChanged
         var binding = ViewModel.CreateBinding(Field, Column);
         binding.Path = new PropertyPath("Value");
 
-        var textBoxStyle = (Style)Resources["DataGridTextBox"];
+        var baseTextBoxStyle = (Style)Resources["DataGridTextBox"];
+        var textBoxStyle = new Style(baseTextBoxStyle.TargetType, baseTextBoxStyle);
 
         // Force upper case where the validation requires it
         if (columnValidation.UpperCase == true)
@@ -99,6 +102,12 @@ public partial class DataGridControl : INotifyPropertyChanged
             EditingElementStyle = textBoxStyle
         };
 
+        if (_dataGridColumn != null)
+        {
+            Columns.Remove(_dataGridColumn);
+        }
+
+        _dataGridColumn = dataGridColumn;
         Columns.Add(dataGridColumn);
 
         //Get IsEnable Bool from EftsControlProperties

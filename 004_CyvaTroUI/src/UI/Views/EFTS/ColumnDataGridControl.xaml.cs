@@ -77,6 +77,7 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
 
         ToolTip = new ToolTip() { Content = _fieldValidation.Description };
 
+        Columns.Clear();
         var i = 0;
         foreach (var column in _fieldValidation.Columns)
         {
