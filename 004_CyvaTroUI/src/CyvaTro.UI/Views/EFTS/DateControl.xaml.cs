@@ -91,7 +91,7 @@ public partial class DateControl : INotifyPropertyChanged
             IsEnabled = controlProperties.IsEnabled;
         }
 
-        if (columnValidation.Age?.Minimum > 0)
+        if (columnValidation?.Age?.Minimum > 0)
         {
             YearBegin = DateTime.UtcNow.Year - columnValidation.Age.Minimum.Value;
 
