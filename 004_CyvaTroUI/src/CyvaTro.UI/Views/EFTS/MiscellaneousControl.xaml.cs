@@ -27,6 +27,8 @@ public partial class MiscellaneousControl : UserControl
     public static readonly DependencyProperty PrefixListProperty = DependencyProperty.Register("PrefixList", typeof(Dictionary<string, string>), typeof(MiscellaneousControl), new PropertyMetadata(new Dictionary<string, string>()));
 
 
+    private bool _isApplyingValue;
+
     public MiscellaneousControl()
     {
         InitializeComponent();
@@ -131,6 +133,9 @@ public partial class MiscellaneousControl : UserControl
     {
         if (source is MiscellaneousControl control)
         {
+            control._isApplyingValue = true;
+            try
+            {
             if (control.Value is null)
             {
                 control.Prefix = null;
@@ -150,6 +155,11 @@ public partial class MiscellaneousControl : UserControl
                     control.Prefix = null;
                     control.Number = null;
                 }
+            }
+            }
+            finally
+            {
+                control._isApplyingValue = false;
             }
         }
     }
@@ -173,9 +183,11 @@ public partial class MiscellaneousControl : UserControl
 
     private static void InputPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        if (d is MiscellaneousControl control)
+        if (d is MiscellaneousControl control && !control._isApplyingValue)
         {
-            control.Value = $"{control.Prefix}-{control.Number}";
+            control.Value = string.IsNullOrEmpty(control.Prefix) && string.IsNullOrEmpty(control.Number)
+                ? null
+                : $"{control.Prefix}-{control.Number}";
         }
     }
 
