@@ -128,6 +128,11 @@ public partial class MultiOccurrenceControl : ListBox
     private ICommand _deleteItemCommand;
     public ICommand DeleteItemCommand => _deleteItemCommand ??= new RelayCommand<InformationItem>(item =>
     {
+        if (item?.ParentSubField != null)
+        {
+            SelectedItem = item.ParentSubField;
+        }
+
         RemoveRow();
         Dispatcher.BeginInvoke(DispatcherPriority.Send, ConvertInformationItems);
     });
@@ -154,6 +159,11 @@ public partial class MultiOccurrenceControl : ListBox
 
     private void Initialize()
     {
+        if (ViewModel?.EftsFile == null)
+        {
+            return;
+        }
+
         ItemsSource = null;
 
         _field = ViewModel.EftsFile[Field];
