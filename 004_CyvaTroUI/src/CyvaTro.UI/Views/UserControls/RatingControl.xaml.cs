@@ -15,12 +15,12 @@ public partial class RatingControl : UserControl
     public static readonly DependencyProperty MaxRatingProperty = DependencyProperty.Register(
                                         "MaxRating",
                                         typeof(int),
-                                        typeof(RatingControl), new PropertyMetadata(5));
+                                        typeof(RatingControl), new PropertyMetadata(5, OnMaxRatingChanged));
 
     public static readonly DependencyProperty RatingProperty = DependencyProperty.Register(
                                         "Rating",
                                         typeof(int),
-                                        typeof(RatingControl), new PropertyMetadata(0));
+                                        typeof(RatingControl), new PropertyMetadata(0, OnRatingChanged));
 
     public static readonly DependencyProperty RatingItemsProperty = DependencyProperty.Register(
                                         "RatingItems",
@@ -84,6 +84,33 @@ public partial class RatingControl : UserControl
         for (int i = 0; i < MaxRating; i++)
         {
             RatingItems.Add(new RatingItem(i + 1));
+        }
+        UpdateRatingItems();
+    }
+
+    private static void OnMaxRatingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        var control = (RatingControl)d;
+        if (control.RatingItems == null) return;
+        control.RatingItems.Clear();
+        for (int i = 0; i < control.MaxRating; i++)
+        {
+            control.RatingItems.Add(new RatingItem(i + 1));
+        }
+        control.UpdateRatingItems();
+    }
+
+    private static void OnRatingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        ((RatingControl)d).UpdateRatingItems();
+    }
+
+    private void UpdateRatingItems()
+    {
+        if (RatingItems == null) return;
+        foreach (var item in RatingItems)
+        {
+            item.IsActive = item.Value <= Rating;
         }
     }
 }
