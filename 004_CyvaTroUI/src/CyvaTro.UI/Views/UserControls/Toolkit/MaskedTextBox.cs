@@ -71,8 +71,22 @@ namespace CyvaTro.UI.Views.UserControls.Toolkit
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
-            if (_updating || _provider is not null)
+            if (_updating)
             {
+                return;
+            }
+            if (_provider is not null)
+            {
+                var text = Text;
+                _provider.Clear();
+                for (int i = 0, position = 0; i < text.Length && position < _provider.Length; i++)
+                {
+                    if (_provider.InsertAt(text[i], position, out var testPosition, out _))
+                    {
+                        position = testPosition + 1;
+                    }
+                }
+                UpdateFromProvider(CaretIndex);
                 return;
             }
             _updating = true;
