@@ -430,6 +430,7 @@ namespace CyvaTro.UI.Views.EFTS
             ValueChangedFromUI = true;
             // setting value with full name for binding to get an update value event.
             Value = NameData.FullName;
+            ValueChangedFromUI = false;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -321,12 +321,14 @@ namespace CyvaTro.UI.Views.EFTS
         {
             ValueChangedFromUI = true;
             this.Value = AddressData.FullAddress;
+            ValueChangedFromUI = false;
         }
 
         private void StateControl_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             ValueChangedFromUI = true;
             this.Value = AddressData.FullAddress;
+            ValueChangedFromUI = false;
         }
 
         #endregion
