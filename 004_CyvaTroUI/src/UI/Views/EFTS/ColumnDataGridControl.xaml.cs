@@ -116,7 +116,8 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
 
     private DataGridTextColumn CreateTextColumn(ColumnValidation columnValidation, Binding binding)
     {
-        var textBoxStyle = (Style)Resources["DataGridTextBox"];
+        var baseTextBoxStyle = (Style)Resources["DataGridTextBox"];
+        var textBoxStyle = new Style(baseTextBoxStyle.TargetType, baseTextBoxStyle);
 
         if (columnValidation.UpperCase == true || ViewModel.IsUpperCase)
         {
@@ -176,6 +177,11 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
 
     private void OnLostFocus(object sender, RoutedEventArgs e)
     {
+        if (ItemsSource is null || ViewModel is null)
+        {
+            return;
+        }
+
         var mnemonic = new MnemonicInformation(Field);
         var row = 0;
 
