@@ -47,7 +47,7 @@ public partial class ComboBoxControl : ComboBox, IDisposable
             return;
         }
 
-        if (_columnValidation.Values?.CopyToList != null)
+        if (_columnValidation?.Values?.CopyToList != null)
         {
             foreach (var item in _columnValidation.Values?.CopyToList)
             {
@@ -58,7 +58,7 @@ public partial class ComboBoxControl : ComboBox, IDisposable
             }
         }
 
-        ViewModel.RaisePropertyChanged(nameof(ItemsSource));
+        ViewModel?.RaisePropertyChanged(nameof(ItemsSource));
     }
 
     public DemographicBaseViewModel ViewModel => DataContext as DemographicBaseViewModel;
@@ -121,12 +121,12 @@ public partial class ComboBoxControl : ComboBox, IDisposable
         await this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(SetBindings));
         SetItemsSourceBinding();
 
-        if (!string.IsNullOrEmpty(Table))
+        if (!string.IsNullOrEmpty(Table) && ViewModel != null)
         {
             UpdateItemSource();
         }
 
-        if (!string.IsNullOrEmpty(Entity))
+        if (!string.IsNullOrEmpty(Entity) && ViewModel != null)
         {
             await GetEntityListAsync();
         }
