@@ -57,6 +57,15 @@ namespace CyvaTro.UI.Views.EFTS
 
             if (source is PartialDateControl nameControl) {
                 nameControl.Value = ns;
+
+                if (ns != null && ns.Length == 4
+                    && int.TryParse(ns.Substring(0, 2), NumberStyles.None, CultureInfo.InvariantCulture, out var month)
+                    && int.TryParse(ns.Substring(2, 2), NumberStyles.None, CultureInfo.InvariantCulture, out var day)) {
+                    nameControl._month = month;
+                    nameControl._day = day;
+                    nameControl.OnPropertyChanged(nameof(Month));
+                    nameControl.OnPropertyChanged(nameof(Day));
+                }
             }
         }
 
