@@ -44,7 +44,7 @@ namespace CyvaTro.UI.Extensions
 
             if (presenter is null)
             {
-                grid.ScrollIntoView(row, grid.Columns[column]);
+                grid.ScrollIntoView(row.Item, grid.Columns[column]);
                 presenter = GetVisualChild<DataGridCellsPresenter>(row);
             }
 
