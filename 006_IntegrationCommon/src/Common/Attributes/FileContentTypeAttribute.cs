@@ -18,7 +18,7 @@ public class FileContentTypeAttribute : ValidationAttribute
         {
             string lowerContentType = contentType.ToLower();
 
-            if (!AllowedContentTypes.Exists(x => x.Contains(lowerContentType)))
+            if (!AllowedContentTypes.Exists(x => x == lowerContentType))
                 AllowedContentTypes.Add(lowerContentType);
         }
     }

@@ -20,7 +20,7 @@ public class FileExtensionsAttribute : ValidationAttribute
             if(!editedFileExtension.StartsWith('.'))
                 editedFileExtension = "." + editedFileExtension;
 
-            if (!AllowedExtensions.Exists(x => x.Contains(editedFileExtension)))
+            if (!AllowedExtensions.Exists(x => x == editedFileExtension))
                 AllowedExtensions.Add(editedFileExtension);
         }
     }
