@@ -51,7 +51,8 @@ public static class ValidationExtension
 
         foreach (ValidationResult valid in results)
         {
-            object currentValue = entity.GetType().GetProperty(valid.MemberNames.FirstOrDefault()).GetValue(entity);
+            string memberName = valid.MemberNames.FirstOrDefault();
+            object currentValue = memberName == null ? null : entity.GetType().GetProperty(memberName)?.GetValue(entity);
             errorBuilder.Append($"{valid.ErrorMessage} Actual value: {currentValue}.");
             errorBuilder.Append(Environment.NewLine);
         }
