@@ -21,7 +21,7 @@ public static class ModelStateSerializer
         {
             Key = x.Key,
             AttemptedValue = x.Value?.AttemptedValue,
-            RawValue = x.Value?.RawValue?.ToString(),
+            RawValue = x.Value?.RawValue is string[] values ? string.Join(",", values) : x.Value?.RawValue?.ToString(),
             Errors = x.Value?.Errors.Select(e => e.ErrorMessage).ToArray() ?? []
         }));
 
