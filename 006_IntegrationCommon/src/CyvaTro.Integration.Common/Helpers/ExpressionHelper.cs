@@ -62,7 +62,10 @@ public static class ExpressionHelper
             }
             else
             {
-                nameFilter = ApplyFilter(NotNull, NestedExpressionProperty(paramExpression, runningPropName));
+                var middle = NestedExpressionProperty(paramExpression, runningPropName);
+                if (middle.Type.CanBeNull() == false)
+                    continue;
+                nameFilter = ApplyFilter(NotNull, middle);
             }
 
             if (filter != null)
