@@ -66,7 +66,7 @@ public static class DateExtensions
     /// </summary>
     public static DateTimeOffset SetTime(this DateTimeOffset date, string time) =>
         date == DateTimeOffset.MinValue ? Convert.ToDateTime(time)
-            : Convert.ToDateTime($"{date.Date:yyyy-MM-dd} {time}");
+            : new DateTimeOffset(DateTime.SpecifyKind(Convert.ToDateTime($"{date.Date:yyyy-MM-dd} {time}"), DateTimeKind.Unspecified), date.Offset);
 
     public static bool IsOlderThan(this DateTime date, int days) => date.Date < DateTime.UtcNow.Date.AddDays(-days);
     
