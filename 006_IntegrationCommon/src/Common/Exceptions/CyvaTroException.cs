@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 using CyvaTro.Integration.Common.Extensions;
 using CyvaTro.Integration.Common.Models;
@@ -48,10 +49,10 @@ public class CyvaTroException : Exception
             text.AppendLine("<li>");
 
             if (!string.IsNullOrEmpty(error.ReferenceId))
-                text.AppendLine($"<b>Reference:</b> {error.ReferenceId} - ");
+                text.AppendLine($"<b>Reference:</b> {WebUtility.HtmlEncode(error.ReferenceId)} - ");
 
             if (!string.IsNullOrEmpty(error.Message))
-                text.AppendLine(error.Message);
+                text.AppendLine(WebUtility.HtmlEncode(error.Message));
 
             text.AppendLine("</li>");
         }

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 
 namespace CyvaTro.Integration.Common.Exceptions;
@@ -24,7 +25,7 @@ public class ValidationErrorsException : Exception
         {
             StringBuilder text = new();
 
-            text.AppendLine($"<p>{Message}</p>");
+            text.AppendLine($"<p>{WebUtility.HtmlEncode(Message)}</p>");
 
             if (Errors != null)
             {
@@ -32,7 +33,7 @@ public class ValidationErrorsException : Exception
 
                 foreach (string error in Errors)
                 {
-                    text.AppendLine($"<li>{error}</li>");
+                    text.AppendLine($"<li>{WebUtility.HtmlEncode(error)}</li>");
                 }
 
                 text.AppendLine("</ul>");

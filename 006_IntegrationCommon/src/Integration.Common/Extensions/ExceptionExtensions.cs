@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Text;
 
 namespace CyvaTro.Integration.Common.Extensions;
@@ -10,12 +11,12 @@ public static class ExceptionExtensions
     {
         ex = ex.GetBaseException();
         var text = ex.Message;
-        if (!text.Contains(Environment.NewLine)) return text;
+        if (!text.Contains(Environment.NewLine)) return WebUtility.HtmlEncode(text);
 
         var builder = new StringBuilder();
         builder.AppendLine("<ul>");
         var parts = text.Split(Environment.NewLine, StringSplitOptions.None);
-        foreach (var part in parts) builder.AppendLine($"<li>{part}</li>");
+        foreach (var part in parts) builder.AppendLine($"<li>{WebUtility.HtmlEncode(part)}</li>");
         builder.AppendLine("</ul>");
         return builder.ToString();
     }
@@ -56,7 +57,7 @@ public static class ExceptionExtensions
             text.AppendLine($"<b>Exception Type:</b> {ex?.GetType()?.Name ?? "Exception"}");
             text.AppendHtmlBreak();
 
-            text.AppendLine($"<b>Message:</b> {ex?.Message ?? "No message"}");
+            text.AppendLine($"<b>Message:</b> {WebUtility.HtmlEncode(ex?.Message ?? "No message")}");
             text.AppendHtmlBreak();
 
             PrintExceptionDetails(ex, text);
@@ -122,7 +123,7 @@ public static class ExceptionExtensions
 
         if (IsSimpleValue(value))
         {
-            text.AppendLine($"<li><b>{name}:</b> {value}</li>");
+            text.AppendLine($"<li><b>{WebUtility.HtmlEncode(name)}:</b> {WebUtility.HtmlEncode(value.ToString())}</li>");
             return;
         }
 
@@ -135,16 +136,16 @@ public static class ExceptionExtensions
 
         if (childDetails is null || childDetails.Count == 0)
         {
-            text.AppendLine($"<li><b>{name}:</b> {value}</li>");
+            text.AppendLine($"<li><b>{WebUtility.HtmlEncode(name)}:</b> {WebUtility.HtmlEncode(value.ToString())}</li>");
             return;
         }
 
-        text.AppendLine($"<li><b>{name}:</b>");
+        text.AppendLine($"<li><b>{WebUtility.HtmlEncode(name)}:</b>");
         text.AppendLine("<ul>");
 
         foreach (var childDetail in childDetails)
         {
-            text.AppendLine($"<li><b>{childDetail.Name}:</b> {childDetail.Value}</li>");
+            text.AppendLine($"<li><b>{childDetail.Name}:</b> {WebUtility.HtmlEncode(childDetail.Value?.ToString())}</li>");
         }
 
         text.AppendLine("</ul>");
