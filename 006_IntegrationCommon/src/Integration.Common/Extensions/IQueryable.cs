@@ -16,7 +16,12 @@ public static class IQueryableExtensions
     {
         try
         {
-            return await source.AnyAsync(cancellationToken);
+            if (!await source.AnyAsync(cancellationToken))
+            {
+                throw new NotFoundException(message, true);
+            }
+
+            return true;
         }
         catch (InvalidOperationException ex)
         {
@@ -196,11 +201,23 @@ public static class IQueryableExtensions
             }
             else
             {
-                entitiesOrdered = entitiesOrdered.OrderBy(column.Data, order.Dir);
+                entitiesOrdered = ToThenBy(entitiesOrdered.OrderBy(column.Data, order.Dir));
             }
         }
 
         return entitiesOrdered ?? entities;
+    }
+
+    private static IQueryable<TEntity> ToThenBy<TEntity>(IQueryable<TEntity> ordered)
+    {
+        MethodCallExpression call = (MethodCallExpression)ordered.Expression;
+        string name = call.Method.Name == "OrderBy" ? "ThenBy" : "ThenByDescending";
+        MethodInfo method = typeof(Queryable)
+            .GetMethods()
+            .Where(m => m.Name == name && m.IsGenericMethodDefinition)
+            .Single(m => m.GetParameters().Length == 2)
+            .MakeGenericMethod(call.Method.GetGenericArguments());
+        return ordered.Provider.CreateQuery<TEntity>(Expression.Call(null, method, call.Arguments));
     }
 
     public static IQueryable<TEntity> SearchBy<TEntity>(this IQueryable<TEntity> entities,
