@@ -20,7 +20,7 @@ public static class JsonExtensions
         {
             foreach (JsonProperty property in element.EnumerateObject())
             {
-                var newKey = property.Name;
+                var newKey = prefix == null ? property.Name : $"{prefix}.{property.Name}";
                 FlattenElement(property.Value, result, newKey);
             }
         }
