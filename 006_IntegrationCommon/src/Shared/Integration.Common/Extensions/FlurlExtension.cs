@@ -19,7 +19,7 @@ public static class FlurlExtension
         var responseString = await flurlException.GetResponseStringAsync();
         try
         {
-            var problemDetails = JsonSerializer.Deserialize<ProblemDetails>(responseString);
+            var problemDetails = JsonSerializer.Deserialize<ProblemDetails>(responseString ?? string.Empty);
             if (problemDetails?.GetError() is { } error) return error;
         }
         catch (JsonException)
@@ -46,7 +46,7 @@ public static class FlurlExtension
         var responseString = await flurlHttpException.GetResponseStringAsync();
         try
         {
-            if (JsonSerializer.Deserialize<ProblemDetails>(responseString).GetError() is string error)
+            if (JsonSerializer.Deserialize<ProblemDetails>(responseString ?? string.Empty).GetError() is string error)
                 return error;
         }
         catch (JsonException)
