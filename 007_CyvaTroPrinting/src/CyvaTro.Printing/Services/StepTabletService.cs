@@ -35,7 +35,7 @@ namespace CyvaTro.Printing.Services
                 Bytes = imageData
             };
 
-            return image.AsBitmap();
+            return image.ToBitmap();
         }
     }
 }
