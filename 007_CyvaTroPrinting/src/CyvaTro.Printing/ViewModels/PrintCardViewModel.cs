@@ -217,7 +217,7 @@ namespace CyvaTro.Printing.ViewModels
             _cardPrintSettings.DefaultTray = SelectedTray;
             _cardPrintSettings.DefaultPaperSize = SelectedPaperSize;
 
-            if (_administrationSettings.LayoutSettingsEnabled)
+            if (_administrationSettings.LayoutSettingsEnabled && FrontCardLayout != null)
             {
                 var existingCardPrintSettings =
                     _cardPrintSettings.LayoutSettings?.FirstOrDefault(x => x.FrontLayout == FrontCardLayout.CardName);
@@ -235,6 +235,10 @@ namespace CyvaTro.Printing.ViewModels
                 existingCardPrintSettings.DefaultPaperSize = SelectedPaperSize;
                 existingCardPrintSettings.PrintOffsetX = PrintOffsetX;
                 existingCardPrintSettings.PrintOffsetY = PrintOffsetY;
+                existingCardPrintSettings.MarginLeft = MarginLeft;
+                existingCardPrintSettings.MarginTop = MarginTop;
+                existingCardPrintSettings.MarginRight = MarginRight;
+                existingCardPrintSettings.MarginBottom = MarginBottom;
                 existingCardPrintSettings.PrintBackground = PrintBackground;
                 existingCardPrintSettings.PrintDemographics = PrintDemographics;
                 existingCardPrintSettings.PrintName = PrintName;
@@ -289,7 +293,7 @@ namespace CyvaTro.Printing.ViewModels
                 return false;
 
             var settings =
-                _cardPrintSettings.LayoutSettings?.FirstOrDefault(x => x.FrontLayout == FrontCardLayout.CardName);
+                _cardPrintSettings.LayoutSettings?.FirstOrDefault(x => FrontCardLayout != null && x.FrontLayout == FrontCardLayout.CardName);
 
             if (settings == null)
                 return false;
