@@ -46,7 +46,7 @@ public class FullName : ColumnValidationFunction
         if (!string.IsNullOrEmpty(validationReturn))
             return validationReturn;
 
-        return null;
+        return AdditionalValidation(match, value);
     }
 
     protected virtual string? AdditionalValidation(Match match, object value)
