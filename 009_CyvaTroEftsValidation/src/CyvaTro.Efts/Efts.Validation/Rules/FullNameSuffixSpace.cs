@@ -45,7 +45,7 @@ namespace CyvaTro.Efts.Validation.Rules
                 return errorMessages;
             }
 
-            return null;
+            return AdditionalValidation(match, value);
         }
 
         /// <summary>
