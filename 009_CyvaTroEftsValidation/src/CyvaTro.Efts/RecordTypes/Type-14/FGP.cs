@@ -27,7 +27,7 @@ public class FGP : FieldValidation
             Column = nameof(FGP);
             Name = Properties.Efts.Type14_FGP_Name;
             CharType = "N";
-            Length = new(1, 2);
+            Length = new(1, 3);
             Description = Properties.Efts.Type14_FGP_Description;
             Values = new()
             {
