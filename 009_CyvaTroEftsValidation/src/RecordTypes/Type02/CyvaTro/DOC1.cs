@@ -23,7 +23,7 @@ public class DOC1 : Serialization.FieldValidation
             Column = "DOC1";
             Name = Me.Type02_CyvaTro_DOC1_Name;
             CharType = "ANS";
-            Length = new Model.MinMax(1, 50);
+            Length = new Model.MinMax(1, 66);
             Description = Me.Type02_CyvaTro_DOC1_Description;
             Values = new Serialization.AllowableValues
             {
