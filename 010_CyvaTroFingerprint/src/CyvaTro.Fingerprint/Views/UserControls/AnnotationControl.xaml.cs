@@ -247,7 +247,7 @@ public partial class AnnotationControl
 
         if (!parse) return;
 
-        var newValue = e.NewValue as string;
+        var newValue = e.NewValue as string ?? ColorGradients.Clear;
         canvas.SetFingerColor(fingerPosition, newValue);
     }
 
