@@ -264,7 +264,7 @@ namespace CyvaTro.Fingerprint.ViewModel
                     enc.Save(str);
 
                     bitmap = new Bitmap(str);
-                    bitmap.SetResolution(_resolution, _resolution);
+                    bitmap.SetResolution((float)Source.DpiX, (float)Source.DpiY);
                 }
 
                 var data = Bitmaps.GetGrayscaleRawFromBitmap(bitmap);
