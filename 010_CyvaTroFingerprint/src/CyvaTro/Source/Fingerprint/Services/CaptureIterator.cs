@@ -113,7 +113,7 @@ namespace CyvaTro.Fingerprint.Services
 
 		public bool CanMovePrev()
 		{
-			if (FingerPosition != 0 && !(FingerPosition == this.First()))
+			if (FingerPosition != 0 && this.Any() && !(FingerPosition == this.First()))
 			{
 				return true;
 			}
