@@ -43,7 +43,7 @@ public class TrimFingerprints : ITrimFingerprint
     {
         // image should have already been segmented
 
-        if (fingerprintSegments == null)
+        if (fingerprintSegments == null || fingerprintSegments.Length == 0)
             return rawImage;
 
         if (slapWidth > size.Width)
