@@ -665,8 +665,8 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
     {
         switch (fingerPosition)
         {
-            case FingerPosition.PlainLeftFour when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.PlainRightFour):
-            case FingerPosition.PlainRightFour when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.PlainLeftFour):
+            case FingerPosition.PlainLeftThumb when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.RightThumb):
+            case FingerPosition.PlainRightThumb when !_sequenceCheck.MatchFingers(fingerPosition, FingerPosition.LeftThumb):
                 return true;
         }
         return DialogAcceptRetry.Show(_scanner, "Sequence Check Issue", Resources.SequenceCheckFailed, fingerPosition);
