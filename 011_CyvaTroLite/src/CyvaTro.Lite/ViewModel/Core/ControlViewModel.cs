@@ -45,7 +45,7 @@ namespace CyvaTro.Lite.ViewModel.Core
 
         public ControlViewModel()
         {
-            State = new S();
+            _state = new S();
             (State as CommunityToolkit.Mvvm.ComponentModel.ObservableObject).PropertyChanged += State_PropertyChanged;
         }
 
@@ -60,7 +60,11 @@ namespace CyvaTro.Lite.ViewModel.Core
             get => _state;
             set
             {
+                if (_state != null)
+                    _state.PropertyChanged -= State_PropertyChanged;
                 SetProperty(ref _state, value);
+                if (_state != null)
+                    _state.PropertyChanged += State_PropertyChanged;
                 OnUpdated(null);
             }
         }
