@@ -83,9 +83,16 @@ namespace CyvaTro.Lite.ViewModel.Pages
         {
             AppStore.PreEnrollmentDataSummary.CardCopies = (short)CardCopies;
 
-            await ApiPortalService.UpdateCardCopiesAsync(AppStore.RegistrationCode, (short)CardCopies);
+            try
+            {
+                await ApiPortalService.UpdateCardCopiesAsync(AppStore.RegistrationCode, (short)CardCopies);
 
-            await Navigate();
+                await Navigate();
+            }
+            catch (FlurlHttpException ex)
+            {
+                AppNavigationService.ShowModal(ex.Message);
+            }
         }));
 
         private async Task Navigate()
