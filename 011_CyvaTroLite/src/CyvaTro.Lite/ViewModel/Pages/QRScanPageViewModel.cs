@@ -40,8 +40,6 @@ namespace CyvaTro.Lite.ViewModel.Pages
             _cameraSettings = cameraSettings;
         }
 
-        ~QRScanPageViewModel() => Dispose();
-
         public override void Initialize() => StartCamera();
 
         public override void Dispose() {
