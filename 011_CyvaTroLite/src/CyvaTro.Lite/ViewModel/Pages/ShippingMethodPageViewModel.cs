@@ -50,7 +50,14 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
         public override async void Initialize()
         {
-            await LoadShippingOptions();
+            try
+            {
+                await LoadShippingOptions();
+            }
+            catch (Exception ex)
+            {
+                AppNavigationService.ShowModal(ex.Message);
+            }
         }
 
         private async Task LoadShippingOptions()
@@ -83,8 +90,15 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
         private async Task SaveShippingAsync(string shippingMethod)
         {
-            await ApiPortalService.UpdateShippingAsync (AppStore.RegistrationCode, shippingMethod);
-            AppNavigationService.Navigate(nameof(RatingsPageViewModel));
+            try
+            {
+                await ApiPortalService.UpdateShippingAsync (AppStore.RegistrationCode, shippingMethod);
+                AppNavigationService.Navigate(nameof(RatingsPageViewModel));
+            }
+            catch (Exception ex)
+            {
+                AppNavigationService.ShowModal(ex.Message);
+            }
         }
 
         #region Presentation Properties
