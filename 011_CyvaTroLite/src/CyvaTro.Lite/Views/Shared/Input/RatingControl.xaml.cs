@@ -12,7 +12,7 @@ namespace CyvaTro.Lite.Views.Shared.Input
         #region Dependency Properties
 
         public static readonly DependencyProperty MaxRatingProperty = DependencyProperty.Register(
-            "MaxRating", typeof(int), typeof(RatingControl), new PropertyMetadata(5));
+            "MaxRating", typeof(int), typeof(RatingControl), new PropertyMetadata(5, OnMaxRatingChanged));
         public int MaxRating
         {
             get => (int)GetValue(MaxRatingProperty);
@@ -64,6 +64,17 @@ namespace CyvaTro.Lite.Views.Shared.Input
             for (var i = 0; i < MaxRating; i++)
             {
                 RatingItems.Add(new(i+1));
+            }
+        }
+
+        private static void OnMaxRatingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (RatingControl)d;
+            if (control.RatingItems == null) return;
+            control.RatingItems.Clear();
+            for (var i = 0; i < control.MaxRating; i++)
+            {
+                control.RatingItems.Add(new(i + 1) { IsActive = i + 1 <= control.Rating });
             }
         }
     }
