@@ -36,13 +36,18 @@ public class CardPrintingPageViewModel : PageViewModel
 
 	public override async void Initialize()
 	{
-		if (AppStore.PreEnrollmentDataSummary.IsAutoPrint) {
-			InitializeCardPrinter();
-			await PrintCardAsync();
+		try {
+			if (AppStore.PreEnrollmentDataSummary.IsAutoPrint) {
+				InitializeCardPrinter();
+				await PrintCardAsync();
+			}
+			else {//auto print off
+				_retryCount = _maxRetryCount;
+				await GetPrintResultAsync();
+			}
 		}
-		else {//auto print off
-			_retryCount = _maxRetryCount;
-			await GetPrintResultAsync();
+		catch (Exception ex) {
+			AppNavigationService.ShowModal(ex.Message);
 		}
 	}
 	private void InitializeCardPrinter()
