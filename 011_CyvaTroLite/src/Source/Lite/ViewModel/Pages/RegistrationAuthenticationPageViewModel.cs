@@ -119,7 +119,10 @@ namespace CyvaTro.Lite.ViewModel.Pages
             switch (name)
             {
                 case "D":
-                    ActivateDay();
+                    if (this.Month != null)
+                    {
+                        ActivateDay();
+                    }
                     return;
                 case "M":
                     ActivateMonth();
@@ -163,8 +166,14 @@ namespace CyvaTro.Lite.ViewModel.Pages
                     default:
                         AppStore.IsDemoMode = false;
                         IsLoading = true;
-                        preEnrollmentDataSummary = await GetPreenrollment();
-                        IsLoading = false;
+                        try
+                        {
+                            preEnrollmentDataSummary = await GetPreenrollment();
+                        }
+                        finally
+                        {
+                            IsLoading = false;
+                        }
                         break;
                 }
 
