@@ -28,7 +28,7 @@ public class KeyboardControlViewModel : ObservableObject
 		set
 		{
 			if (value.ToUpper() == Properties.Resources.KeyboardControl_Delete.ToUpper()) {
-				Value = Value.Length > 0 ? Value[..^1] : string.Empty;
+				Value = !string.IsNullOrEmpty(Value) ? Value[..^1] : string.Empty;
 			}
 			else if (value.ToUpper() == Properties.Resources.KeyboardControl_Shift.ToUpper()) {
 				_isUppercase = !_isUppercase;
