@@ -38,7 +38,8 @@ public partial class TextImageHorizontalControl : ItemsControl
 
                 grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
                 Grid.SetRow((UIElement)items[i], i);
-                grid.Children.Add((UIElement)items[i]);
+                if (!grid.Children.Contains((UIElement)items[i]))
+                    grid.Children.Add((UIElement)items[i]);
             }
         }
     }
