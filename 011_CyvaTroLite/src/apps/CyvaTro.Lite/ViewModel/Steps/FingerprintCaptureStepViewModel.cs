@@ -700,6 +700,7 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 	private bool _isRoll;
 	private int _retries;
 	private int _scannerRetry;
+	private bool _movedToNext;
 
 	private void Back()
 	{
@@ -714,9 +715,11 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 		Thread.Sleep(AdministrationSettings!.FingerPrintDelay);
 		try
 		{
-			if (CaptureIterator.MoveNext())
+			if (_movedToNext || CaptureIterator.MoveNext())
 			{
+				_movedToNext = true;
 				_scanner!.StartCapture();
+				_movedToNext = false;
 			}
 			else
 			{
@@ -739,6 +742,10 @@ public class FingerprintCaptureStepViewModel : ControlViewModel<FingerprintCaptu
 			{
 				_retries = 0;
 				Next();
+			}
+			else
+			{
+				_movedToNext = false;
 			}
 		}
 	}
