@@ -83,7 +83,7 @@ public static class AuxiliaryRoutines
     /// </summary>
     public static string GetDllVersion()
     {
-        var dllVersionBuilder = new StringBuilder();
+        var dllVersionBuilder = new StringBuilder(256);
         GreenbitDll.CheckForError(GreenbitDll.GetUnderlyingLibraryDllVersion(out var majorV, out var minorV, out var revisionV, out var alpha, dllVersionBuilder));
         return dllVersionBuilder.ToString();
     }
