@@ -208,7 +208,8 @@ namespace CyvaTro.Libraries.Suprema.Sdk
         /// <param name="keyCallback">The key callback.</param>
         public void RegisterKeypadCallback(RSKeypadCallback keyCallback)
         {
-            CheckForError(RealScanSDK.RS_RegisterKeypadCallback(_deviceHandle, keyCallback));
+            _keypadCallback = keyCallback;
+            CheckForError(RealScanSDK.RS_RegisterKeypadCallback(_deviceHandle, _keypadCallback));
         }
 
         /// <summary>
@@ -645,7 +646,7 @@ namespace CyvaTro.Libraries.Suprema.Sdk
             width = 0;
             height = 0;
 
-            return (SupremaError)RealScanSDK.RS_TakeImageDataEx(_deviceHandle, timeout, (int)fingerIndex, withLed, ref imageData, ref width, ref height);
+            return (SupremaError)RealScanSDK.RS_TakeImageDataEx(_deviceHandle, timeout, (int)GetSupremaFinger(fingerIndex), withLed, ref imageData, ref width, ref height);
         }
 
         public SupremaError TakeCurrentImageData(int timeout, out IntPtr imageData, out int width, out int height)
@@ -663,7 +664,7 @@ namespace CyvaTro.Libraries.Suprema.Sdk
             width = 0;
             height = 0;
 
-            return (SupremaError)RealScanSDK.RS_TakeCurrentImageDataEx(_deviceHandle, timeout, (int)fingerIndex, withLed, ref imageData, ref width, ref height);
+            return (SupremaError)RealScanSDK.RS_TakeCurrentImageDataEx(_deviceHandle, timeout, (int)GetSupremaFinger(fingerIndex), withLed, ref imageData, ref width, ref height);
         }
 
         public void Beep(BeepPattern beepPattern)
