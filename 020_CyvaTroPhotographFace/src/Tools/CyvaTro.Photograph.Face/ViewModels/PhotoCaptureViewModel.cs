@@ -120,6 +120,15 @@ public class PhotoCaptureViewModel : ViewModelBase, IViewModelPage, IDisposable
 
     private void WebCamOnSnapshotGrabbed(object sender, BitmapEventArgs e)
     {
+        if (_cameraSettings.PhotoRotation == Enums.Rotation.Clockwise)
+        {
+            e.Bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+        }
+        else if (_cameraSettings.PhotoRotation == Enums.Rotation.CounterClockwise)
+        {
+            e.Bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+        }
+
         ImageGrabbed(e.Bitmap);
     }
 
@@ -147,6 +156,7 @@ public class PhotoCaptureViewModel : ViewModelBase, IViewModelPage, IDisposable
     private void StopCamera()
     {
         _webCam.ImageGrabbed -= WebcamOnImageGrabbed;
+        _webCam.SnapshotGrabbed -= WebCamOnSnapshotGrabbed;
         _webCam.Stop();
     }
 
