@@ -169,7 +169,7 @@ namespace CyvaTro.Fingerprint.Suprema
 
             // Suprema.IsInitialized will be true as long as fingerprint scanner is connected.
             Suprema.StopViewWindow();
-            _exitAllDevicesTimer!.Change(500, Timeout.Infinite);
+            _exitAllDevicesTimer?.Change(500, Timeout.Infinite);
             IsScanning = false;
             IsInitialized = false;
         }
@@ -189,7 +189,8 @@ namespace CyvaTro.Fingerprint.Suprema
 
         public override bool Initialize()
         {
-            if (IsInitialized)
+            _exitAllDevicesTimer?.Dispose();
+            if (IsInitialized || _exitAllDevicesTimer != null)
             {
                 try
                 {
