@@ -114,7 +114,7 @@ namespace CyvaTro.Libraries.SelvoNia
             parameters.SegmentationLeftFinger = options.TwoFingerLeft;
             parameters.SegmentationRightFinger = options.TwoFingerRight;
             parameters.MissingFingers = new LiveScanExternals.NativeMissingFingers();
-            parameters.MissingFingers.Size = Marshal.SizeOf(parameters.MissingFingers.Size);
+            parameters.MissingFingers.Size = Marshal.SizeOf(parameters.MissingFingers);
             foreach (FingerType missingFinger in options.MissingFingers)
             {
                 switch (missingFinger)
