@@ -385,7 +385,7 @@ namespace CyvaTro.Libraries.SelvoNia
             nativeParams.SegmentationLeftFinger = captureOptions.TwoFingerLeft;
             nativeParams.SegmentationRightFinger = captureOptions.TwoFingerRight;
             nativeParams.MissingFingers = new NativeMissingFingers();
-            nativeParams.MissingFingers.Size = Marshal.SizeOf(nativeParams.MissingFingers.Size);
+            nativeParams.MissingFingers.Size = Marshal.SizeOf(nativeParams.MissingFingers);
 
             foreach (FingerType missingFinger in captureOptions.MissingFingers)
             {
