@@ -1423,7 +1423,7 @@ namespace CyvaTro.Libraries.SelvoNia {
 				throw new ObjectDisposedException(Properties.Resources.StrDeviceDisposed, niex);
 			}
 			RegisterCallbacks();
-			return !result;
+			return result;
 		}
 
 		/// <summary>Begins opening a connection to the LiveScan device.</summary>
