@@ -156,6 +156,7 @@ public class FenlazaSegmentation : ISegmentor, IDisposable
 	{
 		try { _segmentor.Terminate(); }
 		catch { }
+		_initialized = false;
 	}
 
 	/// <summary>
