@@ -111,7 +111,10 @@ namespace CyvaTro.Signature.ViewModel
                     {
                         var points = stroke.StylusPoints.Select(stylusPoint =>
                             new PointF((float)stylusPoint.X - signatureBounds.X, (float)stylusPoint.Y - signatureBounds.Y)).ToArray();
-                        grph.DrawLines(pen, points);
+                        if (points.Length > 1)
+                            grph.DrawLines(pen, points);
+                        else if (points.Length == 1)
+                            grph.FillEllipse(System.Drawing.Brushes.Black, points[0].X - 1, points[0].Y - 1, 2, 2);
                     }
                 }
             }
