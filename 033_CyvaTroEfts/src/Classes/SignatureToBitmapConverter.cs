@@ -35,7 +35,7 @@ namespace CyvaTro.Efts.Classes
 			//   7   6   5   4   3   2   1   0
 			// 128  64  32  16   8   4   2   1
 			var pixel = 0;
-			var bit = 0;
+			var bit = byteLength - 1;
 			var bytePosition = 0;
 			var b = raw[bytePosition];
 			for (var row = 0; row < size.Height; row++)
@@ -58,7 +58,9 @@ namespace CyvaTro.Efts.Classes
 						if (bit < 0)
 						{
 							bit = byteLength - 1;
-							b = raw[bytePosition++];
+							bytePosition++;
+							if (bytePosition < raw.Length)
+								b = raw[bytePosition];
 						}
 					}
 					else
@@ -109,7 +111,7 @@ namespace CyvaTro.Efts.Classes
 					{
 						// Everywhere that isn't the picture, so the non-standard padded bits.
 						// All bits need to be FALSE or white pixels.
-						b = Empty;
+						b = (byte)(b & ~(1 << pos));
 					}
 					else
 					{
@@ -152,7 +154,7 @@ namespace CyvaTro.Efts.Classes
 					{
 						// Everywhere that isn't the picture, so the non-standard padded bits.
 						// All bits need to be FALSE or white pixels.
-						b = Empty;
+						b = (byte)(b & ~(1 << pos));
 					}
 					else
 					{
