@@ -31,7 +31,7 @@ namespace CyvaTro.Efts.Classes
 		{
 			using (var bitmap = Bitmaps.GetGrayscaleBitmapFromRawData(pixels, size))
 			{
-				return WSQ.FromBitmapToWsq(bitmap, 1.5F, 500, "", includeNistMetadata ? 1 : 0);
+				return WSQ.FromBitmapToWsq(bitmap, 1.5F, resolution, "", includeNistMetadata ? 1 : 0);
 			}
 		}
 	}
