@@ -170,6 +170,8 @@ $";
     {
         string[] lines = text.Split(new[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
         Address address = new();
+        if (lines.Length == 0)
+            return address;
         if (lines.Length > 1)
             address.Line1 = lines[0].Trim();
         if (lines.Length > 2)
