@@ -23,7 +23,9 @@ public static class Bitmaps
         // Lock and copy raw data
         Rectangle rect = new(0, 0, size.Width, size.Height);
         BitmapData data = result.LockBits(rect, ImageLockMode.WriteOnly, result.PixelFormat);
-        Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+        int rows = Math.Min(size.Height, pixels.Length / size.Width);
+        for (int y = 0; y < rows; y++)
+            Marshal.Copy(pixels, y * size.Width, IntPtr.Add(data.Scan0, y * data.Stride), size.Width);
         result.UnlockBits(data);
         return result;
     }
@@ -205,7 +207,10 @@ public static class Bitmaps
         if (qualityLevel == 100)
             throw new NotImplementedException("Lossless JPEG not yet supported");
         using var stream = new MemoryStream();
-        image.Save(stream, ImageFormat.Jpeg);
+        ImageCodecInfo codec = Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == ImageFormat.Jpeg.Guid)!;
+        using var encoderParams = new EncoderParameters(1);
+        encoderParams.Param[0] = new EncoderParameter(Encoder.Quality, (long)qualityLevel);
+        image.Save(stream, codec, encoderParams);
         return stream.ToArray();
     }
 }
