@@ -287,7 +287,9 @@ namespace CyvaTro.Efts.Extension
         {
             foreach (FingerPosition item in typeof(FingerPosition).GetEnumValues())
             {
-                yield return GetAnnotation(item)!;
+                var annotation = GetAnnotation(item);
+                if (annotation != null)
+                    yield return annotation;
             }
         }
 
