@@ -19,7 +19,7 @@ namespace CyvaTro.Efts.Extension
             this IDictionary<Key, TValue> dictionary,
             Key key)
         {
-            if (EqualityComparer<Key>.Default.Equals(key, default(Key)))
+            if (key == null)
                 return default(TValue);
 
             // shorthand for creating default value
