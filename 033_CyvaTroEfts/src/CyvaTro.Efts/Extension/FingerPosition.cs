@@ -78,8 +78,7 @@ public static class FingerPositionExtensions
 
 	public static ImpressionType GetImpressionType(this FingerPosition position) =>
 		position.IsPalm() ? ImpressionType.LiveScanPalm
-		: position is >= FingerPosition.PlainRightThumb
-		and <= FingerPosition.PlainBothThumbs
+		: position.IsFlat()
 			? ImpressionType.LiveScanPlain
 			: ImpressionType.LiveScanRolled;
 
