@@ -254,9 +254,9 @@ namespace CyvaTro.Efts.Extension
         {
             byte[] data = RecordType switch
             {
-                RecordType.FingerprintsType4 => _efts.Fingerprints04[position].DAT,
-                RecordType.FingerprintsType7 => _efts.Fingerprints07[position].DAT,
-                RecordType.FingerprintsType14 => _efts.Fingerprints14[position].DAT,
+                RecordType.FingerprintsType4 => _efts.Fingerprints04[position]?.DAT,
+                RecordType.FingerprintsType7 => _efts.Fingerprints07[position]?.DAT,
+                RecordType.FingerprintsType14 => _efts.Fingerprints14[position]?.DAT,
                 _ => null,
             };
             return data;
