@@ -145,7 +145,7 @@ namespace CyvaTro.Efts.Serialization
             {
                 if (sub.TryGetValue(GetType(), out var OnValueChange))
                     OnValueChange.Invoke(value);
-                else if (sub.TryGetValue(GetType().DeclaringType, out OnValueChange))
+                else if (GetType().DeclaringType != null && sub.TryGetValue(GetType().DeclaringType, out OnValueChange))
                     OnValueChange.Invoke(value);
             }
         }
