@@ -38,7 +38,8 @@ namespace CyvaTro.Efts.Serialization
                 }
                 else
                 {
-                    base[mnemonic] = value;
+                    var key = ContainsKey(mnemonic) ? mnemonic : this.First(x => x.Value.Field == mnemonic).Key;
+                    base[key] = value;
                 }
             }
         }
