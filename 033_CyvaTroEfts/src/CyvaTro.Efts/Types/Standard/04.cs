@@ -148,16 +148,32 @@ namespace CyvaTro.Efts.Standard
                     using (System.IO.MemoryStream memoryStream = new(data))
                     {
                         System.Drawing.Bitmap bitmap = new (memoryStream);
+                        System.Drawing.Size bitmapSize = new (bitmap.Width, bitmap.Height);
                         return new ImageInfo()
                         {
-                            Data = data,
-                            Size = new System.Drawing.Size(bitmap.Width, bitmap.Height)
+                            Data = EftsFile.WsqConverter.ConvertFromRawToWsq(GetGrayscaleBytes(bitmap), bitmapSize, 500, 8, false),
+                            Size = bitmapSize
                         };
                     }
 
                 default:
                     return null;
             }
+        }
+
+        internal static byte[] GetGrayscaleBytes(System.Drawing.Bitmap bitmap)
+        {
+            byte[] raw = new byte[bitmap.Width * bitmap.Height];
+            for (int y = 0; y < bitmap.Height; y++)
+            {
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    System.Drawing.Color c = bitmap.GetPixel(x, y);
+                    raw[(y * bitmap.Width) + x] = (byte)(((c.R * 299) + (c.G * 587) + (c.B * 114)) / 1000);
+                }
+            }
+
+            return raw;
         }
 
         public void Remove(FingerPosition? position)

@@ -148,10 +148,11 @@ namespace CyvaTro.Efts.Standard
                     using (System.IO.MemoryStream memoryStream = new(data))
                     {
                         System.Drawing.Bitmap bitmap = new (memoryStream);
+                        System.Drawing.Size bitmapSize = new (bitmap.Width, bitmap.Height);
                         return new ImageInfo()
                         {
-                            Data = data,
-                            Size = new System.Drawing.Size(bitmap.Width, bitmap.Height)
+                            Data = EftsFile.WsqConverter.ConvertFromRawToWsq(Type04Occurrence.GetGrayscaleBytes(bitmap), bitmapSize, 500, 8, false),
+                            Size = bitmapSize
                         };
                     }
 
