@@ -174,6 +174,12 @@ namespace CyvaTro.Efts.Typed
             }
             set
             {
+                if (value is null)
+                {
+                    DAT = null;
+                    return;
+                }
+
                 var bitmap = Bitmaps.GetByteArray(value);
 
                 if (Math.Round(value.HorizontalResolution) != 500 && Math.Round(value.HorizontalResolution) != 1000)

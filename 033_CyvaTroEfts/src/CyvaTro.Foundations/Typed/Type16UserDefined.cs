@@ -117,6 +117,12 @@ namespace CyvaTro.Efts.Typed
             }
             set
             {
+                if (value is null)
+                {
+                    DAT = null;
+                    return;
+                }
+
                 var bitmap = Bitmaps.GetByteArray(value);
 
                 //Setup the type 10 properties
