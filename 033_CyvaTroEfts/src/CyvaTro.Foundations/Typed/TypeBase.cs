@@ -67,7 +67,7 @@ namespace CyvaTro.Efts.Typed
         public virtual DateTime? GetDate(int index) =>
             DateTime.TryParseExact(Get(index), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateTime) ? dateTime : null;
 
-        public virtual byte[]? GetByteArray(int index) => string.IsNullOrEmpty(this[index]) ? Array.Empty<byte>() : Encoding.Default.GetBytes(this[index]!);
+        public virtual byte[]? GetByteArray(int index) => string.IsNullOrEmpty(this[index]) ? Array.Empty<byte>() : Encoding.Latin1.GetBytes(this[index]!);
 
         public virtual FingerPosition GetFingerPosition(int index) =>
             Enum.TryParse(Get(index), out FingerPosition position) ? position : FingerPosition.Unknown;
@@ -109,7 +109,7 @@ namespace CyvaTro.Efts.Typed
         public virtual void Set(int index, byte[]? data, [CallerMemberName] string? propertyName = null)
         {
             var text = string.Empty;
-            if (data is not null) text = Encoding.Default.GetString(data);
+            if (data is not null) text = Encoding.Latin1.GetString(data);
 
             Set(index, text, propertyName);
         }
