@@ -87,7 +87,7 @@ namespace CyvaTro.Efts.Serialization
             }
         }
         public ColumnValidation this[RecordType recordType, string mnemonic, string subFieldMnemonic] => this[recordType]?.FieldValidations[mnemonic, subFieldMnemonic];
-        public ColumnValidation this[RecordType recordType, int recordNumber, int columnNumber] => this[recordType]?.FieldValidations[recordNumber].Columns[columnNumber];
+        public ColumnValidation this[RecordType recordType, int recordNumber, int columnNumber] => this[recordType]?.FieldValidations[recordNumber]?.Columns[columnNumber];
 
         public void Initialize(EftsFile eftsFile, object parameters)
         {
@@ -245,9 +245,9 @@ namespace CyvaTro.Efts.Serialization
             var mod = this["IMA", "MODL"];
             var sn = this["IMA", "SERNO"];
 
-            EftsFile[RecordType.Demographics, "IMA", 0, "MAK"] = makeModelSerialNo.Make.Truncate((int)mak.Length.Maximum);
-            EftsFile[RecordType.Demographics, "IMA", 0, "MODL"] = makeModelSerialNo.Model.Truncate((int)mod.Length.Maximum);
-            EftsFile[RecordType.Demographics, "IMA", 0, "SERNO"] = makeModelSerialNo.SerialNo.Truncate((int)sn.Length.Maximum);
+            if (mak != null) EftsFile[RecordType.Demographics, "IMA", 0, "MAK"] = makeModelSerialNo.Make.Truncate((int)mak.Length.Maximum);
+            if (mod != null) EftsFile[RecordType.Demographics, "IMA", 0, "MODL"] = makeModelSerialNo.Model.Truncate((int)mod.Length.Maximum);
+            if (sn != null) EftsFile[RecordType.Demographics, "IMA", 0, "SERNO"] = makeModelSerialNo.SerialNo.Truncate((int)sn.Length.Maximum);
         }
 
         public virtual void SetCaptureDevice(CaptureDevice captureDevice) { }
