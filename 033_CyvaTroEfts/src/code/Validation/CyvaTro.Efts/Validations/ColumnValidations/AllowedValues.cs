@@ -17,7 +17,7 @@ namespace CyvaTro.Efts.Validations.ColumnValidations
             if (s == null)
                 return null;
 
-            if (this.ColumnValidation.Values?.AllowableValueCollection?.Count == 0)
+            if ((this.ColumnValidation.Values?.AllowableValueCollection?.Count ?? 0) == 0)
             {
                 return null;
             }
