@@ -20,6 +20,18 @@ namespace CyvaTro.Efts.Validations.ColumnValidations
 
             string specialChars = this.ColumnValidation.SpecialChars;
 
+            if (string.IsNullOrEmpty(specialChars))
+            {
+                if (s.Any(CharExtension.IsLetter8Bit) ||
+                    s.Any(char.IsNumber) ||
+                    s.Where(char.IsControl).Any(c => c is not ('\n' or '\r')))
+                {
+                    return string.Format(ValidationMessages.AlphaSpecialValidation, this.ColumnValidation.Name, specialChars);
+                }
+
+                return null;
+            }
+
             if (s.All(c => c.IsLetterAscii() || specialChars.Contains(c) || c is '\n' or '\r'))
             {
                 return null;
