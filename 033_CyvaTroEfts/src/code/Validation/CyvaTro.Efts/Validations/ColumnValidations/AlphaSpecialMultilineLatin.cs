@@ -19,6 +19,16 @@ namespace CyvaTro.Efts.Validations.ColumnValidations
 
             string specialChars = this.ColumnValidation.SpecialChars;
 
+            if (string.IsNullOrEmpty(specialChars))
+            {
+                if (s.Any(char.IsNumber) || s.Where(char.IsControl).Any(c => c is not ('\n' or '\r')))
+                {
+                    return string.Format(ValidationMessages.AlphaSpecialValidation, this.ColumnValidation.Name, specialChars);
+                }
+
+                return null;
+            }
+
             if (s.All(c => char.IsLetter(c) || specialChars.Contains(c) || c is '\n' or '\r'))
             {
                 return null;
