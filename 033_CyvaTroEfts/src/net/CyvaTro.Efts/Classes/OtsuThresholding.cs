@@ -62,10 +62,10 @@ namespace CyvaTro.Efts.Classes
         // Mean level of k
         private static float Mx(int init, int end, int[] hist)
         {
-            int sum = 0;
+            long sum = 0;
             for (int i = init; i <= end; ++i)
             {
-                sum += i * hist[i];
+                sum += (long)i * hist[i];
             }
 
             return (float)sum;
