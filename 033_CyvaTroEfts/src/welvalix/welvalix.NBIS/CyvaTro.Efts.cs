@@ -41,6 +41,8 @@ namespace CyvaTro.Efts
 			Transactions.AddRecord();
 			Demographics.AddRecord();
 
+			Parameters = parameters;
+
 			Validation = new Serialization.Validation();
 
 			Annotations = new Extension.Annotations(this);
@@ -48,8 +50,6 @@ namespace CyvaTro.Efts
 			Palms = new Extension.Palms(this);
 			Signatures = new Extension.Signatures(this);
 			Documents = new Extension.Documents(this);
-
-			Parameters = parameters;
 		}
 
 		public EftsFile(string fileName) : this()
