@@ -97,6 +97,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
 
     public override void AbortCapture()
     {
+        _isAborted = true;
         _device?.CancelOperation();
     }
 
@@ -147,6 +148,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
 
     public override void StartCapture()
     {
+        _isAborted = false;
         _device!.AcquireAsync(PositionToType(), false);
     }
 
@@ -160,6 +162,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
     private LiveScanDevice _device;
     private CaptureEndEventArgs _captureEndEventArgs;
     private bool _isPlatenDirty;
+    private bool _isAborted;
 
     [ImportingConstructor]
     public I3Scanner(IEventWriter eventWriter, IMessageBox messageBox)
@@ -178,7 +181,8 @@ public class I3Scanner : FingercyvaTronerWindowHost
         if(e.Canceled)
         {
             OnStatusMessage("The capture was canceled");
-            StartCapture();
+            if(!_isAborted)
+                StartCapture();
             return;
         }
 
