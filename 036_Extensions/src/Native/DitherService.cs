@@ -14,7 +14,12 @@ public static class DitherService
     {
         using Image<Gray, byte> image = bitmap.ToImage<Gray, byte>();
         int width = image.Width, height = image.Height;
-        bool[] white = Dither(image.Bytes, width, height);
+        byte[] bytes = image.Bytes;
+        int stride = bytes.Length / height;
+        var pixels = new byte[width * height];
+        for (int y = 0; y < height; y++)
+            Buffer.BlockCopy(bytes, y * stride, pixels, y * width, width);
+        bool[] white = Dither(pixels, width, height);
 
         var result = new Bitmap(width, height, PixelFormat.Format1bppIndexed);
         BitmapData data = result.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format1bppIndexed);
