@@ -33,6 +33,7 @@ internal class Barcode128 : Abstract.PrintFeature
 
         var memoryStream = new MemoryStream();
         barcodeImage.Save(memoryStream, ImageFormat.Bmp);
+        memoryStream.Position = 0;
 
         var imageSource = (ImageSource?)new ImageSourceConverter().ConvertFrom(memoryStream);
 
