@@ -117,10 +117,20 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 canvas.Arrange(new Rect(0, 0, canvas.Width, canvas.Height));
 
                 // Since the image is pre-dithered at hi-res, set the low res levels to nothing - otherwise they will be applied twice and 50 will be almost all white and 200 almost all black
+                var previousBlack = _cardPrintSettings.DitheringSettings.Black;
+                var previousWhite = _cardPrintSettings.DitheringSettings.White;
                 _cardPrintSettings.DitheringSettings.Black = 0;
                 _cardPrintSettings.DitheringSettings.White = 255;
 
-                _printService.Print(canvas, printingOptions);
+                try
+                {
+                    _printService.Print(canvas, printingOptions);
+                }
+                finally
+                {
+                    _cardPrintSettings.DitheringSettings.Black = previousBlack;
+                    _cardPrintSettings.DitheringSettings.White = previousWhite;
+                }
             }
             catch (Exception ex)
             {

@@ -44,15 +44,26 @@ public class PrintService : IPrintService
 
     public void Print(Canvas canvas, PrintingOptions printingOptions)
     {
+        var previousBlack = _cardPrintSettings.DitheringSettings.Black;
+        var previousWhite = _cardPrintSettings.DitheringSettings.White;
+
         if(printingOptions.PrintBackgroundOnly)
         {
             _cardPrintSettings.DitheringSettings.Black = 0;
             _cardPrintSettings.DitheringSettings.White = 255;
         }
 
-        var bitmapSource = GetDitheredCanvas(canvas, printingOptions);
+        try
+        {
+            var bitmapSource = GetDitheredCanvas(canvas, printingOptions);
 
-        Print(bitmapSource, printingOptions)?.Dispose();
+            Print(bitmapSource, printingOptions)?.Dispose();
+        }
+        finally
+        {
+            _cardPrintSettings.DitheringSettings.Black = previousBlack;
+            _cardPrintSettings.DitheringSettings.White = previousWhite;
+        }
     }
 
     public PrintQueue? Print(BitmapSource bitmapSource, PrintingOptions printingOptions, string? jobName = null)
