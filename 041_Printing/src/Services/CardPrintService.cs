@@ -138,6 +138,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
             canvas.Height = frontPage.Height;
             canvas.Width = frontPage.Width;
 
+            int backBoxStart = MitreLabelBoxes.Count;
             var backPage = PrintPage(efts, PrintingOptions.BackCardLayout);
 
             if (backPage != null)
@@ -147,6 +148,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 canvas.Children.Add(backPage);
                 canvas.Height += backPage.Height;
                 canvas.Width = Math.Max(canvas.Width, backPage.Width);
+                OffsetMitreLabelBoxes(backBoxStart, 0, frontPage.Height);
             }
 
             canvas.UpdateLayout();
@@ -169,6 +171,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 parentPanel.Children.Remove(canvasPerson);
             }
 
+            int boxStart = MitreLabelBoxes.Count;
             PrintPage(efts, canvasPerson);
 
             double marginLeft = PrintingOptions.MarginLeft == 0 ? _cardPrintSettings.PrintSettings.MarginLeft : PrintingOptions.MarginLeft;
@@ -177,6 +180,7 @@ namespace CyvaTro.Printing.CardPrinting.Services
             double marginBottom = PrintingOptions.MarginBottom == 0 ? _cardPrintSettings.PrintSettings.MarginBottom : PrintingOptions.MarginBottom;
 
             canvasPerson.Margin = new Thickness(marginLeft * WpfDefaultDpi, marginTop * WpfDefaultDpi, marginRight * WpfDefaultDpi, marginBottom * WpfDefaultDpi);
+            OffsetMitreLabelBoxes(boxStart, marginLeft * WpfDefaultDpi, marginTop * WpfDefaultDpi);
             canvasPerson.Width += (marginLeft + marginRight) * WpfDefaultDpi;
             canvasPerson.Height += (marginTop + marginBottom) * WpfDefaultDpi;
 
@@ -266,6 +270,16 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 return 0d;
 
             return value;
+        }
+
+        private void OffsetMitreLabelBoxes(int start, double dx, double dy)
+        {
+            for (int i = start; i < MitreLabelBoxes.Count; i++)
+            {
+                var box = MitreLabelBoxes[i];
+                box.Offset(dx, dy);
+                MitreLabelBoxes[i] = box;
+            }
         }
 
         private static System.Drawing.Rectangle ScaleAndClamp(System.Windows.Rect box, double scale, System.Drawing.Rectangle imageBounds)
