@@ -36,8 +36,8 @@ namespace CyvaTro.Printing.CardPrinting.Abstract
 
     protected RectangleF GetPosition(FrameworkElement element)
     {
-      var x = Canvas.GetLeft(element);
-      var y= Canvas.GetTop(element);
+      var x = Canvas.GetLeft(element) * DpiRatio;
+      var y= Canvas.GetTop(element) * DpiRatio;
       y -= (float)(element.ActualHeight * DpiRatio);
       var w = (float)(element.ActualWidth * DpiRatio);
       var h = (float)(element.ActualHeight * DpiRatio);
