@@ -76,6 +76,19 @@ public class EftsFileTests
     }
 
     [Fact]
+    public void ScannerMakeModelSerial_IsWrittenWhereTheRuleSetDescribesIt()
+    {
+        var scanner = new CyvaTro.Efts.Classes.MakeModelSerialNo { Make = "MAKER", Model = "M1", SerialNo = "42" };
+        var efts = FauFile.Create();
+        efts.Validation.SetMakeModelSerialNumber(scanner);
+        Assert.Equal("MAKER", efts[RecordType.Demographics, "IMA", 0, "MAK"]);
+
+        var withoutIma = new EftsFile { Validation = new CyvaTro.Efts.Validation.TransactionTypes.RBN() };
+        withoutIma.Validation.SetMakeModelSerialNumber(scanner);
+        Assert.Null(withoutIma[RecordType.Demographics, "IMA", 0, "MAK"]);
+    }
+
+    [Fact]
     public void FileName_ComesFromTheTcn()
     {
         var efts = new EftsFile { Validation = new CyvaTro.Efts.Validation.TransactionTypes.FAUF() };

@@ -1,5 +1,6 @@
 using CyvaTro.Efts.Enums;
 using CyvaTro.Efts.Serialization;
+using CyvaTro.Efts.Validations.ColumnValidations;
 using Xunit;
 using Arkansas = CyvaTro.Efts.Validation.Rules.Arkansas;
 using Florida = CyvaTro.Efts.Validation.Rules.Florida;
@@ -74,5 +75,28 @@ public class ValidationTests
         Assert.Equal("SSN value is invalid", new Ohio.SocialSecurity(ssn).Validate("999999999"));
         Assert.Null(new Florida.FullNameSuffixSpace(nam).Validate("DOE, JOHN ALAN JR"));
         Assert.Equal("First name contains a non-alphabetic character", new Florida.FullNameSuffixSpace(nam).Validate("DOE, JO-HN"));
+    }
+
+    [Fact]
+    public void NameSuffix_IsCheckedOnlyByTheSuffixRules()
+    {
+        var nam = FauFile.Create().Validation[RecordType.Demographics, "NAM"].FirstColumn;
+
+        Assert.Equal("The suffix given is invalid", new CyvaTro.Efts.Validation.Rules.FullNameSuffixSpace(nam).Validate("DOE, JOHN ALAN XYZ"));
+        Assert.Null(new CyvaTro.Efts.Validation.Rules.FullNameSuffixSpace(nam).Validate("DOE, JOHN ALAN JR"));
+        Assert.Null(new CyvaTro.Efts.Validation.Rules.FullName(nam).Validate("DOE,JOHN PAUL GEORGE"));
+    }
+
+    [Fact]
+    public void ListedFingerAndDocumentValues_HaveALengthTheirFieldAccepts()
+    {
+        FieldValidation[] fields = [new CyvaTro.Efts.Validation.RecordTypes.Type14.FGP(), new CyvaTro.Efts.Validation.RecordTypes.Type02.CyvaTro.DOC1()];
+
+        var refused = from field in fields
+                      from line in field.FirstColumn.Values.AllowableValueCollection
+                      where new Length(field.FirstColumn).Validate(line.Key) != null
+                      select line.Key;
+
+        Assert.Empty(refused);
     }
 }

@@ -56,6 +56,8 @@ public class ImageJobTests
         var palmSize = new Size(10, 10);
         var palm = new byte[100];
         Assert.Same(palm, new TrimFingerprints().TrimImageData(FingerPosition.RightFullPalm, CaptureProfile.Type14, palm, ref palmSize, segments));
+        // no finger found, and the operator accepted it
+        Assert.Same(palm, new TrimFingerprints().TrimImageData(FingerPosition.RightThumb, CaptureProfile.Type14, palm, ref palmSize, []));
     }
 
     [Fact]

@@ -58,5 +58,7 @@ public class TopazSignatureTests
         var vector = EftsFile.SignatureDecryption.Decrypt(SigString);
         Assert.Equal(15, vector.Length);
         Assert.Equal(new byte[] { 254, 255, 255 }, new[] { vector[4], vector[9], vector[14] });
+        // x doubled, y flipped against the lowest point and doubled
+        Assert.Equal(new byte[] { 0, 20, 0, 0, 254, 0, 40, 0, 20, 255, 0, 60, 0, 40, 255 }, vector);
     }
 }

@@ -75,5 +75,9 @@ public class DemographicTests
         vm.DOB = "Jul 4";
 
         Assert.Equal("19800704", efts["DOB", 0, 0]);
+
+        efts["DOB", 0, 0] = "19800131";
+        vm.DOB = "Feb 15";
+        Assert.Equal("19800215", efts["DOB", 0, 0]);
     }
 }
