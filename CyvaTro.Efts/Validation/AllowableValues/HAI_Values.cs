@@ -10,7 +10,7 @@ public class HAI_Values : CyvaTro.Efts.Serialization.AllowableValues
         Required = true;
         Sorted = false;
         ShowKeyValue = false;
-        var sexs = new AllowableValueCollection
+        var hairColors = new AllowableValueCollection
         {
             new AllowableValueLine("BAL", HairColors.BAL),
             new AllowableValueLine("BLK", HairColors.BLK),
@@ -28,6 +28,6 @@ public class HAI_Values : CyvaTro.Efts.Serialization.AllowableValues
             new AllowableValueLine("XXX", HairColors.XXX),
         };
 
-        AllowableValueCollection = sexs;
+        AllowableValueCollection = hairColors;
     }
 }

@@ -41,18 +41,18 @@ namespace CyvaTro.Efts.Validation.RecordTypes.Type14
 				Name = Efts.Type14_SLC_Name;
 				CharType = "N";
 				Description = Efts.Type14_SLC_Description;
-				Serialization.AllowableValues switchvalues = new()
+				Serialization.AllowableValues allowableValues = new()
 				{
 					Required = true,
 					Sorted = false,
 					ShowKeyValue = false
 				};
-				AllowableValueCollection switchvalue = [];
-				switchvalue.Add(["0", Efts.Type14_SLC_Values_0]);
-				switchvalue.Add(["1", Efts.Type14_SLC_Values_1]);
-				switchvalue.Add(["2", Efts.Type14_SLC_Values_2]);
-				switchvalues.AllowableValueCollection = switchvalue;
-				Values = switchvalues;
+				AllowableValueCollection allowableValuesCol = [];
+				allowableValuesCol.Add(["0", Efts.Type14_SLC_Values_0]);
+				allowableValuesCol.Add(["1", Efts.Type14_SLC_Values_1]);
+				allowableValuesCol.Add(["2", Efts.Type14_SLC_Values_2]);
+				allowableValues.AllowableValueCollection = allowableValuesCol;
+				Values = allowableValues;
 			}
 		}
 	}

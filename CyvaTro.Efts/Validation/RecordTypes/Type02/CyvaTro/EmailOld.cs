@@ -29,10 +29,10 @@ public class EmailOld : Serialization.FieldValidation
             SpecialChars = ".@_";
             Length = new MinMax(5, 250);
             Description = Me.Type02_CyvaTro_EmailOld_Description;
-            ColumnValidationFunction[] email = [
+            ColumnValidationFunction[] rules = [
                 new global::CyvaTro.Efts.Validation.Rules.Email(this),
             ];
-            Rules = email;
+            Rules = rules;
         }
     }
 }
