@@ -20,8 +20,8 @@ namespace CyvaTro.Efts.Validation.Rules
             // Validation rule only applies when miscIdNum begins with 'PI'
             if (miscIdNum != null && miscIdNum.StartsWith("PI"))
             {
-                int hyphenIndex = miscIdNum.Length - miscIdNum.IndexOf('-') - 1;
-                string taxpayerIdNum = miscIdNum.Substring(miscIdNum.Length - hyphenIndex);
+                int taxpayerIdLength = miscIdNum.Length - miscIdNum.IndexOf('-') - 1;
+                string taxpayerIdNum = miscIdNum.Substring(miscIdNum.Length - taxpayerIdLength);
 
                 // return error message if taxpayerIdNum is less than 9 characters
                 if (taxpayerIdNum.Length < 9)
