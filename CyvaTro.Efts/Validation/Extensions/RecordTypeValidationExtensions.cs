@@ -99,7 +99,7 @@ namespace CyvaTro.Efts.Validation.Extensions
             return validations;
         }
 
-        public static RecordTypeValidation AddDemographics(this Serialization.Validation c)
+        public static RecordTypeValidation AddDemographics(this Serialization.Validation validation)
         {
             var validations = new RecordTypeValidation(Enums.RecordType.Demographics)
             {
