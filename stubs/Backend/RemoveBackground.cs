@@ -1,4 +1,4 @@
-// Stand-in for the background-removal web service (remove.bg) that 020's "Photo Remove Background" posts to:
+// Stand-in for the background-removal web service (remove.bg) that the "Photo Remove Background" command posts to:
 // POST {RemoveBackgroundSettings.Url}/v1.0/removebg, header X-Api-Key, multipart image_file, size, bg_color, format.
 // It takes the colour of the image's border as the background and paints every pixel reached from the border that is
 // close to it with bg_color, then answers the JPEG. Errors answer the service's JSON form {"errors":[{"title":...}]}.

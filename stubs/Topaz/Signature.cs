@@ -1,5 +1,5 @@
 // Stand-in for the Topaz SDK's internal Signature class and EncryptionModes, which no package registry serves.
-// The program reaches its non-public members by reflection (039 TopazSignatureExtension). This stand-in reads an
+// The program reaches its non-public members by reflection (TopazSignatureExtension). This stand-in reads an
 // unencrypted SigString (hex of the text "points, strokes, 'x y' per point, first point of each stroke") into strokes.
 // The SDK's SigString encryption is not reproduced: a string that does not read as plain text gives no points.
 using System.Globalization;
