@@ -71,10 +71,10 @@ public class ApiPortalService : IApiPortalService
         return preEnrollmentData.ConvertSchedulingPreEnrollment();
     }
 
-    public async Task<string[]> SubmitEFTS(EftsFile eftsFileInfo, string appointmentId)
+    public async Task<string[]> SubmitEFTS(EftsFile eftsFile, string appointmentId)
     {
         var submitModel = _schedulingSubmitService.CreateSubmitModel(
-            eftsFileInfo, 
+            eftsFile, 
             _appStore.TechnicianUsername, 
             _administrationSettings.Location, 
             !_appStore.PreEnrollmentDataSummary.IsTransmitOnly);

@@ -257,7 +257,7 @@ namespace CyvaTro.Lite.Services
             }
         }
 
-        public async Task<AppointmentCharges> SubmitEFTS(EftsFile eftsFileInfo, string username)
+        public async Task<AppointmentCharges> SubmitEFTS(EftsFile eftsFile, string username)
         {
             var maxAttempts = 5;
             var attempts = 0;
@@ -267,7 +267,7 @@ namespace CyvaTro.Lite.Services
             {
                 try
                 {
-                    var byteArrayContent = new ByteArrayContent(eftsFileInfo.Serialize());
+                    var byteArrayContent = new ByteArrayContent(eftsFile.Serialize());
 
                     var charges = await WebsiteInfo.Api
                         .WithOAuthBearerToken(AppStore?.TechnicianBearerToken)

@@ -21,17 +21,17 @@ namespace CyvaTro.Lite.Services
             this._apiPortalService = _apiPortalService;
         }
 
-        public async Task<string[]> SubmitEFTS(EftsFile eftsFileInfo)
+        public async Task<string[]> SubmitEFTS(EftsFile eftsFile)
         {
             //Portal
             if (_appStore.IsScheduling)
             {
-                var kioskId = await _apiPortalService.SubmitEFTS(eftsFileInfo, _appStore.RegistrationCode);
+                var kioskId = await _apiPortalService.SubmitEFTS(eftsFile, _appStore.RegistrationCode);
                 return kioskId.Length > 0 ? kioskId : new string[0];
             }
             else
             {
-                await _apiService.SubmitEFTS(eftsFileInfo, _appStore.TechnicianUsername);
+                await _apiService.SubmitEFTS(eftsFile, _appStore.TechnicianUsername);
                 return new string[0];
             }
         }

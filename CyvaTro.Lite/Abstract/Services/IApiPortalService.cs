@@ -18,7 +18,7 @@ public interface IApiPortalService
     Task<PreEnrollmentDataSummary> ValidateRegistrationCode(string appointmentId, string dobMonthAndDay);
 
     /// <summary>Submits an EFTS file for an appointment.</summary>
-    Task<string[]> SubmitEFTS(EftsFile eftsFileInfo, string appointmentId);
+    Task<string[]> SubmitEFTS(EftsFile eftsFile, string appointmentId);
 
     /// <summary>Loads the catalog of appointment survey reasons.</summary>
     Task<AppointmentSurveyReason[]> GetAppointmentSurveyReasons();

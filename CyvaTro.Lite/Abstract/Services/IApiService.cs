@@ -53,5 +53,5 @@ public interface IApiService
     Task<PreEnrollmentDataSummary> ValidateRegistrationCode(string code, string monthDayOfBirth);
 
     /// <summary>Submits an EFTS file to the API.</summary>
-    Task<AppointmentCharges> SubmitEFTS(EftsFile eftsFileInfo, string username);
+    Task<AppointmentCharges> SubmitEFTS(EftsFile eftsFile, string username);
 }

@@ -8,5 +8,5 @@ namespace CyvaTro.Lite.Abstract.Services;
 public interface ISubmissionService
 {
     /// <summary>Submits the capture session's EFTS file and returns the response values.</summary>
-    Task<string[]> SubmitEFTS(EftsFile eftsFileInfo);
+    Task<string[]> SubmitEFTS(EftsFile eftsFile);
 }
