@@ -14,11 +14,11 @@ namespace CyvaTro.Lite.Services
         private IApiPortalService _apiPortalService;
 
         [ImportingConstructor]
-        public SubmissionService(IAppStore _appStore, IApiService _apiService, IApiPortalService _apiPortalService)
+        public SubmissionService(IAppStore appStore, IApiService apiService, IApiPortalService apiPortalService)
         {
-            this._appStore = _appStore;
-            this._apiService = _apiService;
-            this._apiPortalService = _apiPortalService;
+            this._appStore = appStore;
+            this._apiService = apiService;
+            this._apiPortalService = apiPortalService;
         }
 
         public async Task<string[]> SubmitEFTS(EftsFile eftsFile)
@@ -26,8 +26,8 @@ namespace CyvaTro.Lite.Services
             //Portal
             if (_appStore.IsScheduling)
             {
-                var kioskId = await _apiPortalService.SubmitEFTS(eftsFile, _appStore.RegistrationCode);
-                return kioskId.Length > 0 ? kioskId : new string[0];
+                var errors = await _apiPortalService.SubmitEFTS(eftsFile, _appStore.RegistrationCode);
+                return errors.Length > 0 ? errors : new string[0];
             }
             else
             {
