@@ -40,9 +40,9 @@ namespace CyvaTro.Lite.Services
         {
             try
             {
-                using var step1 = await WebsiteInfo.Api.AppendPathSegments("api", "main").GetAsync();
+                using var response = await WebsiteInfo.Api.AppendPathSegments("api", "main").GetAsync();
 
-                return step1.ResponseMessage.IsSuccessStatusCode;
+                return response.ResponseMessage.IsSuccessStatusCode;
             }
             catch (FlurlHttpException)
             {
