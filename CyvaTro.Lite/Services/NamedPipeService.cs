@@ -9,7 +9,7 @@ public static class NamedPipeService
     /// Asks the power manager over a named pipe to disable or re-enable processor idle.
     /// True disables processor idle, false re-enables it.
     /// </summary>
-    public static void DisableProcessorIdle(bool enabled)
+    public static void DisableProcessorIdle(bool disable)
     {
         try
         {
@@ -17,7 +17,7 @@ public static class NamedPipeService
 
             client.Connect(1000);
 
-            client.WriteByte(Convert.ToByte(enabled));
+            client.WriteByte(Convert.ToByte(disable));
         }
         catch (Exception)
         {

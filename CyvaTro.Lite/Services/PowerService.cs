@@ -9,11 +9,11 @@ namespace CyvaTro.Lite.Services
         [Import(typeof(ShellService))]
         public ShellService ShellService { get; set; }
 
-        public void DisableProcessorIdle(bool enabled)
+        public void DisableProcessorIdle(bool disable)
         {
             try
             {
-                if (enabled)
+                if (disable)
                 {
                     DisableIdleCStates();
                 }
