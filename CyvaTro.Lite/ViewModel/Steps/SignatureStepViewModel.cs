@@ -46,10 +46,9 @@ public class SignatureStepViewModel : ControlViewModel<SignatureControlParams, S
         get => _appStore?.ServiceStore?.EftsFileInfo?.EftsFile?.Signatures[SignatureType.Subject];
         set
         {
-            var imageString = value;
             _appStore?.ServiceStore?.EftsFileInfo.EftsFile.Signatures.Set(SignatureType.Subject,
                 SignatureCompression.VectorData,
-                imageString);
+                value);
             State.HasStrokes = value.Length != 0;
             OnPropertyChanged(nameof(SigPadBytes));
         }
@@ -176,7 +175,7 @@ public class SignatureStepViewModel : ControlViewModel<SignatureControlParams, S
         var minY = InkCanvas.Strokes.Min(a => a.StylusPoints.Min(b => b.Y));
         var maxY = InkCanvas.Strokes.Max(a => a.StylusPoints.Max(b => b.Y));
 
-        double maxScaleX = 4;
+        double scale = 4;
 
         List<byte> points = [];
 
@@ -186,12 +185,12 @@ public class SignatureStepViewModel : ControlViewModel<SignatureControlParams, S
             {
                 var point = InkCanvas.Strokes[i].StylusPoints[j];
 
-                ushort x = (ushort)((point.X - minX) * maxScaleX);
+                ushort x = (ushort)((point.X - minX) * scale);
 
                 points.Add((byte)(x >> 8));
                 points.Add((byte)x);
 
-                ushort y = (ushort)((maxY - point.Y) * maxScaleX);
+                ushort y = (ushort)((maxY - point.Y) * scale);
                 points.Add((byte)(y >> 8));
                 points.Add((byte)y);
 
