@@ -180,12 +180,12 @@ namespace CyvaTro.Lite.Views.Shared.Input
         {
             get
             {
-                var no = new Dictionary<int, string>();
+                var days = new Dictionary<int, string>();
                 for (var i = 1; i <= 31; i++)
                 {
-                    no.Add(i, i.ToString());
+                    days.Add(i, i.ToString());
                 }
-                return no;
+                return days;
             }
         }
 
@@ -193,12 +193,12 @@ namespace CyvaTro.Lite.Views.Shared.Input
         {
             get
             {
-                var no = new Dictionary<int, string>();
+                var months = new Dictionary<int, string>();
                 for (var i = 1; i <= 12; i++)
                 {
-                    no.Add(i, CultureInfo.CurrentUICulture.DateTimeFormat.GetMonthName(i));
+                    months.Add(i, CultureInfo.CurrentUICulture.DateTimeFormat.GetMonthName(i));
                 }
-                return no;
+                return months;
             }
         }
 
@@ -207,12 +207,12 @@ namespace CyvaTro.Lite.Views.Shared.Input
             get
             {
 
-                var no = new Dictionary<int, string>();
+                var years = new Dictionary<int, string>();
                 for (var i = DateTime.Today.Year; i >= 1900; i--)
                 {
-                    no.Add(i, i.ToString());
+                    years.Add(i, i.ToString());
                 }
-                return no;
+                return years;
             }
         }
 
