@@ -46,7 +46,7 @@ namespace CyvaTro.Lite.ViewModel.Core
         public ControlViewModel()
         {
             _state = new S();
-            (State as CommunityToolkit.Mvvm.ComponentModel.ObservableObject).PropertyChanged += State_PropertyChanged;
+            State.PropertyChanged += State_PropertyChanged;
         }
 
         protected void State_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

@@ -83,7 +83,7 @@ namespace CyvaTro.Lite.Views.Pages.Controls
 
         public object HorizontalContent
         {
-            get { return (object)GetValue(HorizontalContentProperty); }
+            get { return GetValue(HorizontalContentProperty); }
             set { SetValue(HorizontalContentProperty, value); }
         }
         public static readonly DependencyProperty HorizontalContentProperty =
