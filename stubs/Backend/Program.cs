@@ -15,6 +15,7 @@ using CyvaTro.Backend.Stub;
 using CyvaTro.Contracts.Enums;
 using CyvaTro.Efts;
 using CyvaTro.Efts.Enums;
+using CyvaTro.Efts.Typed;
 
 var builder = WebApplication.CreateBuilder(args);
 var app = builder.Build();
@@ -243,8 +244,8 @@ namespace CyvaTro.Backend.Stub
                     ["enrollmentId"] = enrollmentId, ["referenceId"] = tcn, ["client"] = client,
                     ["dateTime"] = DateTime.UtcNow, ["status"] = (int)EnrollmentStatus.Enrolled,
                     ["submissions"] = new JsonArray(new JsonObject { ["dateTime"] = DateTime.UtcNow, ["submissionId"] = Guid.NewGuid(), ["enrollmentId"] = enrollmentId, ["tcn"] = tcn,
-                        ["tot"] = file[RecordType.Transaction, 4, 0, 0], ["tcr"] = file[RecordType.Transaction, 10, 0, 0], ["ori"] = file[RecordType.Transaction, 8, 0, 0],
-                        ["dai"] = file[RecordType.Transaction, 7, 0, 0], ["oca"] = file[RecordType.Demographics, 9, 0, 0] })
+                        ["tot"] = file[RecordType.Transaction, FieldNumbers.T1_TOT, 0, 0], ["tcr"] = file[RecordType.Transaction, FieldNumbers.T1_TCR, 0, 0], ["ori"] = file[RecordType.Transaction, FieldNumbers.T1_ORI, 0, 0],
+                        ["dai"] = file[RecordType.Transaction, FieldNumbers.T1_DAI, 0, 0], ["oca"] = file[RecordType.Demographics, FieldNumbers.T2_OCA, 0, 0] })
                 });
                 return Results.Json(new { statusCode = 200, message = enrollmentId.ToString(), errors = Array.Empty<string>() });
             });
@@ -345,7 +346,7 @@ namespace CyvaTro.Backend.Stub
 
         private static IResult Found(JsonNode? node) => node is null ? Results.NotFound() : Results.Json(node);
 
-        private static string Tcn(byte[] efts) => new EftsFile(efts)[RecordType.Transaction, 9, 0, 0];
+        private static string Tcn(byte[] efts) => new EftsFile(efts)[RecordType.Transaction, FieldNumbers.T1_TCN, 0, 0];
 
         /// <summary>
         /// The request's EFTS file, or why it cannot be read (it must parse and carry a TCN).
