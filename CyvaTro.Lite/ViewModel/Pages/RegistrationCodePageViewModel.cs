@@ -40,17 +40,13 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
         public RegistrationCodePageViewModel()
         {
-            var numberSplit = Properties.Resources.AlphanumericControl_Numbers.ToUpper().Split(',');
-            NumberRow = numberSplit.ToList();
+            NumberRow = Properties.Resources.AlphanumericControl_Numbers.ToUpper().Split(',').ToList();
 
-            var topRowSplit = Properties.Resources.AlphanumericControl_CharactersTop.ToUpper().Split(',');
-            CharacterRowTop = topRowSplit.ToList();
+            CharacterRowTop = Properties.Resources.AlphanumericControl_CharactersTop.ToUpper().Split(',').ToList();
 
-            var middleRowSplit = Properties.Resources.AlphanumericControl_CharactersMiddle.ToUpper().Split(',');
-            CharacterRowMiddle = middleRowSplit.ToList();
+            CharacterRowMiddle = Properties.Resources.AlphanumericControl_CharactersMiddle.ToUpper().Split(',').ToList();
 
-            var bottomRowSplit = Properties.Resources.AlphanumericControl_CharactersBottom.ToUpper().Split(',');
-            CharacterRowBottom = bottomRowSplit.ToList();
+            CharacterRowBottom = Properties.Resources.AlphanumericControl_CharactersBottom.ToUpper().Split(',').ToList();
             CharacterRowBottom.Add(Properties.Resources.AlphanumericControl_Delete.ToUpper());
         }
 
