@@ -149,8 +149,7 @@ namespace CyvaTro.Lite.ViewModel.Pages
                     this.EnableClear = this.HasSigPad || this.HasStrokes;
                     UI.Services.DispatcherHelper.UIDispatcher.Invoke(() =>
                     {
-                        Signature.Messages.StartCaptureMessage captureMessage = new();
-                        WeakReferenceMessenger.Default.Send(captureMessage);
+                        WeakReferenceMessenger.Default.Send(new Signature.Messages.StartCaptureMessage());
                     });
                 }));
             }
@@ -168,8 +167,7 @@ namespace CyvaTro.Lite.ViewModel.Pages
                     this.EnableClear = this.HasSigPad || this.HasStrokes;
                     if (this.HasSigPad == true)
                     {
-                        Signature.Messages.ClearCaptureMessage captureMessage = new();
-                        WeakReferenceMessenger.Default.Send(captureMessage);
+                        WeakReferenceMessenger.Default.Send(new Signature.Messages.ClearCaptureMessage());
                     }
                 }));
             }
@@ -187,8 +185,7 @@ namespace CyvaTro.Lite.ViewModel.Pages
 
                     if (HasSigPad == true)
                     {
-                        Signature.Messages.StopCaptureMessage captureMessage = new();
-                        WeakReferenceMessenger.Default.Send(captureMessage);
+                        WeakReferenceMessenger.Default.Send(new Signature.Messages.StopCaptureMessage());
 
                         if (this.SigPadBytes == null || this.SigPadBytes.Length == 0)
                         {
