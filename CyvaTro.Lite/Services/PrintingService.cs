@@ -16,8 +16,8 @@ namespace CyvaTro.Lite.Services
     {
         public static List<string> GetPrinterNames()
         {
-            LocalPrintServer print = new LocalPrintServer();
-            return print.GetPrintQueues(new[] { EnumeratedPrintQueueTypes.Local, EnumeratedPrintQueueTypes.Connections })
+            LocalPrintServer printServer = new LocalPrintServer();
+            return printServer.GetPrintQueues(new[] { EnumeratedPrintQueueTypes.Local, EnumeratedPrintQueueTypes.Connections })
                 .Select(x => x.Name)
                 .ToList();
         }
