@@ -40,9 +40,9 @@ namespace CyvaTro.Lite.Services
         {
             try
             {
-                using var step1 = await WebsiteInfo.Api.AppendPathSegments("api", "main").GetAsync();
+                using var response = await WebsiteInfo.Api.AppendPathSegments("api", "main").GetAsync();
 
-                return step1.ResponseMessage.IsSuccessStatusCode;
+                return response.ResponseMessage.IsSuccessStatusCode;
             }
             catch (FlurlHttpException)
             {
@@ -257,7 +257,7 @@ namespace CyvaTro.Lite.Services
             }
         }
 
-        public async Task<AppointmentCharges> SubmitEFTS(EftsFile eftsFileInfo, string username)
+        public async Task<AppointmentCharges> SubmitEFTS(EftsFile eftsFile, string username)
         {
             var maxAttempts = 5;
             var attempts = 0;
@@ -267,7 +267,7 @@ namespace CyvaTro.Lite.Services
             {
                 try
                 {
-                    var byteArrayContent = new ByteArrayContent(eftsFileInfo.Serialize());
+                    var byteArrayContent = new ByteArrayContent(eftsFile.Serialize());
 
                     var charges = await WebsiteInfo.Api
                         .WithOAuthBearerToken(AppStore?.TechnicianBearerToken)
