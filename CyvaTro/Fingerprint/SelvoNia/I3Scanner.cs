@@ -29,7 +29,7 @@ public class I3Scanner : FingercyvaTronerWindowHost
         try
         {
             _liveScanManager ??= new LiveScanManager();
-            _liveScanManager.Initialize((ExceptionVersion)3, (DeviceStatusVersion)0);
+            _liveScanManager.Initialize(ExceptionVersion.Version3, DeviceStatusVersion.Version1);
             if(!_liveScanManager.Initialized)
                 throw new NotInitializedException("The device failed to initialize");
         }

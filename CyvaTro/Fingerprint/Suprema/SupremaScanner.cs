@@ -333,7 +333,7 @@ namespace CyvaTro.Fingerprint.Suprema
             var imageData = CopyImage(imageHandle, size);
 
             // No more fingers on top of the scanner.
-            if (errorCode == -203)
+            if (errorCode == (int)SupremaError.CAPTURE_ABORTED)
             {
                 return;
             }
@@ -362,10 +362,10 @@ namespace CyvaTro.Fingerprint.Suprema
         {
             switch (keyMask)
             {
-                case 32:
+                case (uint)KeypadKeys.Play:
                     PlayButton();
                     break;
-                case 64:
+                case (uint)KeypadKeys.Stop:
                     StopButton();
                     break;
                 default:
