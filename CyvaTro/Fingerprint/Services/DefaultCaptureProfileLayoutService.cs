@@ -15,6 +15,7 @@ using CyvaTro.Printing.Controls;
 using CyvaTro.UI.Model;
 using CyvaTro.UI.Helpers;
 using CyvaTro.UI.Services;
+using CyvaTro.ImageProcessing.Utilities;
 
 namespace CyvaTro.Fingerprint.Services
 {
@@ -103,8 +104,8 @@ namespace CyvaTro.Fingerprint.Services
                         fingerprintField.Width * scaleFactor, fingerprintField.Height * scaleFactor));
 
                     Size defaultSize = GetDefaultPositionSize(fingerprintField.FingerPosition, profile);
-                    double maxWidth = (defaultSize.Width * dpi / 500f).RoundDown(4);
-                    double maxHeight = (defaultSize.Height * dpi / 500f).RoundDown(4);
+                    double maxWidth = (defaultSize.Width * dpi / ResolutionUtility.Dpi500).RoundDown(4);
+                    double maxHeight = (defaultSize.Height * dpi / ResolutionUtility.Dpi500).RoundDown(4);
 
                     fieldBounds.Add(fingerprintField.FingerPosition, new Bounds()
                     {

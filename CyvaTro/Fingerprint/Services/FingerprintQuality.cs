@@ -3,6 +3,7 @@ using CyvaTro.Fingerprint.Abstract;
 using System.ComponentModel.Composition;
 using CyvaTro.NBIS;
 using System.Drawing;
+using CyvaTro.ImageProcessing.Utilities;
 
 namespace CyvaTro.Fingerprint.Services
 {
@@ -12,7 +13,7 @@ namespace CyvaTro.Fingerprint.Services
         #region IFingerprintQuality
         public NfiqQualityScore GetImageQuality(byte[] rawImage, Size size)
         {
-            return (NfiqQualityScore)NFIQ.FromRaw(rawImage, size.Width, size.Height, 8, 500);
+            return (NfiqQualityScore)NFIQ.FromRaw(rawImage, size.Width, size.Height, 8, ResolutionUtility.Dpi500);
         }
         #endregion
     }

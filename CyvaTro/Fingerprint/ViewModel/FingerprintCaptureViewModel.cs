@@ -23,6 +23,7 @@ using CyvaTro.Fingerprint.Models;
 using CyvaTro.Fingerprint.Properties;
 using CyvaTro.Fingerprint.Segmentation.Abstract;
 using CyvaTro.Models;
+using CyvaTro.ImageProcessing.Utilities;
 
 namespace CyvaTro.Fingerprint.ViewModel;
 
@@ -167,7 +168,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
 
             EftsFileInfo.EftsFile.Fingerprints.CaptureProfile = CaptureProfile!.Value;
             EftsFileInfo.EftsFile.Fingerprints.RecordType = CaptureProfile!.Value.GetRecordType();
-            EftsFileInfo.EftsFile.Validation.SetResolution(500);
+            EftsFileInfo.EftsFile.Validation.SetResolution(ResolutionUtility.Dpi500);
             EftsFileInfo.EftsFile.Validation.SetDatePrinted(null);
             EftsFileInfo.EftsFile.Validation.SetOfficer(CurrentUser.FullName);
             EftsFileInfo.EftsFile.Validation.SetMakeModelSerialNumber(_scanner.MakeModelSerialNo);
