@@ -282,8 +282,7 @@ namespace Fenlaza.ISegLib
                         out activePixelsCount
                     ));
 
-                    var resultBitmap = new Bitmap(new MemoryStream(resultImageBuffer.Data));
-                    return resultBitmap;
+                    return new Bitmap(new MemoryStream(resultImageBuffer.Data));
                 }
             }
         }

@@ -19,8 +19,7 @@ public static class ImageInterpolation
 
         for (int i = 0; i < bytes.Length; i++)
         {
-            byte byteValue = bytes[i];
-            bytes[i] = Interpolation(byteValue, blackLevel, invPercentage);
+            bytes[i] = Interpolation(bytes[i], blackLevel, invPercentage);
         }
 
         image.Bytes = bytes;
