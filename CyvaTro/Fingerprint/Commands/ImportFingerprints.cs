@@ -12,12 +12,12 @@ namespace CyvaTro.Fingerprint.Commands;
 [Export("Import Fingerprints", typeof(ICommand))]
 internal class ImportFingerprints : ICommand
 {
-    private readonly IEftsFileInfo eftsFileInfo;
+    private readonly IEftsFileInfo _eftsFileInfo;
 
     [ImportingConstructor]
-    public ImportFingerprints(IEftsFileInfo _eftsFileInfo)
+    public ImportFingerprints(IEftsFileInfo eftsFileInfo)
     {
-        eftsFileInfo = _eftsFileInfo;
+        _eftsFileInfo = eftsFileInfo;
     }
 
     public bool CanExecute(object parameter)
@@ -37,21 +37,21 @@ internal class ImportFingerprints : ICommand
         openFileDialog.Filter = @"EFTS Files (*.efts)|*.eft;*.efts|All Files (*.*)|*.*";
         if (openFileDialog.ShowDialog() != DialogResult.OK)
             return;
-        EftsFile fingerprintsEftsFile = new(openFileDialog.FileName) { Validation = eftsFileInfo.EftsFile.Validation };
-        eftsFileInfo.EftsFile.Fingerprints04.Clear();
-        eftsFileInfo.EftsFile.Fingerprints14.Clear();
-        eftsFileInfo.EftsFile.Signatures08.Clear();
-        eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type01.NTR>(fingerprintsEftsFile.GetField<Efts.Validation.RecordTypes.Type01.NTR>());
-        eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type01.NSR>(fingerprintsEftsFile.GetField<Efts.Validation.RecordTypes.Type01.NSR>());
-        eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type02.DPR>(DateTime.Today);
-        eftsFileInfo.EftsFile.SetColumn<Efts.Validation.RecordTypes.Type02.IMA.MAK>(fingerprintsEftsFile.GetColumn<Efts.Validation.RecordTypes.Type02.IMA.MAK>());
-        eftsFileInfo.EftsFile.SetColumn<Efts.Validation.RecordTypes.Type02.IMA.MODL>(fingerprintsEftsFile.GetColumn<Efts.Validation.RecordTypes.Type02.IMA.MODL>());
-        eftsFileInfo.EftsFile.SetColumn<Efts.Validation.RecordTypes.Type02.IMA.SERNO>(fingerprintsEftsFile.GetColumn<Efts.Validation.RecordTypes.Type02.IMA.SERNO>());
+        EftsFile fingerprintsEftsFile = new(openFileDialog.FileName) { Validation = _eftsFileInfo.EftsFile.Validation };
+        _eftsFileInfo.EftsFile.Fingerprints04.Clear();
+        _eftsFileInfo.EftsFile.Fingerprints14.Clear();
+        _eftsFileInfo.EftsFile.Signatures08.Clear();
+        _eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type01.NTR>(fingerprintsEftsFile.GetField<Efts.Validation.RecordTypes.Type01.NTR>());
+        _eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type01.NSR>(fingerprintsEftsFile.GetField<Efts.Validation.RecordTypes.Type01.NSR>());
+        _eftsFileInfo.EftsFile.SetField<Efts.Validation.RecordTypes.Type02.DPR>(DateTime.Today);
+        _eftsFileInfo.EftsFile.SetColumn<Efts.Validation.RecordTypes.Type02.IMA.MAK>(fingerprintsEftsFile.GetColumn<Efts.Validation.RecordTypes.Type02.IMA.MAK>());
+        _eftsFileInfo.EftsFile.SetColumn<Efts.Validation.RecordTypes.Type02.IMA.MODL>(fingerprintsEftsFile.GetColumn<Efts.Validation.RecordTypes.Type02.IMA.MODL>());
+        _eftsFileInfo.EftsFile.SetColumn<Efts.Validation.RecordTypes.Type02.IMA.SERNO>(fingerprintsEftsFile.GetColumn<Efts.Validation.RecordTypes.Type02.IMA.SERNO>());
         foreach (IRecord record in fingerprintsEftsFile.Fingerprints04)
-            eftsFileInfo.EftsFile.Fingerprints04.Add(record);
+            _eftsFileInfo.EftsFile.Fingerprints04.Add(record);
         foreach (IRecord record in fingerprintsEftsFile.Fingerprints14)
-            eftsFileInfo.EftsFile.Fingerprints14.Add(record);
+            _eftsFileInfo.EftsFile.Fingerprints14.Add(record);
         foreach (IRecord record in fingerprintsEftsFile.Signatures08)
-            eftsFileInfo.EftsFile.Signatures08.Add(record);
+            _eftsFileInfo.EftsFile.Signatures08.Add(record);
     }
 }
