@@ -59,7 +59,7 @@ namespace CyvaTro.Fingerprint.ViewModel
         private BitmapSource _source;
         private BitmapSource _croppedSource;
         private bool _saveEnabled;
-        private bool _isProcessing;
+        private bool _processingEnabled;
         private bool _showList;
         private bool _showPreview = true;
         private ICommand _processCommand;
@@ -170,8 +170,8 @@ namespace CyvaTro.Fingerprint.ViewModel
         }
         public bool ProcessingEnabled
         {
-            get => _isProcessing;
-            set => SetProperty(ref _isProcessing, value);
+            get => _processingEnabled;
+            set => SetProperty(ref _processingEnabled, value);
         }
         public bool ShowList
         {
