@@ -349,10 +349,10 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
             }
         }
 
-        private void OnEvent_ResultImageEx(int deviceHandle, IntPtr pContext, int imageStatus, IBSU_ImageData image, IBSU_ImageType imageType, int detectedFingerCount, int segments, IntPtr segmentImageArray, IntPtr segmentPositionArray)
+        private void OnEvent_ResultImageEx(int deviceHandle, IntPtr pContext, int imageStatus, IBSU_ImageData image, IBSU_ImageType imageType, int detectedFingerCount, int segmentCount, IntPtr segmentImageArray, IntPtr segmentPositionArray)
         {
             Lights.Show(FingerPosition, FingerColor.Green, false);
-            ShowSegments(segmentPositionArray, segments);
+            ShowSegments(segmentPositionArray, segmentCount);
             if (imageStatus >= 0 && imageType == IBSU_ImageType.ROLL_SINGLE_FINGER)
             {
                 Beep.Success();
@@ -362,7 +362,7 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
                 return;
             }
 
-            var segmentImages = ScannerSdk.GetSegments(FingerPosition, segmentPositionArray, segmentImageArray, segments);
+            var segmentImages = ScannerSdk.GetSegments(FingerPosition, segmentPositionArray, segmentImageArray, segmentCount);
 
             var size = new Size((int)image.Width, (int)image.Height);
             StitchSegmentsIntoSlap(ref image, ref size, ref segmentImages);
@@ -421,13 +421,13 @@ namespace CyvaTro.Fingerprint.IntegratedBiometrics
             // Nothing to do here
         }
 
-        private void ShowSegments(IntPtr segmentPositionArray, int segments)
+        private void ShowSegments(IntPtr segmentPositionArray, int segmentCount)
         {
             var list = new List<Quadrangle>();
-            for (var i = 0; i < segments; i++)
+            for (var i = 0; i < segmentCount; i++)
             {
-                var offset = Marshal.PtrToStructure<IBSU_SegmentPosition>(segmentPositionArray + (Marshal.SizeOf(typeof(IBSU_SegmentPosition)) * i));
-                list.Add(new Quadrangle((int)offset.x1, (int)offset.y1, (int)offset.x2, (int)offset.y2, (int)offset.x3, (int)offset.y3, (int)offset.x4, (int)offset.y4));
+                var segmentPosition = Marshal.PtrToStructure<IBSU_SegmentPosition>(segmentPositionArray + (Marshal.SizeOf(typeof(IBSU_SegmentPosition)) * i));
+                list.Add(new Quadrangle((int)segmentPosition.x1, (int)segmentPosition.y1, (int)segmentPosition.x2, (int)segmentPosition.y2, (int)segmentPosition.x3, (int)segmentPosition.y3, (int)segmentPosition.x4, (int)segmentPosition.y4));
             }
 
             Overlays.ShowSegments(list);

@@ -46,28 +46,28 @@ namespace CyvaTro.Fingerprint.Services
 				{
 					base.Add(fingerPosition);
 				}
-				List<FingerPosition> list = new List<FingerPosition>();
+				List<FingerPosition> captured = new List<FingerPosition>();
 				foreach (FingerPosition item in this)
 				{
 					if (EftsFileInfo.EftsFile.Fingerprints.Exists(item))
 					{
-						list.Add(item);
+						captured.Add(item);
 					}
 				}
-				foreach (FingerPosition item in list)
+				foreach (FingerPosition item in captured)
 				{
 					base.Remove(item);
 				}
-				List<FingerPosition> list2 = new List<FingerPosition>();
+				List<FingerPosition> annotated = new List<FingerPosition>();
 				foreach (FingerPosition item2 in this)
 				{
 					if (EftsFileInfo.EftsFile.Annotations.Exists(item2))
 					{
-						list2.Add(item2);
+						annotated.Add(item2);
 					}
 				}
 				{
-					foreach (FingerPosition item3 in list2)
+					foreach (FingerPosition item3 in annotated)
 					{
 						base.Remove(item3);
 					}
@@ -156,24 +156,24 @@ namespace CyvaTro.Fingerprint.Services
 				ICaptureProfile captureProfile = CaptureProfileFactory.Create(CaptureProfile, IsTwoFingerScanner);
 
 
-				List<FingerPosition> list = new List<FingerPosition>();
+				List<FingerPosition> remaining = new List<FingerPosition>();
 				foreach (FingerPosition item in captureProfile.FingerPositions)
 				{
-					list.Add(item);
+					remaining.Add(item);
 				}
-				List<FingerPosition> _list = new List<FingerPosition>();
-				foreach (FingerPosition item in list)
+				List<FingerPosition> annotated = new List<FingerPosition>();
+				foreach (FingerPosition item in remaining)
 				{
 					if (EftsFileInfo.EftsFile.Annotations.Exists(item))
 					{
-						_list.Add(item);
+						annotated.Add(item);
 					}
 				}
-				foreach (FingerPosition item2 in _list)
+				foreach (FingerPosition item2 in annotated)
 				{
-					list.Remove(item2);
+					remaining.Remove(item2);
 				}
-				return list.Count == 0;
+				return remaining.Count == 0;
 			}
 		}
 	}

@@ -509,13 +509,13 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
             args.Cancel = !DialogQuestion.Show(_scanner, "Quality Check Exception", e.Message);
             return;
         }
-        var s = args.Size;
-        var rawImageData = TrimFingerprint.TrimImageData(args.CaptureType, CaptureProfile!.Value, args.RawImageData!, ref s, segments);
-        if (s != args.Size)
+        var trimmedSize = args.Size;
+        var rawImageData = TrimFingerprint.TrimImageData(args.CaptureType, CaptureProfile!.Value, args.RawImageData!, ref trimmedSize, segments);
+        if (trimmedSize != args.Size)
         {
             try
             {
-                segments = _segmentor.SegmentSlap(EftsFileInfo.EftsFile.Annotations, args.CaptureType, rawImageData, s);
+                segments = _segmentor.SegmentSlap(EftsFileInfo.EftsFile.Annotations, args.CaptureType, rawImageData, trimmedSize);
                 
             }
             catch (Exception e)
@@ -525,7 +525,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
             }
         }
 
-        EftsFileInfo.EftsFile.Fingerprints.SetFingerprint(args.CaptureType, rawImageData, s);
+        EftsFileInfo.EftsFile.Fingerprints.SetFingerprint(args.CaptureType, rawImageData, trimmedSize);
         if (CaptureProfile!.Value.NeedsQuality())
             EftsFileInfo.EftsFile.Fingerprints.SetFingerprintQuality(args.CaptureType, segments);
         if (CaptureProfile!.Value.NeedsSegmentation(args.CaptureType))

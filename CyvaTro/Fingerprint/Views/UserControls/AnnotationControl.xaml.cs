@@ -240,7 +240,7 @@ public partial class AnnotationControl
 
     private static void OnColorChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
     {
-        if (source is not AnnotationControl canvas) return;
+        if (source is not AnnotationControl control) return;
 
         var parse = Enum.TryParse(e.Property.Name.Replace("Color", string.Empty),
             out FingerPosition fingerPosition);
@@ -248,7 +248,7 @@ public partial class AnnotationControl
         if (!parse) return;
 
         var newValue = e.NewValue as string ?? ColorGradients.Clear;
-        canvas.SetFingerColor(fingerPosition, newValue);
+        control.SetFingerColor(fingerPosition, newValue);
     }
 
     #region AttachedProperty
