@@ -23,6 +23,7 @@ using CyvaTro.Fingerprint.Models;
 using CyvaTro.Fingerprint.Properties;
 using CyvaTro.Fingerprint.Segmentation.Abstract;
 using CyvaTro.Models;
+using CyvaTro.ImageProcessing.Utilities;
 
 namespace CyvaTro.Fingerprint.ViewModel;
 
@@ -167,7 +168,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
 
             EftsFileInfo.EftsFile.Fingerprints.CaptureProfile = CaptureProfile!.Value;
             EftsFileInfo.EftsFile.Fingerprints.RecordType = CaptureProfile!.Value.GetRecordType();
-            EftsFileInfo.EftsFile.Validation.SetResolution(500);
+            EftsFileInfo.EftsFile.Validation.SetResolution(ResolutionUtility.Dpi500);
             EftsFileInfo.EftsFile.Validation.SetDatePrinted(null);
             EftsFileInfo.EftsFile.Validation.SetOfficer(CurrentUser.FullName);
             EftsFileInfo.EftsFile.Validation.SetMakeModelSerialNumber(_scanner.MakeModelSerialNo);
@@ -508,13 +509,13 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
             args.Cancel = !DialogQuestion.Show(_scanner, "Quality Check Exception", e.Message);
             return;
         }
-        var s = args.Size;
-        var rawImageData = TrimFingerprint.TrimImageData(args.CaptureType, CaptureProfile!.Value, args.RawImageData!, ref s, segments);
-        if (s != args.Size)
+        var trimmedSize = args.Size;
+        var rawImageData = TrimFingerprint.TrimImageData(args.CaptureType, CaptureProfile!.Value, args.RawImageData!, ref trimmedSize, segments);
+        if (trimmedSize != args.Size)
         {
             try
             {
-                segments = _segmentor.SegmentSlap(EftsFileInfo.EftsFile.Annotations, args.CaptureType, rawImageData, s);
+                segments = _segmentor.SegmentSlap(EftsFileInfo.EftsFile.Annotations, args.CaptureType, rawImageData, trimmedSize);
                 
             }
             catch (Exception e)
@@ -524,7 +525,7 @@ public class FingerprintCaptureViewModel : ObservableObject, IPartImportsSatisfi
             }
         }
 
-        EftsFileInfo.EftsFile.Fingerprints.SetFingerprint(args.CaptureType, rawImageData, s);
+        EftsFileInfo.EftsFile.Fingerprints.SetFingerprint(args.CaptureType, rawImageData, trimmedSize);
         if (CaptureProfile!.Value.NeedsQuality())
             EftsFileInfo.EftsFile.Fingerprints.SetFingerprintQuality(args.CaptureType, segments);
         if (CaptureProfile!.Value.NeedsSegmentation(args.CaptureType))
