@@ -34,25 +34,25 @@ namespace CyvaTro.Printing.Services
 
         private static void GenerateVertical(byte[] imageData, int split, Size size)
         {
-            for (int y = 0; y < split; y++)
+            for (int x = 0; x < split; x++)
             {
-                for (int x = 0; x < size.Height; x++)
+                for (int y = 0; y < size.Height; y++)
                 {
-                    if (y % 2 != 0)
-                        imageData[y + x * size.Width] = _whiteLevel;
+                    if (x % 2 != 0)
+                        imageData[x + y * size.Width] = _whiteLevel;
                     else
-                        imageData[y + x * size.Width] = _blackLevel;
+                        imageData[x + y * size.Width] = _blackLevel;
                 }
             }
         }
 
         private static void GenerateMidLevel(byte[] imageData, int split1, int split2, Size size)
         {
-            for (int y = split1; y < split2; y++)
+            for (int x = split1; x < split2; x++)
             {
-                for (int x = 0; x < size.Height; x++)
+                for (int y = 0; y < size.Height; y++)
                 {
-                    imageData[y + x * size.Width] = _midLevel;
+                    imageData[x + y * size.Width] = _midLevel;
                 }
             }
         }

@@ -17,7 +17,7 @@ internal class CheckBoxFieldFeature : Abstract.PrintFeature
         Clear(checkBoxField);
 
         var mnemonicValue = efts[checkBoxField.Mnemonic, 0, checkBoxField.Column];
-        var checkMary = string.Empty;
+        var checkMark = string.Empty;
 
         if(checkBoxField.Value?.Contains("|") == true)
         {
@@ -25,14 +25,14 @@ internal class CheckBoxFieldFeature : Abstract.PrintFeature
 
             foreach(var s in values)
             {
-                if(s == mnemonicValue) checkMary = "✘";
+                if(s == mnemonicValue) checkMark = "✘";
             }
         }
 
-        if(mnemonicValue == checkBoxField.Value) checkMary = "✘";
+        if(mnemonicValue == checkBoxField.Value) checkMark = "✘";
 
-        if(printingOptions.PrintTest) checkMary = "✘";
+        if(printingOptions.PrintTest) checkMark = "✘";
 
-        checkBoxField.Content = checkMary;
+        checkBoxField.Content = checkMark;
     }
 }

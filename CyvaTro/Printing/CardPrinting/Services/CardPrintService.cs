@@ -161,34 +161,34 @@ namespace CyvaTro.Printing.CardPrinting.Services
         private UserControl PrintPage(EftsFile efts, ICardLayout cardLayout)
         {
             if (cardLayout == null) return null;
-            var canvasPerson = Activator.CreateInstance(cardLayout.GetType()) as UserControl;
-            if (canvasPerson == null) return null;
-            canvasPerson.DataContext = efts;
+            var layoutControl = Activator.CreateInstance(cardLayout.GetType()) as UserControl;
+            if (layoutControl == null) return null;
+            layoutControl.DataContext = efts;
 
-            var parentPanel = canvasPerson.Parent as FixedPage;
+            var parentPanel = layoutControl.Parent as FixedPage;
             if (parentPanel != null)
             {
-                parentPanel.Children.Remove(canvasPerson);
+                parentPanel.Children.Remove(layoutControl);
             }
 
             int boxStart = MitreLabelBoxes.Count;
-            PrintPage(efts, canvasPerson);
+            PrintPage(efts, layoutControl);
 
             double marginLeft = PrintingOptions.MarginLeft == 0 ? _cardPrintSettings.PrintSettings.MarginLeft : PrintingOptions.MarginLeft;
             double marginRight = PrintingOptions.MarginRight == 0 ? _cardPrintSettings.PrintSettings.MarginRight : PrintingOptions.MarginRight;
             double marginTop = PrintingOptions.MarginTop == 0 ? _cardPrintSettings.PrintSettings.MarginTop : PrintingOptions.MarginTop;
             double marginBottom = PrintingOptions.MarginBottom == 0 ? _cardPrintSettings.PrintSettings.MarginBottom : PrintingOptions.MarginBottom;
 
-            canvasPerson.Margin = new Thickness(marginLeft * WpfDefaultDpi, marginTop * WpfDefaultDpi, marginRight * WpfDefaultDpi, marginBottom * WpfDefaultDpi);
+            layoutControl.Margin = new Thickness(marginLeft * WpfDefaultDpi, marginTop * WpfDefaultDpi, marginRight * WpfDefaultDpi, marginBottom * WpfDefaultDpi);
             OffsetMitreLabelBoxes(boxStart, marginLeft * WpfDefaultDpi, marginTop * WpfDefaultDpi);
-            canvasPerson.Width += (marginLeft + marginRight) * WpfDefaultDpi;
-            canvasPerson.Height += (marginTop + marginBottom) * WpfDefaultDpi;
+            layoutControl.Width += (marginLeft + marginRight) * WpfDefaultDpi;
+            layoutControl.Height += (marginTop + marginBottom) * WpfDefaultDpi;
 
-            Canvas.SetLeft(canvasPerson, 0);
-            Canvas.SetTop(canvasPerson, 0);
+            Canvas.SetLeft(layoutControl, 0);
+            Canvas.SetTop(layoutControl, 0);
 
-            canvasPerson.UpdateLayout();
-            return canvasPerson;
+            layoutControl.UpdateLayout();
+            return layoutControl;
         }
 
         private void PrintPage(EftsFile efts, UserControl formControl)

@@ -61,9 +61,9 @@ namespace CyvaTro.Printing.CardPrinting.Services
                 var y = 0;
                 for (double i = 75; i < 900; i += 100)
                 {
-                    var topLabel = new Label { Content = y };
-                    topLabel.SetValue(Canvas.TopProperty, i);
-                    canvas.Children.Add(topLabel);
+                    var leftLabel = new Label { Content = y };
+                    leftLabel.SetValue(Canvas.TopProperty, i);
+                    canvas.Children.Add(leftLabel);
                     y += 10;
                 }
 

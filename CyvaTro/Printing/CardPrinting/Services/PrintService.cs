@@ -195,34 +195,34 @@ public class PrintService : IPrintService
             return image.ImageToBitmapSource(_cardPrintSettings.DitheringSettings.OutputDPI);
         }
 
-        var thrb = GetFingerprintSection(printingOptions.FrontCardLayout.GetType(), _cardPrintSettings.DitheringSettings.InputDPI);
-        thrb.Intersect(new(System.Drawing.Point.Empty, image.Size)); // gets only the part in the image
+        var fingerprintSection = GetFingerprintSection(printingOptions.FrontCardLayout.GetType(), _cardPrintSettings.DitheringSettings.InputDPI);
+        fingerprintSection.Intersect(new(System.Drawing.Point.Empty, image.Size)); // gets only the part in the image
 
-        if(thrb == Rectangle.Empty || thrb.Width <= 0 || thrb.Height <= 0)
+        if(fingerprintSection == Rectangle.Empty || fingerprintSection.Width <= 0 || fingerprintSection.Height <= 0)
         {
             using var ditheredBitmap = image.Dither(_cardPrintSettings.DitheringSettings);
             return ditheredBitmap.BitmapToBitmapSource();
         }
         
-        using var ditheredThumb = image.GetSubRect(thrb).Dither(_cardPrintSettings.DitheringSettings);
+        using var ditheredThumb = image.GetSubRect(fingerprintSection).Dither(_cardPrintSettings.DitheringSettings);
         using var ditheredThumbImage = ditheredThumb.ToImage<Gray, byte>();
 
         image = image.Resize(_cardPrintSettings.DitheringSettings);
         
-        var thrbOutput = GetFingerprintSection(printingOptions.FrontCardLayout.GetType(), _cardPrintSettings.DitheringSettings.OutputDPI);
-        thrbOutput.Intersect(new(System.Drawing.Point.Empty, image.Size)); // gets only the part in the image
+        var fingerprintSectionOutput = GetFingerprintSection(printingOptions.FrontCardLayout.GetType(), _cardPrintSettings.DitheringSettings.OutputDPI);
+        fingerprintSectionOutput.Intersect(new(System.Drawing.Point.Empty, image.Size)); // gets only the part in the image
 
-            var fittedWidth = Math.Min(thrbOutput.Width, ditheredThumbImage.Width);
-            var fittedHeight = Math.Min(thrbOutput.Height, ditheredThumbImage.Height);
+            var fittedWidth = Math.Min(fingerprintSectionOutput.Width, ditheredThumbImage.Width);
+            var fittedHeight = Math.Min(fingerprintSectionOutput.Height, ditheredThumbImage.Height);
 
-            thrbOutput.Width = fittedWidth;
-            thrbOutput.Height = fittedHeight;
+            fingerprintSectionOutput.Width = fittedWidth;
+            fingerprintSectionOutput.Height = fittedHeight;
 
             if (fittedWidth > 0 && fittedHeight > 0)
             {
                 var donorRect = new Rectangle(0, 0, fittedWidth, fittedHeight);
                 using var ditheredThumbImageFit = ditheredThumbImage.GetSubRect(donorRect);
-                using var imageRegion = image.GetSubRect(thrbOutput);
+                using var imageRegion = image.GetSubRect(fingerprintSectionOutput);
                 ditheredThumbImageFit.CopyTo(imageRegion);
             }
                 
@@ -232,21 +232,21 @@ public class PrintService : IPrintService
     private Rectangle GetFingerprintSection(Type cardLayoutType, double dpi)
     {
         var cardLayout = new CardScanLayout(cardLayoutType, dpi);
-        var thrb = cardLayout.GetFingerprintSection();
+        var fingerprintSection = cardLayout.GetFingerprintSection();
 
-            if (thrb == Rectangle.Empty)
+            if (fingerprintSection == Rectangle.Empty)
             {
-                return thrb;
+                return fingerprintSection;
             }
 
             double scale = dpi / WpfDefaultDpi;
 
-            thrb.Offset(
+            fingerprintSection.Offset(
                 (int)Math.Round(_cardPrintSettings.PrintOffsetX * scale),
                 (int)Math.Round(_cardPrintSettings.PrintOffsetY * scale)
             );
 
-        return thrb;
+        return fingerprintSection;
     }
 
 }
