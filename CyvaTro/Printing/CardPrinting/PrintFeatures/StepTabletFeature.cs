@@ -47,7 +47,7 @@ namespace CyvaTro.Printing.CardPrinting.PrintFeatures
 
       using (var tablet = StepTabletService.GenerateStepTablet(size, FBISpecLevels))
       {
-        tablet.SetResolution((float) dpi, (float) dpi); // Set the DPI
+        tablet.SetResolution(dpi, dpi); // Set the DPI
 
         var element2 = new System.Windows.Controls.Image()
         {

@@ -284,14 +284,12 @@ namespace CyvaTro.Printing.CardPrinting.Services
 
         private static System.Drawing.Rectangle ScaleAndClamp(System.Windows.Rect box, double scale, System.Drawing.Rectangle imageBounds)
         {
-            var result = System.Drawing.Rectangle.Intersect(System.Drawing.Rectangle.FromLTRB(
+            return System.Drawing.Rectangle.Intersect(System.Drawing.Rectangle.FromLTRB(
                 (int)System.Math.Floor(box.Left * scale),
                 (int)System.Math.Floor(box.Top * scale),
                 (int)System.Math.Ceiling(box.Right * scale),
                 (int)System.Math.Ceiling(box.Bottom * scale)
             ), imageBounds);
-
-            return result;
         }
     };
 }
