@@ -28,8 +28,8 @@ public class Overlays(SupremaSdk suprema) : IOverlays
         _fourSlapOverlay = CreateOverlay(0, size.Height / 3d, size.Width, size.Height * 2d / 3d, green);
         _thumbOverlay = CreateOverlay(size.Width / 5.33, 0, size.Width / 1.6, size.Height, green);
         _bothThumbsOverlay = CreateBothThumbOverlay(size.Width, size.Height, green);
-        _leftThumbTextOverlay = CreateTextOverlay((float)(size.Width / 4) - 120, 20d, FingerNames.LeftThumb, 0, (int)(48 * FontScale));
-        _rightThumbTextOverlay = CreateTextOverlay((float)(size.Width * 3 / 4) - 120, 20d, FingerNames.RightThumb, 0, (int)(48 * FontScale));
+        _leftThumbTextOverlay = CreateTextOverlay(size.Width / 4 - 120, 20d, FingerNames.LeftThumb, 0, (int)(48 * FontScale));
+        _rightThumbTextOverlay = CreateTextOverlay(size.Width * 3 / 4 - 120, 20d, FingerNames.RightThumb, 0, (int)(48 * FontScale));
     }
 
     public void Clear()
