@@ -17,16 +17,16 @@ namespace CyvaTro.Libraries.Greenbit.Models
         protected uint SegSizeY;                        // Processing options (dimension)
         protected List<SegmentImageExternalInfo> ExtInfList; // Segmentation information from DLL2/USER
 
-        public SegmentInputData(byte[] Img, uint SX, uint SY, uint T, List<SegmentImageExternalInfo> EIList, uint SO, uint SSX, uint SSY)
+        public SegmentInputData(byte[] imageFrame, uint imageSizeX, uint imageSizeY, uint imageType, List<SegmentImageExternalInfo> externalInfoList, uint segmentationOption, uint segmentImageSizeX, uint segmentImageSizeY)
         {
-            Frame = Img;
-            SizeX = SX;
-            SizeY = SY;
-            Type = T;
-            ExtInfList = EIList;
-            Option = SO;
-            SegSizeX = SSX;
-            SegSizeY = SSY;
+            Frame = imageFrame;
+            SizeX = imageSizeX;
+            SizeY = imageSizeY;
+            Type = imageType;
+            ExtInfList = externalInfoList;
+            Option = segmentationOption;
+            SegSizeX = segmentImageSizeX;
+            SegSizeY = segmentImageSizeY;
         }
 
         // ImageData dedicated for the used segmentation library this is

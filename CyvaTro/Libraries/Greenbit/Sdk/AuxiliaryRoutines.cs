@@ -15,8 +15,8 @@ public static class AuxiliaryRoutines
     /// otherwise it returns a GBMSAPI error code.</returns>
     public static int GetUserDataSize()
     {
-        GreenbitDll.CheckForError(GreenbitDll.GetUserDataSize(out int errorCode));
-        return errorCode;
+        GreenbitDll.CheckForError(GreenbitDll.GetUserDataSize(out int userDataSize));
+        return userDataSize;
     }
 
     /// <summary>
@@ -73,9 +73,7 @@ public static class AuxiliaryRoutines
     /// <returns>The version of the executing assembly.</returns>
     public static Version GetMultiScanApiVersion()
     {
-        var version = Assembly.GetExecutingAssembly().GetName().Version;
-
-        return version;
+        return Assembly.GetExecutingAssembly().GetName().Version;
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class GreenbitSdk
 
     public DeviceInfo[] GetAttachedDeviceList()
     {
-        var deviceInfos = new DeviceInfo[255];
+        var deviceInfos = new DeviceInfo[DeviceInfo.MaxDevices];
         GreenbitDll.CheckForError(GreenbitDll.GetAttachedDeviceList(deviceInfos, out var nDevices, out _));
         var retList = new List<DeviceInfo>();
         for (var i = 0; i < nDevices; i++)
@@ -77,8 +77,8 @@ public class GreenbitSdk
 
     public DeviceFeatures GetDeviceFeatures()
     {
-        GreenbitDll.CheckForError(GreenbitDll.GetDeviceFeatures(out var usage));
-        return usage;
+        GreenbitDll.CheckForError(GreenbitDll.GetDeviceFeatures(out var deviceFeatures));
+        return deviceFeatures;
     }
 
     public void CloseAllDevices()
@@ -204,98 +204,98 @@ public class GreenbitSdk
     public string[] GetScannableTypesList()
     {
         var retList = new List<string>();
-        var devices = GetScannableTypes();
-        if ((devices & ScannableBiometricTypes.RollSingleFinger) != 0)
+        var scannableTypes = GetScannableTypes();
+        if ((scannableTypes & ScannableBiometricTypes.RollSingleFinger) != 0)
         {
             retList.Add(Resources.RollSingleFinger);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatSingleFinger) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatSingleFinger) != 0)
         {
             retList.Add(Resources.FlatSingleFinger);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatSlap4) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatSlap4) != 0)
         {
             retList.Add(Resources.Flat4Slap);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatSlap2) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatSlap2) != 0)
         {
             retList.Add(Resources.Flat2Slap);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatThumbs2) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatThumbs2) != 0)
         {
             retList.Add(Resources.Flat2Thumbs);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatIndexes2) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatIndexes2) != 0)
         {
             retList.Add(Resources.Flat2Indexes);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatLowerHalfPalm) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatLowerHalfPalm) != 0)
         {
             retList.Add(Resources.FlatLowerHalfPalm);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatUpperHalfPalm) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatUpperHalfPalm) != 0)
         {
             retList.Add(Resources.FlatUpperHalfPalm);
         }
 
-        if ((devices & ScannableBiometricTypes.FlatWriterPalm) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.FlatWriterPalm) != 0)
         {
             retList.Add(Resources.FlatWritersPalm);
         }
 
-        if ((devices & ScannableBiometricTypes.Photo) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.Photo) != 0)
         {
             retList.Add(Resources.Photo);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledHypothenar) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledHypothenar) != 0)
         {
             retList.Add(Resources.RolledHypothenar);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledThenar) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledThenar) != 0)
         {
             retList.Add(Resources.RolledThenar);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledJoint) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledJoint) != 0)
         {
             retList.Add(Resources.RolledJoint);
         }
 
-        if ((devices & ScannableBiometricTypes.PlainJointRightSide) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.PlainJointRightSide) != 0)
         {
             retList.Add(Resources.PlainJointRightSide);
         }
 
-        if ((devices & ScannableBiometricTypes.PlainJointLeftSide) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.PlainJointLeftSide) != 0)
         {
             retList.Add(Resources.PlainJointLeftSide);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledJointCenter) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledJointCenter) != 0)
         {
             retList.Add(Resources.RolledJointCenter);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledTip) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledTip) != 0)
         {
             retList.Add(Resources.RolledTip);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledUp) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledUp) != 0)
         {
             retList.Add(Resources.RolledTop);
         }
 
-        if ((devices & ScannableBiometricTypes.RolledDown) != 0)
+        if ((scannableTypes & ScannableBiometricTypes.RolledDown) != 0)
         {
             retList.Add(Resources.RolledDown);
         }
@@ -514,9 +514,9 @@ public class GreenbitSdk
         GreenbitDll.CheckForError(GreenbitDll.SetContrastValueOnAcquisitionScreen(contrast));
     }
 
-    public void SetCompletenessIntermediateLimit(byte contrast)
+    public void SetCompletenessIntermediateLimit(byte completeness)
     {
-        GreenbitDll.CheckForError(GreenbitDll.SetCompletenessIntermediateLimit(contrast));
+        GreenbitDll.CheckForError(GreenbitDll.SetCompletenessIntermediateLimit(completeness));
     }
 
     public void SetCompletenessValueOnAcquisitionScreen(byte completeness)

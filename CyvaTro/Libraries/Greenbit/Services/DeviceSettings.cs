@@ -18,7 +18,7 @@ public class DeviceSettings
         errorCode = 0u;
         deviceNumber = 0;
 
-        if (deviceList == null || deviceList.Length < 255)
+        if (deviceList == null || deviceList.Length < DeviceInfo.MaxDevices)
         {
             return ErrorCodes.Parameter;
         }
