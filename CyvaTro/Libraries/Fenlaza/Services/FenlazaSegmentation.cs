@@ -17,7 +17,7 @@ namespace CyvaTro.Libraries.Fenlaza.Services;
 /// <summary>
 /// Segments four/two/single finger slaps using the Fenlaza SDK
 /// </summary>
-[PartNotDiscoverable] // exported through its subclass (012), which has the importing constructor
+[PartNotDiscoverable] // exported through its subclass in CyvaTro.Fingerprint.Segmentation.Fenlaza.Services, which has the importing constructor
 public class FenlazaSegmentation : ISegmentor, IDisposable
 {
 	private readonly IFileLocations _fileLocations;
