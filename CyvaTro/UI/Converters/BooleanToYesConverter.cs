@@ -8,7 +8,7 @@ namespace CyvaTro.UI.Converters
     {
         public object? Convert(object? value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is not string nullable ? false : nullable == "Y" || nullable == "1";
+            return value is not string text ? false : text == "Y" || text == "1";
         }
 
         public object? ConvertBack(object? value, Type targetType, object parameter, CultureInfo culture)

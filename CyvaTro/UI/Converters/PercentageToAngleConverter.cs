@@ -13,17 +13,17 @@ namespace CyvaTro.UI.Converters
                 return 0d;
             }
 
-            if (!double.TryParse(parameter as string, NumberStyles.Any, CultureInfo.InvariantCulture, out double newValue))
+            if (!double.TryParse(parameter as string, NumberStyles.Any, CultureInfo.InvariantCulture, out double offset))
             {
-                newValue = 0d;
+                offset = 0d;
             }
 
             if (parameter is null)
             {
-                newValue = 0d;
+                offset = 0d;
             }
 
-            return ((360 * doubleValue) / 100) + newValue;
+            return ((360 * doubleValue) / 100) + offset;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

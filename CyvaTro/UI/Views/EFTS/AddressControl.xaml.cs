@@ -390,9 +390,9 @@ namespace CyvaTro.UI.Views.EFTS
 
         private static void Line1LengthCallback(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
-            if (source is AddressControl alphaControl)
+            if (source is AddressControl addressControl)
             {
-                alphaControl.Line1Control.MaxLength = (int)e.NewValue;
+                addressControl.Line1Control.MaxLength = (int)e.NewValue;
             }
         }
         #endregion
@@ -417,12 +417,12 @@ namespace CyvaTro.UI.Views.EFTS
 
         private static void Line2LengthCallback(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
-            if (source is AddressControl alphaControl)
+            if (source is AddressControl addressControl)
             {
-                alphaControl.Line2Control.MaxLength = (int)e.NewValue;
+                addressControl.Line2Control.MaxLength = (int)e.NewValue;
                 var vis = e.NewValue is int v && v == 0 ? Visibility.Collapsed : Visibility.Visible;
-                alphaControl.Line2Control.Visibility = vis;
-                alphaControl.Line2Label.Visibility = vis;
+                addressControl.Line2Control.Visibility = vis;
+                addressControl.Line2Label.Visibility = vis;
             }
         }
         #endregion
@@ -447,9 +447,9 @@ namespace CyvaTro.UI.Views.EFTS
 
         private static void CityLengthCallback(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
-            if (source is AddressControl alphaControl)
+            if (source is AddressControl addressControl)
             {
-                alphaControl.CityControl.MaxLength = (int)e.NewValue;
+                addressControl.CityControl.MaxLength = (int)e.NewValue;
             }
         }
         #endregion
@@ -474,9 +474,9 @@ namespace CyvaTro.UI.Views.EFTS
 
         private static void PostalCodeLengthCallback(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
-            if (source is AddressControl alphaControl)
+            if (source is AddressControl addressControl)
             {
-                alphaControl.PostalCodeControl.MaxLength = (int)e.NewValue;
+                addressControl.PostalCodeControl.MaxLength = (int)e.NewValue;
             }
         }
         #endregion

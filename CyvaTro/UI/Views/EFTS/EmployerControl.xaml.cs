@@ -121,39 +121,39 @@ namespace CyvaTro.UI.Views.EFTS
         UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
       };
 
-      var columnValidations = new ColumnValidation(parentValidation, propertyPath)
+      var columnValidation = new ColumnValidation(parentValidation, propertyPath)
       {
         Name = propertyPath,
         Mandatory = isMandatory
       };
 
       // I put this here so that specific validation rules will show up for control creation...
-      if (!parentValidation.Columns.Exists(x => x.Column == columnValidations.Column))
-        parentValidation.Columns.Add(columnValidations);
+      if (!parentValidation.Columns.Exists(x => x.Column == columnValidation.Column))
+        parentValidation.Columns.Add(columnValidation);
 
       switch (propertyPath)
       {
         case "Company":
         case "Line1":
         case "Line2":
-          binding.ValidationRules.Add(new EftsValidationRule(new AlphaNumericSpecial(columnValidations)));
+          binding.ValidationRules.Add(new EftsValidationRule(new AlphaNumericSpecial(columnValidation)));
           break;
         case "City":
-          columnValidations.SpecialChars = "-. ";
-          binding.ValidationRules.Add(new EftsValidationRule(new AlphaSpecial(columnValidations)));
+          columnValidation.SpecialChars = "-. ";
+          binding.ValidationRules.Add(new EftsValidationRule(new AlphaSpecial(columnValidation)));
           break;
         case "State":
-          binding.ValidationRules.Add(new EftsValidationRule(new Alpha(columnValidations)));
+          binding.ValidationRules.Add(new EftsValidationRule(new Alpha(columnValidation)));
           break;
         case "PostalCode":
-          columnValidations.SpecialChars = "-";
-          binding.ValidationRules.Add(new EftsValidationRule(new AlphaNumericSpecial(columnValidations)));
-          binding.ValidationRules.Add(new EftsValidationRule(new PostalCode(columnValidations)));
+          columnValidation.SpecialChars = "-";
+          binding.ValidationRules.Add(new EftsValidationRule(new AlphaNumericSpecial(columnValidation)));
+          binding.ValidationRules.Add(new EftsValidationRule(new PostalCode(columnValidation)));
           break;
       }
 
       if (isMandatory) binding.ValidationRules.Add(new EftsValidationRule(
-        new Mandatory(columnValidations, ViewModel.EftsFile)));
+        new Mandatory(columnValidation, ViewModel.EftsFile)));
 
       return binding;
     }
@@ -195,14 +195,14 @@ namespace CyvaTro.UI.Views.EFTS
       if (e.NewValue is not string value) value = null;
       if (string.IsNullOrEmpty(value)) value = null;
 
-      if (source is EmployerControl theNameControl)
+      if (source is EmployerControl employerControl)
       {
-        theNameControl.Value = value;
-        theNameControl.OnPropertyChanged(nameof(Company));
-        theNameControl.OnPropertyChanged(nameof(Line1));
-        theNameControl.OnPropertyChanged(nameof(City));
-        theNameControl.OnPropertyChanged(nameof(State));
-        theNameControl.OnPropertyChanged(nameof(PostalCode));
+        employerControl.Value = value;
+        employerControl.OnPropertyChanged(nameof(Company));
+        employerControl.OnPropertyChanged(nameof(Line1));
+        employerControl.OnPropertyChanged(nameof(City));
+        employerControl.OnPropertyChanged(nameof(State));
+        employerControl.OnPropertyChanged(nameof(PostalCode));
       }
     }
 

@@ -127,12 +127,12 @@ namespace CyvaTro.UI.Views.EFTS
         else
         {
           if (value.Length > 1)
-            if (int.TryParse(value[..1], out var @field))
-              Feet = @field;
+            if (int.TryParse(value[..1], out var feet))
+              Feet = feet;
 
           if (value.Length >= 3)
-            if (int.TryParse(value[1..3], out var field1))
-              Inches = field1;
+            if (int.TryParse(value[1..3], out var inches))
+              Inches = inches;
         }
 
         OnPropertyChanged();

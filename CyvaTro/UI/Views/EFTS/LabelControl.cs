@@ -83,14 +83,14 @@ public partial class LabelControl : INotifyPropertyChanged
         {
             if (Column == null)
             {
-                var value = ViewModel?.EftsFile?.Validation?[Field]!;
+                var fieldValidation = ViewModel?.EftsFile?.Validation?[Field]!;
 
-                return string.IsNullOrEmpty(value?.Name) ? GetDesignTimeLabel() : value?.Name;
+                return string.IsNullOrEmpty(fieldValidation?.Name) ? GetDesignTimeLabel() : fieldValidation?.Name;
             }
             else
             {
-                var @field = ViewModel?.EftsFile?.Validation?[Field, Column]!;
-                return string.IsNullOrEmpty(@field?.Name) ? GetDesignTimeLabel() : @field?.Name;
+                var columnValidation = ViewModel?.EftsFile?.Validation?[Field, Column]!;
+                return string.IsNullOrEmpty(columnValidation?.Name) ? GetDesignTimeLabel() : columnValidation?.Name;
             }
         }
     }

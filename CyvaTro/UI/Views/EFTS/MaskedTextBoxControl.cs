@@ -151,12 +151,12 @@ public partial class MaskedTextBoxControl : MaskedTextBox
             var errors = new List<ValidationError>();
             foreach (var rule in binding.ValidationRules)
             {
-                if (rule is EftsValidationRule { ValidationFunction: Length } temp)
+                if (rule is EftsValidationRule { ValidationFunction: Length } lengthRule)
                 {
-                    var validationResult = temp.Validate(value, CultureInfo.InvariantCulture);
+                    var validationResult = lengthRule.Validate(value, CultureInfo.InvariantCulture);
                     if (!validationResult.IsValid)
                     {
-                        var error = new ValidationError(temp, bindingExpression, validationResult.ErrorContent, null);
+                        var error = new ValidationError(lengthRule, bindingExpression, validationResult.ErrorContent, null);
                         errors.Add(error);
                     }
                 }

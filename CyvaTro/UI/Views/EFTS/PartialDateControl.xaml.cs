@@ -55,16 +55,16 @@ namespace CyvaTro.UI.Views.EFTS
                 ns = null;
             }
 
-            if (source is PartialDateControl nameControl) {
-                nameControl.Value = ns;
+            if (source is PartialDateControl dateControl) {
+                dateControl.Value = ns;
 
                 if (ns != null && ns.Length == 4
                     && int.TryParse(ns.Substring(0, 2), NumberStyles.None, CultureInfo.InvariantCulture, out var month)
                     && int.TryParse(ns.Substring(2, 2), NumberStyles.None, CultureInfo.InvariantCulture, out var day)) {
-                    nameControl._month = month;
-                    nameControl._day = day;
-                    nameControl.OnPropertyChanged(nameof(Month));
-                    nameControl.OnPropertyChanged(nameof(Day));
+                    dateControl._month = month;
+                    dateControl._day = day;
+                    dateControl.OnPropertyChanged(nameof(Month));
+                    dateControl.OnPropertyChanged(nameof(Day));
                 }
             }
         }
@@ -136,11 +136,11 @@ namespace CyvaTro.UI.Views.EFTS
         /// </summary>
         public Dictionary<int, string> MonthList {
             get {
-                var i = new Dictionary<int, string>();
+                var months = new Dictionary<int, string>();
                 for (var j = 1; j <= 12; j++) {
-                    i.Add(j, CultureInfo.CurrentUICulture.DateTimeFormat.GetMonthName(j));
+                    months.Add(j, CultureInfo.CurrentUICulture.DateTimeFormat.GetMonthName(j));
                 }
-                return i;
+                return months;
             }
         }
 

@@ -324,12 +324,12 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
             {
                 return;
             }
-            foreach (var pair in _selectedRegions)
+            foreach (var item in _selectedRegions)
             {
                 // Update crop box display
-                pair.Region.X += message.DeltaX;
-                pair.Region.Y += message.DeltaY;
-                UpdateCropRegion(pair.Key);
+                item.Region.X += message.DeltaX;
+                item.Region.Y += message.DeltaY;
+                UpdateCropRegion(item.Key);
             }
             UpdateBoundingBox();
         }
@@ -345,10 +345,10 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
             {
                 return;
             }
-            foreach (var pair in _selectedRegions)
+            foreach (var item in _selectedRegions)
             {
-                pair.Region.Rotation += message.Rotation;
-                UpdateCropRegion(pair.Key);
+                item.Region.Rotation += message.Rotation;
+                UpdateCropRegion(item.Key);
             }
         }
 
@@ -420,9 +420,9 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
         private void V_Align_Button_Click(object sender, RoutedEventArgs e)
         {
             var cy = _selectedBounds.Y + _selectedBounds.Height / 2;
-            foreach (var pair in _selectedRegions)
+            foreach (var item in _selectedRegions)
             {
-                pair.Region.Y = cy - pair.Region.Height / 2;
+                item.Region.Y = cy - item.Region.Height / 2;
             }
             UpdateBoundingBox();
         }
@@ -430,9 +430,9 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
         private void H_Align_Button_Click(object sender, RoutedEventArgs e)
         {
             var cx = _selectedBounds.X + _selectedBounds.Width / 2;
-            foreach (var pair in _selectedRegions)
+            foreach (var item in _selectedRegions)
             {
-                pair.Region.X = cx - pair.Region.Width / 2;
+                item.Region.X = cx - item.Region.Width / 2;
             }
             UpdateBoundingBox();
         }
@@ -475,9 +475,9 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
 
         private void DeselectRegions()
         {
-            foreach (var pair in _selectedRegions)
+            foreach (var item in _selectedRegions)
             {
-                pair.IsSelected = false;
+                item.IsSelected = false;
             }
 
             UpdateBoundingBox();
