@@ -69,8 +69,7 @@ public class PreEnrollmentDataImporter : IPreEnrollmentDataImporter
 
         try
         {
-            var isBarcodeScheduling = CheckIsBarcodeScheduling(key);
-            if (isBarcodeScheduling)
+            if (CheckIsBarcodeScheduling(key))
             {
                 return await GetPreEnrollmentFromScheduling(key);
             }

@@ -125,12 +125,10 @@ namespace CyvaTro.Presentation.DataAccess.Admin
     private async Task<string> DownloadApiKeyAsync()
     {
       try {
-        var result = await _websiteInfoDataAccess.Api
+        return await _websiteInfoDataAccess.Api
           .AppendPathSegments("api", "authorization", "keys")
           .WithOAuthBearerToken(_currentUser?.TokenResponse?.AuthToken)
           .GetStringAsync();
-
-        return result;
       }
       catch (FlurlHttpException) {
         throw new ApplicationException("Unable to get api portal key");

@@ -48,14 +48,12 @@ namespace CyvaTro.Presentation.DataAccess.Admin
 
       try {
         await _currentUser.UpdateTokenAsync();
-        var list = await _websiteInfoDataAccess.Api
+        return await _websiteInfoDataAccess.Api
           .AppendPathSegments("api", "applicant", "page", pageNumber)
           .SetQueryParam("query", query, NullValueHandling.Remove)
           .SetQueryParam("sortOrder", sortOrder, NullValueHandling.Remove)
           .WithOAuthBearerToken(_currentUser.TokenResponse.AuthToken)
           .GetJsonAsync<PagingList<Enrollment>>();
-
-        return list;
       }
       catch (Exception error) {
         _eventWriter.Write(error);

@@ -63,14 +63,12 @@ namespace CyvaTro.Presentation.DataAccess.Admin
       }
 
       try {
-        var result = await _websiteInfo.Api
+        return await _websiteInfo.Api
           .WithOAuthBearerToken(_currentUser.TokenResponse.AuthToken)
           .AppendPathSegments("api/applicant")
           .AppendPathSegment(key, false)
           .GetAsync()
           .ReceiveJson<Applicant>();
-
-        return result;
       }
       catch (Exception error) {
         _eventWriter.Write(error);

@@ -126,7 +126,7 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
 
         textBoxStyle.Setters.Add(new Setter(Validation.ErrorTemplateProperty, Resources["ValidationTemplate"]));
  
-        var dataGridTextColumn = new DataGridTextColumn
+        return new DataGridTextColumn
         {
             Width = new DataGridLength(1, DataGridLengthUnitType.Star),
             Binding = binding,
@@ -135,13 +135,11 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
             Header = columnValidation.Name,
             IsReadOnly = columnValidation.Enabled == false
         };
-
-        return dataGridTextColumn;
     }
 
     private DataGridComboBoxColumn CreateComboboxColumn(ColumnValidation columnValidation, Binding binding)
     {
-        var dataGridTextColumn = new DataGridComboBoxColumn
+        return new DataGridComboBoxColumn
         {
             Width = new DataGridLength(1, DataGridLengthUnitType.Star),
             ItemsSource = columnValidation.Values.ItemsSource,
@@ -154,8 +152,6 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
 
             IsReadOnly = columnValidation.Enabled == false
         };
-
-        return dataGridTextColumn;
     }
 
     private DataGridTemplateColumn CreateDateColumn(ColumnValidation columnValidation, Binding binding)
@@ -165,14 +161,12 @@ public partial class ColumnDataGridControl : DataGrid, INotifyPropertyChanged
 
         datePickerFactory.SetBinding(DatePicker.SelectedDateProperty, binding);
 
-        var cellTemplate = new DataGridTemplateColumn()
+        return new DataGridTemplateColumn()
         {
             Width = new DataGridLength(1, DataGridLengthUnitType.Star),
             Header = columnValidation.Name,
             CellTemplate = new DataTemplate() { VisualTree = datePickerFactory },
         };
-
-        return cellTemplate;
     }
 
     private void OnLostFocus(object sender, RoutedEventArgs e)

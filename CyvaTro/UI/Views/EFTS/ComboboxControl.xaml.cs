@@ -177,8 +177,7 @@ public partial class ComboBoxControl : ComboBox, IDisposable
     }
     public async Task GetEntityListAsync()
     {
-        var entity = await ViewModel.GetEntityTableAsync(Entity);
-        ItemsSource = new ObservableDictionary<string, string>(entity);
+        ItemsSource = new ObservableDictionary<string, string>(await ViewModel.GetEntityTableAsync(Entity));
     }
 
     public void Dispose()

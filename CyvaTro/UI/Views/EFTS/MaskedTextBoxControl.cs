@@ -84,8 +84,7 @@ public partial class MaskedTextBoxControl : MaskedTextBox
             return;
         }
 
-        var toolTip = new ToolTip { Content = description };
-        ToolTip = toolTip;
+        ToolTip = new ToolTip { Content = description };
     }
 
     private void SetBindings()
