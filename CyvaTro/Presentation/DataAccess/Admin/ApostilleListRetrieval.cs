@@ -59,15 +59,15 @@ namespace CyvaTro.Presentation.DataAccess.Admin
 
             try
             {
-                var parameters = await _websiteInfo.Api.WithOAuthBearerToken( _currentUser.TokenResponse.AuthToken )
+                var hagueList = await _websiteInfo.Api.WithOAuthBearerToken( _currentUser.TokenResponse.AuthToken )
                     .AppendPathSegments( "api/apostille/hague" )
                     .GetAsync()
                     .ReceiveJson<Dictionary<string, bool>>();
 
                 // only overwrite the file if there are items to write.
-                if ( parameters.Any() )
+                if ( hagueList.Any() )
                 {
-                    File.WriteAllText( FileName, parameters.SerializeToXml() );
+                    File.WriteAllText( FileName, hagueList.SerializeToXml() );
                 }
             }
             catch( Exception exp )
