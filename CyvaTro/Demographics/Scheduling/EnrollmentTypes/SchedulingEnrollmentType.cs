@@ -196,9 +196,9 @@ public class SchedulingEnrollmentType : EnrollmentType, IImportableEnrollment
     {
         switch (appointmentTypeFingerprints.RecordType)
         {
-            case 4:
+            case (short)RecordType.FingerprintsType4:
                 return CaptureProfile.Type04;
-            case 14:
+            case (short)RecordType.FingerprintsType14:
                 switch (appointmentTypeFingerprints.FingerprintType)
                 {
                     case CyvaTro.Contracts.Enums.FingerprintType.Rolled:
