@@ -91,7 +91,7 @@ internal class UpdateDatabaseService : IUpdateDatabaseService
     if (enrollment.EnrollmentType.StartsWith("MITANIA") || enrollment.EnrollmentType.StartsWith("COP"))
     {
       enrollment.DCN = eftsFile[RecordType.Demographics, "DCN", 0, 0];
-      enrollment.EndorsementFinger = FingerName.GetFingerName(Enum.TryParse(eftsFile["PreferredFinger", 0, 0], out FingerPosition prefFinger) ? prefFinger : 0);
+      enrollment.EndorsementFinger = FingerName.GetFingerName(Enum.TryParse(eftsFile["PreferredFinger", 0, 0], out FingerPosition prefFinger) ? prefFinger : FingerPosition.Unknown);
       if (eftsFile["TPW", 0, 0] == "1") enrollment.EndorsementType = Enums.EndorsementType.ThirdPartyWaiver;
       if (eftsFile["VAO", 0, 0] == "1") enrollment.EndorsementType = Enums.EndorsementType.VulnerableSector;
       if (eftsFile["APT", 0, "TYP"] == "1") enrollment.EnrollmentType = "COP Ink";
