@@ -29,9 +29,9 @@ namespace CyvaTro.Integration.Common.Attributes
                 if (file.Length == 0)
                     return errorMessage;
 
-                var sizeInKm = ConvertToFileSize(file.Length);
+                var size = ConvertToFileSize(file.Length);
 
-                return sizeInKm <= _maxFileSize ? ValidationResult.Success : errorMessage;
+                return size <= _maxFileSize ? ValidationResult.Success : errorMessage;
             }
 
             if (value is IFormFile[] files && files.Any(x => x.Length == 0 || ConvertToFileSize(x.Length) > _maxFileSize))

@@ -11,9 +11,9 @@ public static class IntegerExtensions
 
     private static bool TryParse<T>(string input, TryParseFunc<T> tryParse, out T? value) where T : struct
     {
-        var parsed = tryParse(input, out var wasParsed);
-        value = parsed ? wasParsed : null;
-        return parsed;
+        var success = tryParse(input, out var result);
+        value = success ? result : null;
+        return success;
     }
 
     public static long Pow(this int baseNumber, int exponent)
