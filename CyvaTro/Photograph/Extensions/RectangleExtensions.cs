@@ -14,16 +14,16 @@ namespace CyvaTro.Photograph.Extensions
     /// </summary>
     public static Rectangle ToImagePixels( this RectangleF target, RectangleF image, Size pixelSize )
     {
-      var rayio = image.Width / pixelSize.Width;
+      var ratio = image.Width / pixelSize.Width;
 
       var clipRect = target;
-      clipRect.X = clipRect.X / rayio;
-      clipRect.Y = clipRect.Y / rayio;
-      clipRect.Width = clipRect.Width / rayio;
-      clipRect.Height = clipRect.Height / rayio;
+      clipRect.X = clipRect.X / ratio;
+      clipRect.Y = clipRect.Y / ratio;
+      clipRect.Width = clipRect.Width / ratio;
+      clipRect.Height = clipRect.Height / ratio;
 
-      clipRect.X = clipRect.X - image.X / rayio;
-      clipRect.Y = clipRect.Y - image.Y / rayio;
+      clipRect.X = clipRect.X - image.X / ratio;
+      clipRect.Y = clipRect.Y - image.Y / ratio;
 
       if( clipRect.X < 0f )
       {

@@ -17,13 +17,13 @@ namespace CyvaTro.Photograph.Face.Commands {
   [Export("Photo Import", typeof(ICommand))]
   internal class PhotoImport : ICommand {
     private readonly IEftsFileInfo _eftsFileInfo;
-    private readonly ICropFace _detectFace;
+    private readonly ICropFace _cropFace;
     private readonly CameraSettings _cameraSettings;
 
     [ImportingConstructor]
-    public PhotoImport(IEftsFileInfo eftsFileInfo, ICropFace detectFace, CameraSettings cameraSettings) {
+    public PhotoImport(IEftsFileInfo eftsFileInfo, ICropFace cropFace, CameraSettings cameraSettings) {
       _eftsFileInfo = eftsFileInfo;
-      _detectFace = detectFace;
+      _cropFace = cropFace;
       _cameraSettings = cameraSettings;
     }
 
@@ -38,7 +38,7 @@ namespace CyvaTro.Photograph.Face.Commands {
       photo.ExifRotate();
 
       if (_cameraSettings.DetectFace)
-        _eftsFileInfo.EftsFile.Photographs.FrontalImage = _detectFace.Find(photo);
+        _eftsFileInfo.EftsFile.Photographs.FrontalImage = _cropFace.Find(photo);
       else
         _eftsFileInfo.EftsFile.Photographs.FrontalImage = photo;
 

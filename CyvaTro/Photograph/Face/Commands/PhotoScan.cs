@@ -24,15 +24,15 @@ namespace CyvaTro.Photograph.Face.Commands {
     private readonly IEftsFileInfo _eftsFileInfo;
     private readonly IFlatbedScannerFactory _flatbedScannerFactory;
     private readonly PhotoScanSettings _photoScanSettings;
-    private readonly ICropFace _detectFace;
+    private readonly ICropFace _cropFace;
     private readonly CameraSettings _cameraSettings;
 
     [ImportingConstructor]
-    public PhotoScan(IEftsFileInfo eftsFileInfo, IFlatbedScannerFactory flatbedScannerFactory, PhotoScanSettings photoScanSettings, ICropFace detectFace, CameraSettings cameraSettings) {
+    public PhotoScan(IEftsFileInfo eftsFileInfo, IFlatbedScannerFactory flatbedScannerFactory, PhotoScanSettings photoScanSettings, ICropFace cropFace, CameraSettings cameraSettings) {
       _eftsFileInfo = eftsFileInfo;
       _flatbedScannerFactory = flatbedScannerFactory;
       _photoScanSettings = photoScanSettings;
-      _detectFace = detectFace;
+      _cropFace = cropFace;
       _cameraSettings = cameraSettings;
     }
 
@@ -73,7 +73,7 @@ namespace CyvaTro.Photograph.Face.Commands {
       Scanner.Dispose();
 
       if (_cameraSettings?.DetectFace ?? false)
-        _eftsFileInfo.EftsFile.Photographs.FrontalImage = _detectFace.Find(e.Image);
+        _eftsFileInfo.EftsFile.Photographs.FrontalImage = _cropFace.Find(e.Image);
       else
         _eftsFileInfo.EftsFile.Photographs.FrontalImage = e.Image;
 

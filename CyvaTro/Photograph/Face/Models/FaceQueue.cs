@@ -72,11 +72,11 @@ namespace CyvaTro.Photograph.Face.Models {
 
         var headTop = (double) face.Y - face.Height * 0.2;
 
-        var headBottom = (double) face.Y + face.Height + face.Height * 0.2 - headTop;
+        var headHeight = (double) face.Y + face.Height + face.Height * 0.2 - headTop;
 
-        var headWidth = headBottom * _aspectRatio;
+        var headWidth = headHeight * _aspectRatio;
 
-        var rectangle = new Rectangle {X = (int) (face.Center().X - headWidth / 2), Y = (int) headTop, Width = (int) headWidth, Height = (int) headBottom};
+        var rectangle = new Rectangle {X = (int) (face.Center().X - headWidth / 2), Y = (int) headTop, Width = (int) headWidth, Height = (int) headHeight};
 
         return rectangle;
       }

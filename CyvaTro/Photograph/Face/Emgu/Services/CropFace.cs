@@ -13,9 +13,9 @@ public class CropFace : ICropFace
     private readonly IDetectFace _detectFace;
     private readonly CameraSettings _cameraSettings;
     [ImportingConstructor]
-    public CropFace(IDetectFace findFace, ICropPhoto cropPhoto, CameraSettings cameraSettings)
+    public CropFace(IDetectFace detectFace, ICropPhoto cropPhoto, CameraSettings cameraSettings)
     {
-        _detectFace = findFace;
+        _detectFace = detectFace;
         _cropPhoto = cropPhoto;
         _cameraSettings = cameraSettings;
     }

@@ -42,7 +42,7 @@ public class DetectFace : IDetectFace
     {
         using var image = bitmap.ToImage<Bgr, byte>();
         List<DetectedObject> faces = new List<DetectedObject>();
-        List<DetectedObject> goodFaces = new List<DetectedObject>();
+        List<DetectedObject> outsideFaces = new List<DetectedObject>();
         using InputArray iaImage = image.GetInputArray();
 
         var detectionResults = _faceDetectionModel.Detect(image);
@@ -58,7 +58,7 @@ public class DetectFace : IDetectFace
             }
             else
             {
-                goodFaces.Add(face);
+                outsideFaces.Add(face);
             }
         }
         faceRegion = faces.Count > 0 ? faces[0].Region : Rectangle.Empty;
