@@ -170,8 +170,7 @@ namespace CyvaTro.Signature.ViewModel
         {
             if (parameter is SignatureType)
             {
-                var type = (SignatureType)parameter;
-                SignatureType = type;
+                SignatureType = (SignatureType)parameter;
             }
         }    
      

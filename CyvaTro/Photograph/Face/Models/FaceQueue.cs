@@ -76,9 +76,7 @@ namespace CyvaTro.Photograph.Face.Models {
 
         var headWidth = headHeight * _aspectRatio;
 
-        var rectangle = new Rectangle {X = (int) (face.Center().X - headWidth / 2), Y = (int) headTop, Width = (int) headWidth, Height = (int) headHeight};
-
-        return rectangle;
+        return new Rectangle {X = (int) (face.Center().X - headWidth / 2), Y = (int) headTop, Width = (int) headWidth, Height = (int) headHeight};
       }
     }
 
@@ -114,20 +112,14 @@ namespace CyvaTro.Photograph.Face.Models {
       get {
         if (Count == 0) return null;
 
-        var standardDeviation = this.Select(rect => rect.X).StandardDeviation() + this.Select(rect => rect.Y).StandardDeviation() + this.Select(rect => rect.Width).StandardDeviation() +
-                                this.Select(rect => rect.Height).StandardDeviation();
-
-        return standardDeviation;
+        return this.Select(rect => rect.X).StandardDeviation() + this.Select(rect => rect.Y).StandardDeviation() + this.Select(rect => rect.Width).StandardDeviation() +
+               this.Select(rect => rect.Height).StandardDeviation();
       }
     }
 
     public int? FaceWidth {
       get {
-        var faceRectangle = Rectangle;
-
-        var faceWidth = faceRectangle.Width;
-
-        return faceWidth;
+        return Rectangle.Width;
       }
     }
 

@@ -77,15 +77,13 @@ public class DetectFace : IDetectFace
         var width = diff * (_cameraSettings.PhotoSnapshotSize.Width / (float)_cameraSettings.PhotoSnapshotSize.Height);
 
 
-        var result = new Rectangle()
+        return new Rectangle()
         {
             X = (int)(rectangle.Center().X - width / 2),
             Y = (int)top,
             Width = (int)width,
             Height = (int)diff
         };
-
-        return result;
     }
 
     public string Analyze(Bitmap bitmap)
