@@ -22,21 +22,21 @@ namespace CyvaTro.Integration.Common.Attributes
 
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
         {
-            var errorMessage = new ValidationResult(string.Format(Resources.FileSizeInvalid, _maxFileSize, _fileSize.ToString()));
+            var errorResult = new ValidationResult(string.Format(Resources.FileSizeInvalid, _maxFileSize, _fileSize.ToString()));
 
             if (value is IFormFile file)
             {
                 if (file.Length == 0)
-                    return errorMessage;
+                    return errorResult;
 
                 var size = ConvertToFileSize(file.Length);
 
-                return size <= _maxFileSize ? ValidationResult.Success : errorMessage;
+                return size <= _maxFileSize ? ValidationResult.Success : errorResult;
             }
 
             if (value is IFormFile[] files && files.Any(x => x.Length == 0 || ConvertToFileSize(x.Length) > _maxFileSize))
             {
-                return errorMessage;
+                return errorResult;
             }
 
             return ValidationResult.Success;

@@ -25,11 +25,11 @@ internal class CropPhoto : ICropPhoto
     {
         var aspectRatio = (double)_cameraSettings.PhotoSnapshotSize.Width / _cameraSettings.PhotoSnapshotSize.Height;
 
-        var imageSettings = bitmap.Size;
+        var imageSize = bitmap.Size;
         var height = (int)(rectangle.Width / aspectRatio);
         var resultRect = new Rectangle(Math.Max(0, rectangle.X), Math.Max(0, rectangle.Y), rectangle.Width, height);
 
-        if (resultRect.Bottom == imageSettings.Height)
+        if (resultRect.Bottom == imageSize.Height)
         {
             resultRect = new Rectangle(Math.Max(0, rectangle.X), Math.Max(0, rectangle.Y), (int)(resultRect.Height * aspectRatio), resultRect.Height);
         }
