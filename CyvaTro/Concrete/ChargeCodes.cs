@@ -16,7 +16,7 @@ public static class ChargeCodes
     public const string ElectronicFingerprintCapture = "ELECTRONIC FINGERPRINT CAPTURE";
 
     public const string Fdle = "FDLE";
-    public const string FdleAcha = "FDLE - AHCA";   
+    public const string FdleAhca = "FDLE - AHCA";   
     public const string FdleSurcharge = "FDLE SURCHARGE";
     public const string FdleInvalidOri = "FDLE INVALID ORI";
     public const string FdleFlatRate = "FDLE - FLAT RATE";
