@@ -377,7 +377,7 @@ namespace CyvaTro.Efts.Serialization
         }
 
         public virtual string GetTechnician() => EftsFile[RecordType.Demographics, 811, 0, 0];
-        public virtual string GetStation() => EftsFile[RecordType.Demographics, 806, 0, 0];
+        public virtual string GetStation() => EftsFile[RecordType.Demographics, Typed.FieldNumbers.T2_STATION, 0, 0];
         public virtual string GetReferenceId() => EftsFile[RecordType.Transaction, "TCN", 0, 0];
     }
 }

@@ -29,7 +29,7 @@ namespace CyvaTro.Efts.Standard
 
         public override void Deserialize(byte[] data, ref int fsIndex)
         {
-            byte[] recordData = data.GetData((byte)0x1C, ref fsIndex);
+            byte[] recordData = data.GetData(Constants.FS, ref fsIndex);
             if (recordData == null)
             {
                 return;
@@ -38,7 +38,7 @@ namespace CyvaTro.Efts.Standard
             int startIndex = 0;
             while (true)
             {
-                byte[] fieldData = recordData.GetData((byte)0x1D, ref startIndex);
+                byte[] fieldData = recordData.GetData(Constants.GS, ref startIndex);
                 if (fieldData == null)
                 {
                     break;
@@ -66,7 +66,7 @@ namespace CyvaTro.Efts.Standard
 
                 if (!firstField)
                 {
-                    data.Add(0x1D);
+                    data.Add(Constants.GS);
                 }
 
                 firstField = false;
@@ -77,7 +77,7 @@ namespace CyvaTro.Efts.Standard
                 field.Value.Serialize(data);
             }
 
-            data.Add(0x1C);
+            data.Add(Constants.FS);
         }
     }
 

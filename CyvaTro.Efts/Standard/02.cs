@@ -22,7 +22,7 @@ namespace CyvaTro.Efts.Standard
         {
             foreach (int fieldNumber in new SortedList<int, Field>(this).Select(x => x.Key))
             {
-                if (fieldNumber == 1 || fieldNumber == 2 || fieldNumber == 38 || fieldNumber == 67 || fieldNumber == 84)
+                if (fieldNumber == Typed.FieldNumbers.T2_LEN || fieldNumber == T2_IDC || fieldNumber == Typed.FieldNumbers.T2_DPR || fieldNumber == Typed.FieldNumbers.T2_IMA || fieldNumber == Typed.FieldNumbers.T2_AMP)
                 {
                     continue;
                 }

@@ -115,7 +115,7 @@ namespace CyvaTro.Efts.Standard
             int subFieldIndex = 0;
             while (true)
             {
-                byte[] subFieldData = data.GetData(0b11111, ref startIndex);
+                byte[] subFieldData = data.GetData(Constants.US, ref startIndex);
 
                 if (subFieldData == null)
                 {
@@ -135,7 +135,7 @@ namespace CyvaTro.Efts.Standard
             {
                 if (!firstOccurrence)
                 {
-                    data.Add(0b11111);
+                    data.Add(Constants.US);
                 }
 
                 firstOccurrence = false;

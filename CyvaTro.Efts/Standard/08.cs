@@ -103,7 +103,7 @@ namespace CyvaTro.Efts.Standard
                 SRT = signatureCompression
             };
 
-            signature.DAT = (int)signatureCompression == 0 ?
+            signature.DAT = signatureCompression == SignatureCompression.Uncompressed ?
                 EftsFile.SignatureConverter.ConvertFromBmpToOneBitRaw(signatureData, (System.Drawing.Size)size) : 
                 signatureData;
 

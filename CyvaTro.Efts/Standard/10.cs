@@ -41,7 +41,7 @@ namespace CyvaTro.Efts.Standard
         
         private static int GetLength(byte[] data, int index)
         {
-            FieldInfo fieldInfo = data.GetData(0x1D, ref index).GetFieldInfo();
+            FieldInfo fieldInfo = data.GetData(Constants.GS, ref index).GetFieldInfo();
             int length = fieldInfo.Data.GetInteger();
             if (fieldInfo.FieldNumber != 1)
             {
@@ -77,12 +77,12 @@ namespace CyvaTro.Efts.Standard
                 if (field is FieldImage fieldImage)
                 {
                     // Start after the first occurance of 0x3A (":") 
-                    startIndex = data.GetFirstOccurance((byte)0b111010 /*":"*/, startIndex) + 1;
+                    startIndex = data.GetFirstOccurance(Constants.Colon, startIndex) + 1;
                     fieldImage.ImageData = data.GetData(startIndex, data.Length - startIndex);
                     return;
                 }
 
-                fieldInfo = data.GetData(0x1D, ref startIndex).GetFieldInfo();
+                fieldInfo = data.GetData(Constants.GS, ref startIndex).GetFieldInfo();
                 field.Deserialize(fieldInfo.Data);
             }
         }

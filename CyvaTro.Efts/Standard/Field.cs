@@ -99,7 +99,7 @@ namespace CyvaTro.Efts.Standard
             int index = 0, row = 0;
             while (true)
             {
-                var rowData = data.GetData((byte)30, ref index);
+                var rowData = data.GetData(Constants.RS, ref index);
                 if (rowData == null)
                     return;
                 while (Count <= row)
@@ -113,7 +113,7 @@ namespace CyvaTro.Efts.Standard
             bool firstSub = true;
             foreach (var sfi in this)
             {
-                if (!firstSub) data.Add((byte)30);
+                if (!firstSub) data.Add(Constants.RS);
                 firstSub = false;
                 sfi.Serialize(data);
             }

@@ -6,9 +6,9 @@ namespace CyvaTro.Efts.Standard
     {
         public FieldInfo(byte[] array)
         {
-            RecordType = array.GetRecordType((byte)46);
-            FieldNumber = array.GetInteger((byte)46, (byte)58);
-            Data = array.GetDataAfter((byte)58);
+            RecordType = array.GetRecordType(Constants.Period);
+            FieldNumber = array.GetInteger(Constants.Period, Constants.Colon);
+            Data = array.GetDataAfter(Constants.Colon);
         }
         public RecordType RecordType { get; set; }
         public int FieldNumber { get; set; }
