@@ -64,15 +64,15 @@ public static class Bitmaps
         // Strip padding and minimize copying by processing row by row
         byte[] result = new byte[stride * height];
 
-        int totalSize = pixels.Length - result.Length;
+        int headerSize = pixels.Length - result.Length;
         if (pixels.Length - (stride * height) != 1078)
-            totalSize = 1078;
+            headerSize = 1078;
 
         // go to 0 0 axis
         for (int y = height - 1; y >= 0; y--)
         {
             // Calculate offset in source including padding
-            int sourceOffset = totalSize + (y * bmpStride);
+            int sourceOffset = headerSize + (y * bmpStride);
             // Calculate destination offset without padding
             int destOffset = (height - y - 1) * stride;
             Buffer.BlockCopy(pixels, sourceOffset, result, destOffset, Math.Min(stride, bmpStride));

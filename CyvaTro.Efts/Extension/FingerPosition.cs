@@ -47,7 +47,7 @@ public static class FingerPositionExtensions
 		position is FingerPosition.PlainRightThumb
 		or FingerPosition.PlainLeftThumb;
 
-	public static bool IsPlainThumb(this FingerPosition position) =>
+	public static bool IsRolledThumb(this FingerPosition position) =>
 		position is FingerPosition.RightThumb
 		or FingerPosition.LeftThumb;
 

@@ -6,7 +6,7 @@ namespace CyvaTro.Efts.Rules;
 
 public class Between: ColumnValidationFunction
 {
-    public Between(ColumnValidation fieldValidation) : base(fieldValidation)
+    public Between(ColumnValidation columnValidation) : base(columnValidation)
     {
     }
 

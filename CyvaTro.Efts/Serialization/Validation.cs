@@ -371,9 +371,9 @@ namespace CyvaTro.Efts.Serialization
 
         public virtual string GetEmail()
         {
-            var tel = EftsFile[RecordType.Demographics, 23002, 0, 0];
-            if (string.IsNullOrEmpty(tel)) tel = EftsFile[RecordType.Demographics, 200, 0, 0];
-            return tel;
+            var email = EftsFile[RecordType.Demographics, 23002, 0, 0];
+            if (string.IsNullOrEmpty(email)) email = EftsFile[RecordType.Demographics, 200, 0, 0];
+            return email;
         }
 
         public virtual string GetTechnician() => EftsFile[RecordType.Demographics, 811, 0, 0];

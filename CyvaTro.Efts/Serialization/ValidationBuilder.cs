@@ -18,7 +18,7 @@ namespace CyvaTro.Efts.Serialization
         {
             var fVal = new List<FieldValidationFunction>();
             if (fieldValidation == null) return fVal.ToArray();
-            var o = GetOcccurrenceValidation(fieldValidation);
+            var o = GetOccurrenceValidation(fieldValidation);
             if (o != null) fVal.Add(o);
             var r = fieldValidation.Rules;
             if (r != null) fVal.AddRange(r);
@@ -86,7 +86,7 @@ namespace CyvaTro.Efts.Serialization
             }
         }
 
-        private static Occurrences GetOcccurrenceValidation(FieldValidation fieldValidation)
+        private static Occurrences GetOccurrenceValidation(FieldValidation fieldValidation)
         {
             return new Occurrences(fieldValidation);
         }

@@ -31,9 +31,9 @@ namespace CyvaTro.Efts.Standard
             {
                 StringBuilder stringBuilder = new();
 
-                foreach (InformationItem infomrationItem in this)
+                foreach (InformationItem informationItem in this)
                 {
-                    stringBuilder.Append(string.IsNullOrEmpty(infomrationItem?.Value) ? "" : infomrationItem.Value);
+                    stringBuilder.Append(string.IsNullOrEmpty(informationItem?.Value) ? "" : informationItem.Value);
                 }
 
                 return stringBuilder.ToString();

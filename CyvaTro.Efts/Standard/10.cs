@@ -77,7 +77,7 @@ namespace CyvaTro.Efts.Standard
                 if (field is FieldImage fieldImage)
                 {
                     // Start after the first occurance of 0x3A (":") 
-                    startIndex = data.GetFirstOccurance(Constants.Colon, startIndex) + 1;
+                    startIndex = data.GetFirstOccurrence(Constants.Colon, startIndex) + 1;
                     fieldImage.ImageData = data.GetData(startIndex, data.Length - startIndex);
                     return;
                 }

@@ -6,11 +6,11 @@ namespace CyvaTro.Efts.Standard
 {
     internal static class ArrayExtensions
     {
-        public static int GetFirstOccurance<T>(this T[] array, T element)
+        public static int GetFirstOccurrence<T>(this T[] array, T element)
         {
             return Array.IndexOf(array, element);
         }
-        public static int GetFirstOccurance<T>(this T[] array, T element, int startIndex)
+        public static int GetFirstOccurrence<T>(this T[] array, T element, int startIndex)
         {
             return Array.IndexOf(array, element, startIndex);
         }
@@ -26,12 +26,12 @@ namespace CyvaTro.Efts.Standard
         }
         public static string GetString(this byte[] array, byte separator1, byte separator2)
         {
-            int six = array.GetFirstOccurance(separator1);
-            int eix = array.GetFirstOccurance(separator2);
-            if (six == -1 || eix == -1)
+            int startIndex = array.GetFirstOccurrence(separator1);
+            int endIndex = array.GetFirstOccurrence(separator2);
+            if (startIndex == -1 || endIndex == -1)
                 return null;
-            byte[] data = new byte[eix - six - 1];
-            Buffer.BlockCopy(array, six + 1, data, 0, data.Length);
+            byte[] data = new byte[endIndex - startIndex - 1];
+            Buffer.BlockCopy(array, startIndex + 1, data, 0, data.Length);
             return Encoding.UTF8.GetString(data);
         }
 
@@ -70,23 +70,23 @@ namespace CyvaTro.Efts.Standard
 
         public static byte[] GetData(this byte[] array, byte separator)
         {
-            int eix = array.GetFirstOccurance(separator);
-            if (eix == -1)
+            int endIndex = array.GetFirstOccurrence(separator);
+            if (endIndex == -1)
                 return null;
-            byte[] data = new byte[eix];
-            Buffer.BlockCopy(array, 0, data, 0, eix);
+            byte[] data = new byte[endIndex];
+            Buffer.BlockCopy(array, 0, data, 0, endIndex);
             return data;
         }
         public static byte[] GetData(this byte[] array, byte separator, ref int index)
         {
             if (index >= array.Length)
                 return null;
-            int eix = array.GetFirstOccurance(separator, index);
-            if (eix == -1)
-                eix = array.Length;
-            byte[] data = new byte[eix - index];
-            Buffer.BlockCopy(array, index, data, 0, eix - index);
-            index = eix + 1;
+            int endIndex = array.GetFirstOccurrence(separator, index);
+            if (endIndex == -1)
+                endIndex = array.Length;
+            byte[] data = new byte[endIndex - index];
+            Buffer.BlockCopy(array, index, data, 0, endIndex - index);
+            index = endIndex + 1;
             return data;
         }
         public static byte[] GetData(this byte[] array, int index, int length)
@@ -99,11 +99,11 @@ namespace CyvaTro.Efts.Standard
         }
         public static byte[] GetDataAfter(this byte[] array, byte separator)
         {
-            int eix = array.GetFirstOccurance(separator);
-            if (eix == -1)
-                eix = 0;
-            byte[] data = new byte[array.Length - eix - 1];
-            Buffer.BlockCopy(array, eix + 1, data, 0, data.Length);
+            int separatorIndex = array.GetFirstOccurrence(separator);
+            if (separatorIndex == -1)
+                separatorIndex = 0;
+            byte[] data = new byte[array.Length - separatorIndex - 1];
+            Buffer.BlockCopy(array, separatorIndex + 1, data, 0, data.Length);
             return data;
         }
         

@@ -182,12 +182,12 @@ namespace CyvaTro.Efts.Typed
                 RecordTextImage.Remove(22);
 
                 var @field = RecordTextImage.AddField(22);
-                foreach (var fingerprintLocation in value)
-                    if (fingerprintLocation.Quality.HasValue)
+                foreach (var fingerprintQuality in value)
+                    if (fingerprintQuality.Quality.HasValue)
                     {
                         var subField = @field.AddSubField();
-                        subField[0] = fingerprintLocation.Position.ToString("D");
-                        subField[1] = $"{fingerprintLocation.Quality:D}";
+                        subField[0] = fingerprintQuality.Position.ToString("D");
+                        subField[1] = $"{fingerprintQuality.Quality:D}";
                     }
 
                 OnPropertyChanged(nameof(IQM));
