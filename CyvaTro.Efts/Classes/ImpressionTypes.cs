@@ -25,7 +25,7 @@ namespace CyvaTro.Efts.Classes
 
         public static ImpressionType GetImpressionType(EftsFile eftsFile)
         {
-            foreach (FingerPosition p in ((FingerPosition[])System.Enum.GetValues(typeof(FingerPosition))).Cast<FingerPosition>())
+            foreach (FingerPosition p in (FingerPosition[])System.Enum.GetValues(typeof(FingerPosition)))
             {
                 if (!eftsFile.Fingerprints.Exists(p))
                 {

@@ -37,7 +37,7 @@ namespace CyvaTro.Efts.Classes
                 }
 
                 float diff = Mx(0, k, hist) * p2 - Mx(k + 1, 255, hist) * p1;
-                variance[k] = (float)diff * diff / p1_p2;
+                variance[k] = diff * diff / p1_p2;
             }
 
             // Unlock the bytes.

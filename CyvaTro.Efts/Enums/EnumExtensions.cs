@@ -8,31 +8,28 @@ namespace CyvaTro.Efts.Enums
     {
         public static string ToEftsString(this FaceImageType value)
         {
-            var ret = value.ToString().ToUpper();
-            return ret;
+            return value.ToString().ToUpper();
         }
 
         public static string ToEftsString(this PhotoColorSpace value)
         {
-            var ret = value.ToString().ToUpper();
-            return ret;
+            return value.ToString().ToUpper();
         }
 
         public static string ToEftsString(this PhotoCompression value)
         {
-            var ret = value switch
+            return value switch
             {
                 PhotoCompression.None => "NONE",
                 PhotoCompression.Lossless => "JPEGL",
                 PhotoCompression.Baseless => "JPEGB",
                 _ => throw new InvalidEnumArgumentException(nameof(value)),
             };
-            return ret;
         }
         
         public static string ToEftsString(this ImageCompression value)
         {
-            var ret = value switch
+            return value switch
             {
                 ImageCompression.None => "NONE",
                 ImageCompression.Wsq20 => "WSQ20",
@@ -43,7 +40,6 @@ namespace CyvaTro.Efts.Enums
                 ImageCompression.Png => "PNG",
                 _ => throw new InvalidEnumArgumentException(nameof(value)),
             };
-            return ret;
         }
 
         /// <summary>

@@ -141,14 +141,13 @@ namespace CyvaTro.Efts.Extension
 
         private IRecord GetRecord(FingerPosition position, RecordType recordType)
         {
-            IRecord record = recordType switch
+            return recordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04[position],
                 RecordType.FingerprintsType7 => _efts.Fingerprints07[position],
                 RecordType.FingerprintsType14 => _efts.Fingerprints14[position],
                 _ => null,
             };
-            return record;
         }
 
         /// <summary>
@@ -206,14 +205,13 @@ namespace CyvaTro.Efts.Extension
         /// <returns></returns>
         public byte[] GetBitmapData(FingerPosition? position)
         {
-            byte[] data = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.GetBitmapData(position),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.GetBitmapData(position),
                 RecordType.FingerprintsType14 => _efts.Fingerprints14.GetBitmapData(position),
                 _ => null,
             };
-            return data;
         }
 
         /// <summary>
@@ -223,14 +221,13 @@ namespace CyvaTro.Efts.Extension
         /// <returns></returns>
         public Bitmap GetBitmap(FingerPosition? position)
         {
-            Bitmap data = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.GetBitmap(position),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.GetBitmap(position),
                 RecordType.FingerprintsType14 => _efts.Fingerprints14.GetBitmap(position),
                 _ => null,
             };
-            return data;
         }
 
         /// <summary>
@@ -240,50 +237,46 @@ namespace CyvaTro.Efts.Extension
         /// <returns></returns>
         public byte[] GetRawImageData(FingerPosition? position)
         {
-            byte[] data = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.GetRawImageData(position),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.GetRawImageData(position),
                 RecordType.FingerprintsType14 => _efts.Fingerprints14.GetRawImageData(position),
                 _ => null,
             };
-            return data;
         }
 
         public byte[] GetDATImageData(FingerPosition? position)
         {
-            byte[] data = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04[position]?.DAT,
                 RecordType.FingerprintsType7 => _efts.Fingerprints07[position]?.DAT,
                 RecordType.FingerprintsType14 => _efts.Fingerprints14[position]?.DAT,
                 _ => null,
             };
-            return data;
         }
         
         public Size? GetImageSize(FingerPosition? position)
         {
-            Size? size = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.GetImageSize(position),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.GetImageSize(position),
                 RecordType.FingerprintsType14 => _efts.Fingerprints14.GetImageSize(position),
                 _ => null,
             };
-            return size;
         }
 
         public int? GetImageResolution(FingerPosition? position)
         {
-            int? resolution = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.GetImageResolution(position),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.GetImageResolution(position),
                 RecordType.FingerprintsType14 => _efts.Fingerprints14.GetImageResolution(position),
                 _ => null,
             };
-            return resolution;
         }
 
         public void SetFingerprint(FingerPosition? position, byte[] rawData, Size size)
@@ -398,7 +391,7 @@ namespace CyvaTro.Efts.Extension
         
         public int GetEntryCount(FingerPosition fingerPosition)
         {
-            int ret = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.Cast<Type04>().Count(x => x.FGP == fingerPosition),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.Cast<Type07>().Count(x => x.FGP == fingerPosition),
@@ -406,7 +399,6 @@ namespace CyvaTro.Efts.Extension
                 RecordType.Palms => _efts.Palms15.Cast<Type15>().Count(x => x.FGP == fingerPosition),
                 _ => 0,
             };
-            return ret;
         }
 
         /// <summary>
@@ -415,7 +407,7 @@ namespace CyvaTro.Efts.Extension
         /// <returns></returns>
         public FingerPosition[] GetFingerPositions()
         {
-            FingerPosition[] positions = RecordType switch
+            return RecordType switch
             {
                 RecordType.FingerprintsType4 => _efts.Fingerprints04.Cast<Type04>().Select(x => x.FGP).ToArray(),
                 RecordType.FingerprintsType7 => _efts.Fingerprints07.Cast<Type07>().Select(x => x.FGP).ToArray(),
@@ -423,7 +415,6 @@ namespace CyvaTro.Efts.Extension
                 RecordType.Palms => _efts.Palms15.Cast<Type15>().Select(x => x.FGP).ToArray(),
                 _ => System.Array.Empty<FingerPosition>(),
             };
-            return positions;
         }
     }
 }

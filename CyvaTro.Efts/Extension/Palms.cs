@@ -94,23 +94,17 @@ namespace CyvaTro.Efts.Extension
         /// <returns></returns>
         public byte[] GetBitmapData(FingerPosition? position)
         {
-            var data = _efts.Palms15.GetBitmapData(position);
-            
-            return data;
+            return _efts.Palms15.GetBitmapData(position);
         }
 
         public Size? GetImageSize(FingerPosition? position)
         {
-            var size = _efts.Palms15.GetImageSize(position);
-
-            return size;
+            return _efts.Palms15.GetImageSize(position);
         }
 
         public int? GetImageResolution(FingerPosition? position)
         {
-            var resolution = _efts.Palms15.GetImageResolution(position);
-
-            return resolution;
+            return _efts.Palms15.GetImageResolution(position);
         }
 
         /// <summary>
@@ -120,9 +114,7 @@ namespace CyvaTro.Efts.Extension
         /// <returns></returns>
         public byte[] GetRawImageData(FingerPosition? position)
         {
-            var data = _efts.Palms15.GetRawImageData(position);
-
-            return data;
+            return _efts.Palms15.GetRawImageData(position);
         }
     }
 }

@@ -113,14 +113,13 @@ namespace CyvaTro.Efts.Extension
             var compression = GetSignatureCompression(signatureType);
             var imageSize = GetImageSize(signatureType);
 
-            var image = compression switch
+            return compression switch
             {
                 SignatureCompression.VectorData => EftsFile.SignatureConverter.ConvertFromVectorToBmp(raw, 0.5f, 10),
                 SignatureCompression.FaxCompressed => EftsFile.SignatureConverter.ConvertFromFaxToBmp(raw),
                 SignatureCompression.Uncompressed => EftsFile.SignatureConverter.ConvertFromRawToBmp(raw, imageSize),
                 _ => null,
             };
-            return image;
         }
 
         private SignatureCompression GetSignatureCompression(SignatureType signatureType)

@@ -99,13 +99,11 @@ namespace CyvaTro.Efts.Standard
 
         protected override Field CreateField(int fieldNumber)
         {
-            Field field = fieldNumber switch
+            return fieldNumber switch
             {
                 T1_LEN => new FieldLEN(this, fieldNumber),
                 _ => new FieldText(this, fieldNumber)
             };
-
-            return field;
         }
 
         public FieldCNT CNT
