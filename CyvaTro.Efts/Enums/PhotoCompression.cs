@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Enums
 		/// <summary>
 		/// Lossy
 		/// </summary>
-		Baseless = 1,
+		Baseline = 1,
 
 		Lossless = 2
 	}
