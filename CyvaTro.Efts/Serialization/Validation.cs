@@ -371,13 +371,13 @@ namespace CyvaTro.Efts.Serialization
 
         public virtual string GetEmail()
         {
-            var tel = EftsFile[RecordType.Demographics, 23002, 0, 0];
-            if (string.IsNullOrEmpty(tel)) tel = EftsFile[RecordType.Demographics, 200, 0, 0];
-            return tel;
+            var email = EftsFile[RecordType.Demographics, 23002, 0, 0];
+            if (string.IsNullOrEmpty(email)) email = EftsFile[RecordType.Demographics, 200, 0, 0];
+            return email;
         }
 
         public virtual string GetTechnician() => EftsFile[RecordType.Demographics, 811, 0, 0];
-        public virtual string GetStation() => EftsFile[RecordType.Demographics, 806, 0, 0];
+        public virtual string GetStation() => EftsFile[RecordType.Demographics, Typed.FieldNumbers.T2_STATION, 0, 0];
         public virtual string GetReferenceId() => EftsFile[RecordType.Transaction, "TCN", 0, 0];
     }
 }

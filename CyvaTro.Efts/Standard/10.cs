@@ -41,7 +41,7 @@ namespace CyvaTro.Efts.Standard
         
         private static int GetLength(byte[] data, int index)
         {
-            FieldInfo fieldInfo = data.GetData(0x1D, ref index).GetFieldInfo();
+            FieldInfo fieldInfo = data.GetData(Constants.GS, ref index).GetFieldInfo();
             int length = fieldInfo.Data.GetInteger();
             if (fieldInfo.FieldNumber != 1)
             {
@@ -77,12 +77,12 @@ namespace CyvaTro.Efts.Standard
                 if (field is FieldImage fieldImage)
                 {
                     // Start after the first occurance of 0x3A (":") 
-                    startIndex = data.GetFirstOccurance((byte)0b111010 /*":"*/, startIndex) + 1;
+                    startIndex = data.GetFirstOccurrence(Constants.Colon, startIndex) + 1;
                     fieldImage.ImageData = data.GetData(startIndex, data.Length - startIndex);
                     return;
                 }
 
-                fieldInfo = data.GetData(0x1D, ref startIndex).GetFieldInfo();
+                fieldInfo = data.GetData(Constants.GS, ref startIndex).GetFieldInfo();
                 field.Deserialize(fieldInfo.Data);
             }
         }
@@ -124,8 +124,8 @@ namespace CyvaTro.Efts.Standard
 
                 Typed.Type10Photograph photograph = this.FrontalRecord ?? new Typed.Type10Photograph(AddRecord());
                 photograph.IMT = FaceImageType.Face;
-                byte[] dat = CompressImage(value, PhotoCompression.Baseless);
-                AddRecord(photograph, value.Size, value.HorizontalResolution, PhotoCompression.Baseless, dat);
+                byte[] dat = CompressImage(value, PhotoCompression.Baseline);
+                AddRecord(photograph, value.Size, value.HorizontalResolution, PhotoCompression.Baseline, dat);
             }
         }
 
@@ -172,7 +172,7 @@ namespace CyvaTro.Efts.Standard
             return compression switch
             {
                 PhotoCompression.None => Bitmaps.GetByteArray(image),
-                PhotoCompression.Baseless => Bitmaps.CompressJpeg(image, 90),
+                PhotoCompression.Baseline => Bitmaps.CompressJpeg(image, 90),
                 PhotoCompression.Lossless => Bitmaps.CompressJpeg(image, 100),
                 _ => throw new ArgumentOutOfRangeException(nameof(compression))
             };
