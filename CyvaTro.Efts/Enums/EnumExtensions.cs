@@ -22,7 +22,7 @@ namespace CyvaTro.Efts.Enums
             {
                 PhotoCompression.None => "NONE",
                 PhotoCompression.Lossless => "JPEGL",
-                PhotoCompression.Baseline => "JPEGB",
+                PhotoCompression.Baseless => "JPEGB",
                 _ => throw new InvalidEnumArgumentException(nameof(value)),
             };
         }

@@ -10,7 +10,7 @@ namespace CyvaTro.Efts.Enums
 		/// <summary>
 		/// Lossy
 		/// </summary>
-		Baseline = 1,
+		Baseless = 1,
 
 		Lossless = 2
 	}

@@ -124,8 +124,8 @@ namespace CyvaTro.Efts.Standard
 
                 Typed.Type10Photograph photograph = this.FrontalRecord ?? new Typed.Type10Photograph(AddRecord());
                 photograph.IMT = FaceImageType.Face;
-                byte[] dat = CompressImage(value, PhotoCompression.Baseline);
-                AddRecord(photograph, value.Size, value.HorizontalResolution, PhotoCompression.Baseline, dat);
+                byte[] dat = CompressImage(value, PhotoCompression.Baseless);
+                AddRecord(photograph, value.Size, value.HorizontalResolution, PhotoCompression.Baseless, dat);
             }
         }
 
@@ -172,7 +172,7 @@ namespace CyvaTro.Efts.Standard
             return compression switch
             {
                 PhotoCompression.None => Bitmaps.GetByteArray(image),
-                PhotoCompression.Baseline => Bitmaps.CompressJpeg(image, 90),
+                PhotoCompression.Baseless => Bitmaps.CompressJpeg(image, 90),
                 PhotoCompression.Lossless => Bitmaps.CompressJpeg(image, 100),
                 _ => throw new ArgumentOutOfRangeException(nameof(compression))
             };
