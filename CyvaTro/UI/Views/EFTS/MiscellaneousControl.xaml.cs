@@ -136,26 +136,26 @@ public partial class MiscellaneousControl : UserControl
             control._isApplyingValue = true;
             try
             {
-            if (control.Value is null)
-            {
-                control.Prefix = null;
-                control.Number = null;
-            }
-            else
-            {
-                var matches = FormatRegex().Match(control.Value);
-
-                if (matches.Success)
-                {
-                    control.Prefix = matches.Groups["Prefix"].Value;
-                    control.Number = matches.Groups["Number"].Value;
-                }
-                else
+                if (control.Value is null)
                 {
                     control.Prefix = null;
                     control.Number = null;
                 }
-            }
+                else
+                {
+                    var matches = FormatRegex().Match(control.Value);
+
+                    if (matches.Success)
+                    {
+                        control.Prefix = matches.Groups["Prefix"].Value;
+                        control.Number = matches.Groups["Number"].Value;
+                    }
+                    else
+                    {
+                        control.Prefix = null;
+                        control.Number = null;
+                    }
+                }
             }
             finally
             {
