@@ -28,8 +28,6 @@ public partial class DataGridControl : INotifyPropertyChanged
 
     public static readonly DependencyProperty ColumnProperty = DependencyProperty.Register("Column", typeof(string), typeof(DataGridControl), new PropertyMetadata(null));
 
-    private DataGridTextColumn _dataGridColumn;
-
     public DataGridControl()
     {
         InitializeComponent();
@@ -102,12 +100,7 @@ public partial class DataGridControl : INotifyPropertyChanged
             EditingElementStyle = textBoxStyle
         };
 
-        if (_dataGridColumn != null)
-        {
-            Columns.Remove(_dataGridColumn);
-        }
-
-        _dataGridColumn = dataGridColumn;
+        Columns.Clear();
         Columns.Add(dataGridColumn);
 
         //Get IsEnable Bool from EftsControlProperties
