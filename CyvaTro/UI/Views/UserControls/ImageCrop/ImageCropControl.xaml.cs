@@ -408,11 +408,12 @@ namespace CyvaTro.UI.Views.UserControls.ImageCrop
         {
             foreach (var pair in _initialRegions)
             {
-                CropRegions[pair.Key].X = pair.Value.X;
-                CropRegions[pair.Key].Y = pair.Value.Y;
-                CropRegions[pair.Key].Width = pair.Value.Width;
-                CropRegions[pair.Key].Height = pair.Value.Height;
-                CropRegions[pair.Key].Rotation = pair.Value.Rotation;
+                var bounds = CropRegions[pair.Key];
+                bounds.X = pair.Value.X;
+                bounds.Y = pair.Value.Y;
+                bounds.Width = pair.Value.Width;
+                bounds.Height = pair.Value.Height;
+                bounds.Rotation = pair.Value.Rotation;
             }
             Initialize();
         }
