@@ -69,7 +69,8 @@ public class EftsImportService : IEftsImportService
             eftsFile.Validation = new NFUF();
           }
 
-          var enrollment = await enrollmentFindFactory.GetEnrollmentAsync(eftsFile);
+          var enrollment = enrollmentDatabase.Enrollments.Local.FirstOrDefault(e => e.TCN == eftsFile.Transaction.TCN)
+            ?? await enrollmentFindFactory.GetEnrollmentAsync(eftsFile);
           if (enrollment is null)
           {
             enrollment = new();
@@ -80,7 +81,8 @@ public class EftsImportService : IEftsImportService
           else
           {
             updateDatabaseService.Update(enrollment, eftsFile);
-            enrollmentDatabase.Entry(enrollment).State = EntityState.Modified;
+            if (enrollmentDatabase.Entry(enrollment).State != EntityState.Added)
+              enrollmentDatabase.Entry(enrollment).State = EntityState.Modified;
             enrollments.Add((enrollment, false));
           }
         }

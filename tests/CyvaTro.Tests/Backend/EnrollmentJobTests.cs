@@ -112,6 +112,22 @@ public class EnrollmentJobTests(BackendHarness backend)
     }
 
     [Fact]
+    public async Task Import_OfTwoFilesWithOneTcn_KeepsOneEnrollment()
+    {
+        var root = Path.Combine(backend.Folder, "twice");
+        Directory.CreateDirectory(Path.Combine(root, "EFTS"));
+        foreach (var copy in new[] { "A", "B" })
+            await File.WriteAllBytesAsync(Path.Combine(root, "EFTS", $"PS0123TWICE{copy}.eft"), BackendHarness.Efts("PS0123TWICE", "DOE"));
+        using var container = backend.Compose(root, false, [.. Enrollment, .. Store]);
+        var import = container.GetExportedValue<IEftsImportService>();
+
+        await import.ImportAsync();
+        await import.ImportAsync();
+
+        Assert.Single(await container.GetExportedValue<IListEnrollmentService>().ListAsync());
+    }
+
+    [Fact]
     public async Task Submit_GoesToTheSubmittorOfItsTransactionAndTheBackendKeepsTheFile()
     {
         using var container = With(backend.Compose(false, [.. BackendHarness.Online.Union(Enrollment),
