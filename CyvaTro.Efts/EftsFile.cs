@@ -541,7 +541,8 @@ namespace CyvaTro.Efts
 				{
 					var recordTypeOrdinal = transactionRecord[i++].RecordType;
 
-					var occurrence = this[recordTypeOrdinal];
+					if (!TryGetValue(recordTypeOrdinal, out var occurrence))
+						break;
 
 					try
 					{

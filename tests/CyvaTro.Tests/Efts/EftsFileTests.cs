@@ -30,6 +30,22 @@ public class EftsFileTests
     }
 
     [Fact]
+    public void Deserialize_KeepsTheRecordsBeforeARecordTypeItDoesNotRead()
+    {
+        var efts = new EftsFile();
+        efts.Transaction.TOT = "FAUF";
+        efts[RecordType.Demographics, 18, 0, 0] = "DOE,JOHN";
+        var text = System.Text.Encoding.Latin1.GetString(efts.Serialize());
+        // A Type-9 record listed in CNT (1.003) after the Type-2, and written after it
+        var cnt = Regex.Match(text, "\u001d1\\.0*3:[^\u001d\u001c]*");
+        text = text.Insert(cnt.Index + cnt.Length, "\u001e9\u001f01") + "9.001:20\u001d9.002:01\u001c";
+
+        var read = new EftsFile(System.Text.Encoding.Latin1.GetBytes(text));
+
+        Assert.Equal("DOE,JOHN", read[RecordType.Demographics, 18, 0, 0]);
+    }
+
+    [Fact]
     public void Serialize_ListsEachWrittenRecordInTheRecordList()
     {
         var efts = FauFile.Create();
