@@ -118,9 +118,12 @@ public class BackendClientTests(BackendHarness backend)
         await BackendHarness.LogIn(container);
 
         var applicant = await container.GetExportedValue<ITransactionDataAccess>().GetTransaction(" SMITH ", "123456789");
+        await backend.Seed("applicants", Uri.EscapeDataString("SMITH/JONES123456789"), new { applicantId = "A3" });
+        var slashed = await container.GetExportedValue<ITransactionDataAccess>().GetTransaction("SMITH/JONES", "123456789");
         var page = await container.GetExportedValue<ISubmissionRetrievalDataAccess>().GetSubmissions(1, "lastName", "SMI");
 
         Assert.Equal("A2", applicant.ApplicantId);
+        Assert.Equal("A3", slashed?.ApplicantId);
         Assert.Contains(page.Items, x => x.LastName == "SMITH");
     }
 

@@ -66,7 +66,7 @@ namespace CyvaTro.Presentation.DataAccess.Admin
         return await _websiteInfo.Api
           .WithOAuthBearerToken(_currentUser.TokenResponse.AuthToken)
           .AppendPathSegments("api/applicant")
-          .AppendPathSegment(key, false)
+          .AppendPathSegment(key, true)
           .GetAsync()
           .ReceiveJson<Applicant>();
       }
