@@ -199,6 +199,8 @@ $";
     private static Address ParseSingleLineAddress(string text)
     {
         Match match = MatchSingleLineAddress(text);
+        if (!match.Success)
+            return new Address { Line1 = text.Trim() };
         // Extract matched components
         return new Address
         {

@@ -64,5 +64,6 @@ public class TablesAndParsingTests
 
         Assert.Equal(("12 MAIN ST", "SPRINGFIELD", "IL", "62701"), (multiLine.Line1, multiLine.City, multiLine.State, multiLine.PostalCode));
         Assert.Equal(("12 MAIN ST", "SPRINGFIELD", "IL", "62701"), (singleLine.Line1, singleLine.City, singleLine.State, singleLine.PostalCode));
+        Assert.Equal("12 MAIN ST", new Address("12 MAIN ST").Line1);
     }
 }
