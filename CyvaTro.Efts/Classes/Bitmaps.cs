@@ -83,7 +83,7 @@ public static class Bitmaps
 
     public static byte[] GetGrayscaleRawFromBitmap(this Bitmap bitmap)
     {
-        if (bitmap.PixelFormat == PixelFormat.Format8bppIndexed || bitmap.PixelFormat == PixelFormat.Format1bppIndexed)
+        if (bitmap.PixelFormat == PixelFormat.Format8bppIndexed)
             return GetGrayRawFromBitmap(bitmap);
         // Create grayscale raw conversion of a color bitmap
         return GetGrayscaleFromColorBitmap(bitmap);
