@@ -11,7 +11,7 @@ public class CON : FieldValidation
     {
         Field = "CON";
         RecordType = RecordType.Palms;
-        RecordNumber = 20;
+        RecordNumber = 47;
         Columns = new ColumnValidationCollection
         {
             new Column(this)
